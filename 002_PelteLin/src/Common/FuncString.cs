@@ -51,7 +51,7 @@ namespace PelteLin.Common
         {
             // The range runs from the first compatibility jamo up to the last syllable, so lone
             // jamo also count. For example "ㄱ가a" counts 2.
-            System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex("[ㄱ-힗]");
+            System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex("[ㄱ-힣]");
             System.Text.RegularExpressions.MatchCollection collection = reg.Matches(pData);
 
             return collection.Count;

@@ -5,9 +5,6 @@ using Android.Widget;
 using Android.Graphics;
 using Android.Views;
 using Android.Content.Res;
-using peltelin.Adapter;
-using peltelin;
-using static Java.Util.Jar.Attributes;
 using Newtonsoft.Json;
 
 namespace PelteLin.Process

@@ -1,0 +1,207 @@
+// Stand-in for Android.Content.Context, Android.App.Application/Activity and AppCompatActivity: the
+// lifecycle is driven by Host.Phone, which plays the OS.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+
+namespace Android.Content
+{
+    public partial class Context : Java.Lang.Object
+    {
+        public const string PowerService = "power";
+        public const string InputMethodService = "input_method";
+        public const string VibratorService = "vibrator";
+        public const string NotificationService = "notification";
+        public const string ConnectivityService = "connectivity";
+        public const string WifiService = "wifi";
+        public const string TelephonyService = "phone";
+        public const string AudioService = "audio";
+        public const string ClipboardService = "clipboard";
+        public const string LayoutInflaterService = "layout_inflater";
+
+        public virtual Context ApplicationContext => Android.App.Application.Context;
+        public virtual string PackageName => Host.Phone.PackageName;
+        public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.System;
+        public virtual Android.Content.Res.Resources.Theme Theme => null;
+        public virtual ContentResolver ContentResolver => ContentResolver.Instance;
+
+        public virtual Java.Lang.Object GetSystemService(string name) => Host.Phone.Current?.SystemService(name);
+        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
+        public virtual void StartActivity(Intent intent) => Host.Phone.Current.StartActivity(this, intent, -1);
+        public virtual ComponentName StartService(Intent intent) => null;
+        public virtual void SendBroadcast(Intent intent) { }
+        public virtual string GetString(int resId) => Host.Phone.Current.ResourceString(resId);
+        public virtual Java.IO.File FilesDir => new Java.IO.File(System.IO.Path.GetTempPath());
+        public virtual Java.IO.File CacheDir => new Java.IO.File(System.IO.Path.GetTempPath());
+    }
+
+    public partial class ContextWrapper : Context { }
+    public partial class ComponentName : Java.Lang.Object { }
+    public enum FileCreationMode { Private = 0, Append = 0x8000 }
+
+    public partial class ContentResolver : Java.Lang.Object
+    {
+        public static readonly ContentResolver Instance = new ContentResolver();
+    }
+
+    public interface IDialogInterface
+    {
+        void Dismiss();
+        void Cancel();
+    }
+}
+
+namespace Android.App
+{
+    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Theme { get; set; }
+        public bool MainLauncher { get; set; }
+        public bool Exported { get; set; }
+        public string Name { get; set; }
+        public string Icon { get; set; }
+        public bool NoHistory { get; set; }
+        public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
+        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
+        public Android.Content.PM.LaunchMode LaunchMode { get; set; }
+        public Android.Views.SoftInput WindowSoftInputMode { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed partial class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+        public string DataScheme { get; set; }
+        public string DataHost { get; set; }
+        public string DataPath { get; set; }
+        public string DataPathPrefix { get; set; }
+    }
+
+    public partial class Application : ContextWrapper
+    {
+        static Application context;
+        public static new Context Context => context ??= new Application();
+        public static System.Threading.SynchronizationContext SynchronizationContext => Android.OS.UiSynchronizationContext.Instance;
+        public override Context ApplicationContext => this;
+    }
+
+    public partial class Activity : ContextWrapper
+    {
+        public Intent Intent { get; set; }
+        public virtual string Title { get; set; }
+        public bool IsFinishing { get; internal set; }
+        public bool IsDestroyed { get; internal set; }
+        internal View content;
+        internal Result resultCode = Result.Canceled;
+        internal Intent resultData;
+        internal int requestCode = -1;
+        internal Activity caller;
+
+        public Application Application => (Application)Application.Context;
+        public View ContentView => content;
+        public virtual LayoutInflater LayoutInflater => new LayoutInflater(this);
+        public virtual Window Window => window ??= new Window(this);
+        Window window;
+
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnRestart() { }
+        protected virtual void OnDestroy() { }
+        protected virtual void OnNewIntent(Intent intent) { }
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnBackPressed() => Finish();
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+
+        // The host calls the lifecycle through these.
+        internal void DoCreate(Bundle b) => OnCreate(b);
+        internal void DoStart() => OnStart();
+        internal void DoResume() => OnResume();
+        internal void DoPause() => OnPause();
+        internal void DoStop() => OnStop();
+        internal void DoRestart() => OnRestart();
+        internal void DoDestroy() => OnDestroy();
+        internal void DoNewIntent(Intent i) => OnNewIntent(i);
+        internal void DoActivityResult(int rc, Result res, Intent data) => OnActivityResult(rc, res, data);
+
+        public virtual void SetContentView(int layoutResID) => content = Host.Inflater.Inflate(this, layoutResID, null);
+        public virtual void SetContentView(View view) => content = view;
+        public virtual T FindViewById<T>(int id) where T : View => content?.FindViewById<T>(id);
+        public virtual View FindViewById(int id) => content?.FindViewById(id);
+
+        public override void StartActivity(Intent intent) => Host.Phone.Current.StartActivity(this, intent, -1);
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => Host.Phone.Current.StartActivity(this, intent, requestCode);
+        public virtual void Finish() => Host.Phone.Current.Finish(this);
+        public virtual void FinishAffinity() => Host.Phone.Current.FinishAll();
+        public virtual bool MoveTaskToBack(bool nonRoot) { Host.Phone.Current.Log("(앱이 백그라운드로 이동)"); return true; }
+        public void SetResult(Result resultCode) { this.resultCode = resultCode; resultData = null; }
+        public void SetResult(Result resultCode, Intent data) { this.resultCode = resultCode; resultData = data; }
+        public void RunOnUiThread(Action action) => Looper.MainLooper.Post(action);
+        public void Recreate() => Host.Phone.Current.Log("(화면 다시 만들기)");
+        public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
+        public virtual MenuInflater MenuInflater => new MenuInflater(this);
+    }
+}
+
+namespace AndroidX.Core.App
+{
+    public partial class ComponentActivity : Android.App.Activity { }
+}
+
+namespace AndroidX.Fragment.App
+{
+    public partial class FragmentActivity : AndroidX.Core.App.ComponentActivity { }
+}
+
+namespace AndroidX.AppCompat.App
+{
+    public partial class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity { }
+}
+
+namespace Android.Content.PM
+{
+    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4, Nosensor = 5 }
+    [Flags] public enum ConfigChanges { Orientation = 0x80, ScreenSize = 0x400, KeyboardHidden = 0x20, Keyboard = 0x10, Locale = 0x4, UiMode = 0x200, ScreenLayout = 0x100, SmallestScreenSize = 0x800, Density = 0x1000 }
+    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    public enum Permission { Granted = 0, Denied = -1 }
+}
+
+namespace Android.Content.Res
+{
+    public partial class Resources : Java.Lang.Object
+    {
+        public static Resources System { get; } = new Resources();
+        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
+        public string GetString(int id) => Host.Phone.Current.ResourceString(id);
+        public partial class Theme : Java.Lang.Object { }
+    }
+
+    public partial class DisplayMetrics : Java.Lang.Object
+    {
+        public int WidthPixels { get; set; } = 1080;
+        public int HeightPixels { get; set; } = 2280;
+        public float Density { get; set; } = 2.625f;
+    }
+}
+
+namespace Java.IO
+{
+    public partial class File : Java.Lang.Object
+    {
+        public File(string path) { AbsolutePath = path; }
+        public File(File dir, string name) { AbsolutePath = global::System.IO.Path.Combine(dir.AbsolutePath, name); }
+        public string AbsolutePath { get; }
+        public string Path => AbsolutePath;
+        public bool Exists() => global::System.IO.File.Exists(AbsolutePath) || global::System.IO.Directory.Exists(AbsolutePath);
+    }
+}

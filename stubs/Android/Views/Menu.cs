@@ -1,0 +1,108 @@
+// Stand-in for Android menus and PopupMenu: items loaded from the app's Resources/menu/*.xml.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+
+namespace Android.Views
+{
+    public interface IMenuItem
+    {
+        int ItemId { get; }
+        string TitleFormatted { get; }
+        bool IsVisible { get; }
+        IMenuItem SetVisible(bool visible);
+        IMenuItem SetTitle(string title);
+        IMenuItem SetEnabled(bool enabled);
+        IMenuItem SetIcon(int resId);
+        IMenuItem SetChecked(bool isChecked);
+    }
+    public interface IMenu
+    {
+        IMenuItem FindItem(int id);
+        IMenuItem GetItem(int index);
+        int Size();
+        IMenuItem Add(string title);
+        IMenuItem Add(int groupId, int itemId, int order, string title);
+        void RemoveItem(int id);
+        void Clear();
+    }
+
+    public partial class MenuItem : Java.Lang.Object, IMenuItem
+    {
+        public MenuItem(int id, string title) { ItemId = id; Title = title; }
+        public int ItemId { get; }
+        public string Title { get; set; }
+        public string TitleFormatted => Title;
+        public bool IsVisible { get; set; } = true;
+        public bool IsEnabled { get; set; } = true;
+        public bool IsChecked { get; set; }
+        public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
+        public IMenuItem SetTitle(string title) { Title = title; return this; }
+        public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
+        public IMenuItem SetIcon(int resId) => this;
+        public IMenuItem SetChecked(bool isChecked) { IsChecked = isChecked; return this; }
+        public override string ToString() => Title;
+    }
+
+    public partial class Menu : Java.Lang.Object, IMenu
+    {
+        public readonly List<MenuItem> Items = new List<MenuItem>();
+        public IMenuItem FindItem(int id) => Items.FirstOrDefault(i => i.ItemId == id);
+        public IMenuItem GetItem(int index) => Items[index];
+        public int Size() => Items.Count;
+        public IMenuItem Add(string title) => Add(0, 0, 0, title);
+        public IMenuItem Add(int groupId, int itemId, int order, string title) { var m = new MenuItem(itemId, title); Items.Add(m); return m; }
+        public void RemoveItem(int id) => Items.RemoveAll(i => i.ItemId == id);
+        public void Clear() => Items.Clear();
+        public IEnumerable<MenuItem> Visible => Items.Where(i => i.IsVisible);
+    }
+
+    public partial class MenuInflater : Java.Lang.Object
+    {
+        readonly Context context;
+        public MenuInflater(Context context) { this.context = context; }
+        public void Inflate(int menuRes, IMenu menu) => Host.Inflater.InflateMenu(menuRes, (Menu)menu);
+    }
+}
+
+namespace Android.Widget
+{
+    public partial class PopupMenu : Java.Lang.Object
+    {
+        public PopupMenu(Context context, Android.Views.View anchor) { Context = context; Anchor = anchor; }
+        public PopupMenu(Context context, Android.Views.View anchor, Android.Views.GravityFlags gravity) : this(context, anchor) { }
+        public Context Context { get; }
+        public Android.Views.View Anchor { get; }
+        readonly Android.Views.Menu menu = new Android.Views.Menu();
+        public Android.Views.IMenu Menu => menu;
+        public Android.Views.MenuInflater MenuInflater => new Android.Views.MenuInflater(Context);
+        public void Inflate(int menuRes) => Host.Inflater.InflateMenu(menuRes, menu);
+        public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
+        public event EventHandler<DismissEventArgs> DismissEvent;
+        public void SetOnMenuItemClickListener(IOnMenuItemClickListener l) => listener = l;
+        IOnMenuItemClickListener listener;
+        public void Show() => Host.Phone.Current?.ShowMenu(this);
+        public void Dismiss() => Host.Phone.Current?.CloseMenu(this);
+        public IEnumerable<Android.Views.MenuItem> VisibleItems => menu.Visible;
+        public void Choose(Android.Views.MenuItem item)
+        {
+            Dismiss();
+            listener?.OnMenuItemClick(item);
+            MenuItemClick?.Invoke(this, new MenuItemClickEventArgs(true, item));
+            DismissEvent?.Invoke(this, new DismissEventArgs());
+        }
+        public partial class MenuItemClickEventArgs : EventArgs { public MenuItemClickEventArgs(bool handled, Android.Views.IMenuItem item) { Handled = handled; Item = item; } public bool Handled { get; set; } public Android.Views.IMenuItem Item { get; } }
+        public partial class DismissEventArgs : EventArgs { }
+        public interface IOnMenuItemClickListener { bool OnMenuItemClick(Android.Views.IMenuItem item); }
+    }
+}
+
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class PopupMenu : Android.Widget.PopupMenu
+    {
+        public PopupMenu(Context context, Android.Views.View anchor) : base(context, anchor) { }
+        public PopupMenu(Context context, Android.Views.View anchor, Android.Views.GravityFlags gravity) : base(context, anchor) { }
+    }
+}

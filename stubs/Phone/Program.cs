@@ -1,0 +1,32 @@
+// The console that plays the phone: starts the app's launcher activity on the Android stand-in and
+// reads one command a line (see README).
+using System;
+using System.Linq;
+
+namespace Phone
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Console.OutputEncoding = System.Text.Encoding.UTF8;
+            var phone = new Host.Phone(typeof(PelteLin.Resource).Assembly);
+            var launcher = phone.Launcher;
+            if (launcher == null)
+                Console.WriteLine("(시작 화면이 없습니다: `start NAME` 으로 화면을 여세요)");
+            else
+            {
+                phone.Start(launcher);
+            }
+            Console.Write(phone.TakeOutput() + phone.Screen());
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (line.Trim() == "quit") break;
+                Console.WriteLine("> " + line);
+                Console.Write(phone.Execute(line));
+            }
+            return 0;
+        }
+    }
+}
