@@ -159,11 +159,15 @@ namespace Host
         {
             string name = Name("Menu", menuId) ?? throw new InvalidOperationException("no menu with id " + menuId);
             using var s = Open("menu", name) ?? throw new InvalidOperationException("menu " + name + " is missing from Resources/menu");
+            var made = new Dictionary<XElement, Android.Views.MenuItem>();
             foreach (var item in XDocument.Load(s).Descendants("item"))
             {
                 string id = (string)item.Attribute(A + "id");
                 var m = (Android.Views.MenuItem)menu.Add(0, id == null ? 0 : Id("Id", id.Substring(id.IndexOf('/') + 1)), 0, Text((string)item.Attribute(A + "title")));
                 if ((string)item.Attribute(A + "visible") == "false") m.IsVisible = false;
+                var parent = item.Parent?.Parent;
+                if (parent != null && made.TryGetValue(parent, out var p)) m.ParentItem = p;
+                made[item] = m;
             }
         }
     }

@@ -37,6 +37,8 @@ namespace Android.Views
         public bool IsVisible { get; set; } = true;
         public bool IsEnabled { get; set; } = true;
         public bool IsChecked { get; set; }
+        /// <summary>The item whose submenu holds this one: shown only while that item is.</summary>
+        public MenuItem ParentItem { get; set; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public IMenuItem SetTitle(string title) { Title = title; return this; }
         public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
@@ -55,7 +57,7 @@ namespace Android.Views
         public IMenuItem Add(int groupId, int itemId, int order, string title) { var m = new MenuItem(itemId, title); Items.Add(m); return m; }
         public void RemoveItem(int id) => Items.RemoveAll(i => i.ItemId == id);
         public void Clear() => Items.Clear();
-        public IEnumerable<MenuItem> Visible => Items.Where(i => i.IsVisible);
+        public IEnumerable<MenuItem> Visible => Items.Where(i => i.IsVisible && (i.ParentItem == null || i.ParentItem.IsVisible));
     }
 
     public partial class MenuInflater : Java.Lang.Object
