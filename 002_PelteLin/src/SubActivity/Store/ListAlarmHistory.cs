@@ -1,0 +1,10 @@
+using Android.App;
+
+namespace PelteLin.SubActivity.Store
+{
+    // Opened by MainActivity (left menu, with store_id); its contents are not part of these sources.
+    [Activity(Label = "ListAlarmHistory")]
+    public class ListAlarmHistory : Activity
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Android.App;
+
+namespace PelteLin.SubActivity.Unit485
+{
+    // Opened by MainActivity (tile tap or tile menu device settings); its contents are not part of these sources.
+    [Activity(Label = "SettingFOX_8300R1")]
+    public class SettingFOX_8300R1 : Activity
+    {
+    }
+}

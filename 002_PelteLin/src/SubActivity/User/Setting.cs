@@ -1,0 +1,10 @@
+using Android.App;
+
+namespace PelteLin.SubActivity.User
+{
+    // Opened by MainActivity (left menu); its contents are not part of these sources.
+    [Activity(Label = "Setting")]
+    public class Setting : Activity
+    {
+    }
+}
