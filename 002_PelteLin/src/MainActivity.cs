@@ -20,11 +20,9 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
 using AndroidX.ViewPager2.Widget;
-using Java.Security;
 using static PelteLin.Adapters.ListGroupUnitAdapter;
 using Process = System.Diagnostics.Process;
 using Xamarin.Essentials;
-using AndroidX.AppCompat.View.Menu;
 using Android.Webkit;
 using AndroidX.Core.App;
 using PelteLin.SubActivity.Relay;
@@ -1807,6 +1805,7 @@ namespace PelteLin
                                 PelteLin.Common.FuncLog.Alert(this, $"UNIT 정보를 성공적으로 제거하는데 실패하였습니다.");
                                 // After a failed delete the screen stays in delete mode, so the
                                 // user can retry.
+                                progressBar.Visibility = ViewStates.Gone;
                                 return;
                             }
 
@@ -2519,7 +2518,7 @@ namespace PelteLin
                 if (PelteLin.Common.FuncSystem.IsRestartApp(this) == true)
                     Finish();
 
-                if(progressBar != null)
+                if(pShowProgress && progressBar != null)
                     progressBar.Visibility = ViewStates.Visible;
 
                 // The fragment is chosen by the spinner's selected position, not the pager's

@@ -9,18 +9,13 @@ using Android.OS;
 using Android.Runtime;
 using Android.Text;
 using Android.Views;
-using Android.Views.Animations;
 using Android.Widget;
 using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
-using AndroidX.ViewPager.Widget;
-using Java.Util;
 using LibVLCSharp.Platforms.Android;
 using LibVLCSharp.Shared;
 using PelteLin.Common;
 using PelteLin.Models;
-using AndroidX.CoordinatorLayout.Widget;
-using AndroidX.Core.Graphics.Drawable;
 using VideoView = LibVLCSharp.Platforms.Android.VideoView;
 
 namespace PelteLin.Adapters

@@ -181,12 +181,15 @@ namespace PelteLin.Adapters
 
         #region EtcMethod
         /// <summary>
-        /// Moves the tile one place at a time, so the others keep their order.
+        /// Moves the tile one place at a time, so the others keep their order (edit mode only).
         /// </summary>
         public bool OnItemMove(int fromPosition, int toPosition)
         {
             try
             {
+                if (eWorkMode != Const.eWorkMode.EDIT)
+                    return false;
+
                 if (fromPosition < toPosition)
                 {
                     for (int i = fromPosition; i < toPosition; i++)
