@@ -860,7 +860,7 @@ namespace PelteLin
                     case Const.eUnitType.ENVIRONMENT_SENSOR:
                         // Only supply-purpose environment sensors with function 2 offer a reset of
                         // their accumulated flow. Every other environment sensor ignores the tap.
-                        if (deviceHolder.DataNodeUnit.nodePurpose.codeValue == PelteLin.Const.eEnvironmentSensor.SUPPLY.ToString())
+                        if (deviceHolder.DataNodeUnit.nodePurpose.codeValue == PelteLin.Common.Const.eEnvironmentSensor.SUPPLY.ToString())
                         {
                             if (deviceHolder.DataNodeUnit.function == 2)
                             {
@@ -891,7 +891,7 @@ namespace PelteLin
 
                             // Enum.Parse throws for a purpose code that is not an eUnitV485Action
                             // name. The exception is caught below and the tap does nothing.
-                            Const.eUnitV485Action actionPurpose = (PelteLin.Const.eUnitV485Action)Enum.Parse(typeof(PelteLin.Const.eUnitV485Action), nodeUnit.nodePurpose.codeValue);
+                            Const.eUnitV485Action actionPurpose = (PelteLin.Common.Const.eUnitV485Action)Enum.Parse(typeof(PelteLin.Common.Const.eUnitV485Action), nodeUnit.nodePurpose.codeValue);
 
                             if (nodeUnit.nodePurpose.codeValue == Const.eUnitV485Action.BUTTON.ToString())
                             {

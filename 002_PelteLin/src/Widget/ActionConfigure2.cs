@@ -17,7 +17,6 @@ using AndroidX.AppCompat.Widget;
 
 
 using PelteLin.Simple;
-using static PelteLin.Globals;
 using PelteLin.Common;
 using PelteLin.Adapters;
 using PelteLin.REST;
@@ -240,7 +239,7 @@ namespace PelteLin.Widget
                 mNodeUser = (NodeUser)((Spinner)sender).SelectedItem;
                 // The selected user becomes the global current user. This is done before the
                 // gateway list is requested, which depends on it.
-                Globals.BeanFactory.User.UserID = mNodeUser.userID;
+                BeanFactory.User.UserID = mNodeUser.userID;
 
                 // gateway
                 FuncControl.SpinnerGatewayList(mNodeUser.userID, ref cboGateway, this, true);
