@@ -31,6 +31,9 @@ namespace PelteLin.Common
             public List<NodeUnit> listNodeUnit = new List<NodeUnit>();
             public List<NodeUnit> registerListUnit = new List<NodeUnit>();
             public List<NodeModeSetting> listMode = new List<NodeModeSetting>();
+            public MainActivity MainActivity;
+            public PelteLin.SubActivity.Fragments.ListMainGroup listMainGroup;
+            public PelteLin.Adapters.ListGroupUnitAdapter.DeviceViewHolder deviceViewHolder;
         }
         #endregion
 

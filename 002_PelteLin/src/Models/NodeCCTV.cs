@@ -27,6 +27,12 @@ namespace PelteLin.Models
         public string commandStop { get; set; } = "";
         public string commandRightStop { get; set; } = "";
 
+        /// <summary>
+        /// 이 카메라를 보여 주는 화면 칸 (어댑터가 넣는다)
+        /// </summary>
+        [JsonIgnore]
+        public PelteLin.Adapters.ListCCTVAdaper2.DeviceViewHolder viewHolder2 { get; set; }
+
         public override string ToString()
         {
             return cctvName;

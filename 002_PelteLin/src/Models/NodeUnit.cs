@@ -32,6 +32,7 @@ namespace PelteLin.Models
         public int req_length { get; set; }
         public int reg_val { get; set; }
         public int reg_val_2word { get; set; }
+        public int unit_value { get; set; }
         public int io_toggle_time { get; set; }
         public int unit_correction_value { get; set; }
         public int ir_code { get; set; }

@@ -10,6 +10,7 @@ namespace PelteLin.Models
     /// </summary>
     public class NodeUserAuth
     {
+        public string store_id { get; set; } = "";
         public bool Operation { get; set; }
         public bool Manager { get; set; }
         public bool IsAutoAlarm { get; set; }

@@ -181,11 +181,15 @@ namespace Android.Content.Res
     public partial class Resources : Java.Lang.Object
     {
         public static Resources System { get; } = new Resources();
-        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
         public string GetString(int id) => Host.Phone.Current.ResourceString(id);
         public partial class Theme : Java.Lang.Object { }
     }
 
+}
+
+namespace Android.Util
+{
     public partial class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels { get; set; } = 1080;

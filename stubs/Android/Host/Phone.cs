@@ -99,16 +99,30 @@ namespace Host
                     continue;
                 }
                 if (DateTime.UtcNow - started > Bound) { Log("(시간 초과: 아직 진행 중인 작업이 있습니다)"); return; }
-                if (UiSynchronizationContext.Instance.Running > 0) { quiet = 0; Looper.MainLooper.WaitForPost(20); continue; }
+                if (UiSynchronizationContext.Instance.Running > 0)
+                {
+                    // A handler awaiting the person (an open dialog, menu or scanner) lets the command end once things are quiet.
+                    if (next == null && AwaitingPerson && !Busy && ++quiet > 25) return;
+                    if (!AwaitingPerson) quiet = 0;
+                    Looper.MainLooper.WaitForPost(40);
+                    continue;
+                }
                 if (next != null)
                 {
                     var wait = next.Value - Looper.Now;
                     if (skipped + wait <= skipBound) { if (wait > TimeSpan.Zero) { Looper.Skew += wait; skipped += wait; } continue; }
                 }
+                // A progress dialog shows work in progress on another thread: wait for it (within the bound).
+                if (Busy) { quiet = 0; Looper.MainLooper.WaitForPost(40); continue; }
                 if (++quiet > 3) return;
                 Looper.MainLooper.WaitForPost(40);
             }
         }
+
+        /// <summary>Parts that wait for the person (a scanner screen) say so here.</summary>
+        public static readonly List<Func<bool>> AwaitingInput = new List<Func<bool>>();
+        bool Busy => Dialogs.Any(d => d.Buttons.Count == 0 && d.Items == null && d.View == null);
+        bool AwaitingPerson => Dialogs.Any(d => d.Buttons.Count > 0 || d.Items != null || d.View != null) || Menus.Count > 0 || AwaitingInput.Any(f => f());
 
         // ---- activities ----
         public Activity Start(Type type, Intent intent = null)

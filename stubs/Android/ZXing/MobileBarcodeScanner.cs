@@ -47,6 +47,7 @@ namespace ZXing.Mobile
 
         static MobileBarcodeScanner()
         {
+            Host.Phone.AwaitingInput.Add(() => Scanning != null);
             Host.Phone.ExtraCommands["scan"] = (phone, parts, rest) =>
             {
                 var s = Scanning ?? throw new System.InvalidOperationException("no scanner is open");
