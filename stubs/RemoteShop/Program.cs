@@ -1,7 +1,6 @@
 // Stands in for the RemoteShop server: `dotnet run --project stubs/RemoteShop -- --urls http://127.0.0.1:PORT [--seed FILE]`.
 using System;
 using System.IO;
-using System.Threading;
 
 namespace RemoteShop
 {
@@ -22,10 +21,7 @@ namespace RemoteShop
             }
             using var server = RemoteShopServer.Start(url, seed);
             Console.WriteLine("RemoteShop stand-in: " + server.ApiUrl);
-            var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
-            stop.Wait();
+            server.WaitForShutdown();
             return 0;
         }
     }

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -84,6 +85,9 @@ namespace RemoteShop
             }
             return ms.ToArray();
         }
+
+        /// <summary>Blocks until the process is asked to stop (Ctrl+C, SIGTERM).</summary>
+        public void WaitForShutdown() => mApp.WaitForShutdownAsync().GetAwaiter().GetResult();
 
         public void Stop()
         {
