@@ -152,8 +152,10 @@ namespace RemoteShop
                 switch (cmd)
                 {
                     case "SET_IO":
-                        d.Update("units", u => S(u, "mac_address") == mac && S(u, "unit_type") == "RELAY" && I(u, "iUnit_id") == num,
-                            Fields(("isRelayState", value == 1)));
+                        // With a pulse time (etc) the relay only signals and keeps its state.
+                        if (S(b, "etc") == "")
+                            d.Update("units", u => S(u, "mac_address") == mac && S(u, "unit_type") == "RELAY" && I(u, "iUnit_id") == num,
+                                Fields(("isRelayState", value == 1)));
                         break;
                     case "INIT_SENS":
                         d.Update("units", u => S(u, "mac_address") == mac && I(u, "iUnit_id") == num + 90, Fields(("unit_value", 0)));
