@@ -12,7 +12,7 @@ namespace Java.Lang
         public Object() { }
         public Object(object value) { Value = value; }
 
-        public IntPtr Handle { get; set; }
+        public IntPtr Handle { get => PeerHandle; set => handle = value; }
 
         public static Object Wrap(object value)
         {
