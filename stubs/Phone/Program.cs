@@ -10,7 +10,9 @@ namespace Phone
         public static int Main(string[] args)
         {
             Console.OutputEncoding = System.Text.Encoding.UTF8;
-            var phone = new Host.Phone(typeof(PelteLin.Resource).Assembly);
+            // `--app PATH.dll` hosts another app assembly (e.g. the 001_Pub example) in place of PelteLin.
+            var app = args.Length > 1 && args[0] == "--app" ? System.Reflection.Assembly.LoadFrom(System.IO.Path.GetFullPath(args[1])) : typeof(PelteLin.Resource).Assembly;
+            var phone = new Host.Phone(app);
             var launcher = phone.Launcher;
             if (launcher == null)
                 Console.WriteLine("(시작 화면이 없습니다: `start NAME` 으로 화면을 여세요)");

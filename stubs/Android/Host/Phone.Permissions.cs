@@ -50,7 +50,8 @@ namespace Host
             }
             var prompt = new Android.App.AlertDialog(requester) { Cancelable = false };
             prompt.TitleText = "권한 요청";
-            prompt.MessageText = PackageName + "에서 다음 권한을 허용하시겠습니까?\n" + string.Join("\n", ask);
+            string label = requester?.GetType().GetCustomAttributes(typeof(Android.App.ActivityAttribute), true).Cast<Android.App.ActivityAttribute>().FirstOrDefault()?.Label ?? PackageName;
+            prompt.MessageText = label + "에서 다음 권한을 허용하시겠습니까?\n" + string.Join("\n", ask);
             prompt.SetButton(-1, "허용", (s, e) => Answer(true));
             prompt.SetButton(-2, "거부", (s, e) => Answer(false));
             void Answer(bool allow)
