@@ -17,12 +17,14 @@ namespace Host
         public readonly Dictionary<string, int> PermissionDenials = new Dictionary<string, int>();
         Android.App.AlertDialog permissionPrompt;
 
+#pragma warning disable CA2255 // the console's commands are added when the stand-in is loaded
         [ModuleInitializer]
         internal static void AddPermissionCommands()
         {
             ExtraCommands["allow"] = (phone, parts, rest) => phone.AnswerPermissionPrompt(true);
             ExtraCommands["deny"] = (phone, parts, rest) => phone.AnswerPermissionPrompt(false);
         }
+#pragma warning restore CA2255
 
         public Permission CheckPermission(string permission) => GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
 

@@ -14,7 +14,7 @@ namespace Pub.DevRel.EasyPermissionsLib
         {
             static readonly JniPeerMembers _members = new XAPeerMembers("pub/devrel/easypermissions/PermissionRequest$Builder", typeof(Builder));
 
-            internal static new IntPtr class_ref
+            internal static IntPtr class_ref
             {
                 get { return _members.JniPeerType.PeerReference.Handle; }
             }
@@ -180,7 +180,7 @@ namespace Pub.DevRel.EasyPermissionsLib
 
         static readonly JniPeerMembers _members = new XAPeerMembers("pub/devrel/easypermissions/PermissionRequest", typeof(PermissionRequest));
 
-        internal static new IntPtr class_ref
+        internal static IntPtr class_ref
         {
             get { return _members.JniPeerType.PeerReference.Handle; }
         }
