@@ -10,6 +10,14 @@ namespace Phone
         public static int Main(string[] args)
         {
             Console.OutputEncoding = System.Text.Encoding.UTF8;
+            // Without PELTELIN_SERVER the console brings its own RemoteShop stand-in (stubs/RemoteShop) on loopback.
+            RemoteShop.RemoteShopServer server = null;
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PELTELIN_SERVER")))
+            {
+                server = RemoteShop.RemoteShopServer.Start("http://127.0.0.1:0", System.IO.Path.Combine(AppContext.BaseDirectory, "seed.json"));
+                Environment.SetEnvironmentVariable("PELTELIN_SERVER", server.ApiUrl);
+                Console.WriteLine("(RemoteShop 서버: " + server.ApiUrl + ")");
+            }
             // `--app PATH.dll` hosts another app assembly (e.g. the 001_Pub example) in place of PelteLin.
             var app = args.Length > 1 && args[0] == "--app" ? System.Reflection.Assembly.LoadFrom(System.IO.Path.GetFullPath(args[1])) : typeof(PelteLin.Resource).Assembly;
             var phone = new Host.Phone(app);
@@ -28,6 +36,7 @@ namespace Phone
                 Console.WriteLine("> " + line);
                 Console.Write(phone.Execute(line));
             }
+            server?.Stop();
             return 0;
         }
     }

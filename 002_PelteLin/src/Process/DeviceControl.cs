@@ -105,8 +105,8 @@ public class DeviceControl
     /// dialog and refresh happen even when the send fails. The send also runs while the wait thread
     /// counts, not after it.
     /// </summary>
-    public bool CommandControl485(string pMacAddress, int pUnitAddress, string pCmdNum, string pCmdValue, int pWaitTime,
-        int pRefreshWaitMiliseconds = 0, bool pRefresh = true, bool pProgressBar = true, Context pContext = null)
+    public bool CommandControl485(string pMacAddress, int pUnitAddress, string pCmdNum, string pCmdValue, int pWaitTime = 0,
+        int pRefreshWaitMiliseconds = 2000, bool pRefresh = true, bool pProgressBar = true, Context pContext = null)
     {
         var result = false;
 
