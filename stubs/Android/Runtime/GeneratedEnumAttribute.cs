@@ -1,4 +1,4 @@
-// Stand-in for Android.Runtime.GeneratedEnumAttribute (marks a bound enum parameter; no behaviour).
+// Stand-in for Android.Runtime.GeneratedEnumAttribute of Mono.Android: marks an int of the Java API bound as an enum.
 using System;
 
 namespace Android.Runtime
