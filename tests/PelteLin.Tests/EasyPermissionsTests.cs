@@ -8,6 +8,8 @@ using Xunit;
 
 namespace PelteLin.Tests
 {
+    using MainActivity = EasyPermissionsExample.MainActivity;
+
     /// <summary>The EasyPermissions binding (001_Pub) on the stand-in, driven through its example activity.</summary>
     public class EasyPermissionsTests
     {

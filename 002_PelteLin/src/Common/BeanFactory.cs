@@ -32,6 +32,7 @@ namespace PelteLin.Common
             public List<NodeUnit> registerListUnit = new List<NodeUnit>();
             public List<NodeModeSetting> listMode = new List<NodeModeSetting>();
             public MainActivity MainActivity;
+            public PelteLin.Process.DeviceControl DeviceControl;
             public PelteLin.SubActivity.Fragments.ListMainGroup listMainGroup;
             public PelteLin.Adapters.ListGroupUnitAdapter.DeviceViewHolder deviceViewHolder;
         }

@@ -26,7 +26,7 @@ namespace PelteLin.Common
         public enum eFirmUpdateFlag { Ready, WorkInProgress, WorkComplete }
         public enum eEnvironmentSensor { None, NOT_USED, SUPPLY, WATERLEVEL, TEMPERATURE, TEMPERATURE_HUMIDITY, ILLUMINATION }
         public enum eCMDPowerController { UPDATE, GET_ADC_VALUE, RECONNECT, NET_TYPE, REFRESH_AP, RESET, INIT_SENS, SEND_485_IR, SEND_IR, SET_IO }
-        public enum eUnitV485Action { BUTTON }
+        public enum eUnitV485Action { BUTTON, DATA }
         public enum eCtrl485Command { SETTING }
         public enum eUnitActionState { STOP, UP, DOWN, ONON, LocalOff, ManualUp, ManualDown }
         public enum eModeClassify { EVENT, ALARM }

@@ -37,11 +37,11 @@ namespace PelteLin.REST
         }
 
         /// <summary>
-        /// 그룹에서 유닛 제거
+        /// 그룹에서 삭제 표시한 유닛 제거
         /// </summary>
         public static async Task<bool> DelGroupUnitList(List<NodeUnit> pList)
         {
-            return await FuncHttpUtilManager.PostAsync<bool>(AREA, "DelGroupUnitList", new { list = Keys(pList) });
+            return await FuncHttpUtilManager.PostAsync<bool>(AREA, "DelGroupUnitList", new { list = Keys(pList.FindAll(n => n.eCardViewState == Const.eCardViewState.DELETE)) });
         }
 
         /// <summary>
