@@ -19,6 +19,12 @@ namespace PelteLin
 			private Drawable()
 			{
 			}
+
+			// aapt resource value: 0x7f080100
+			public const int sm_icon = 2131230976;
+
+			// aapt resource value: 0x7f080101
+			public const int pink_border_background = 2131230977;
 		}
 
 		public partial class Id
@@ -63,6 +69,12 @@ namespace PelteLin
 			private String()
 			{
 			}
+
+			// aapt resource value: 0x7f130100
+			public const int app_name = 2131951872;
+
+			// aapt resource value: 0x7f130101
+			public const int str_app_name = 2131951873;
 		}
 	}
 }

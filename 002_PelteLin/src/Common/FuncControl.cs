@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
+using System.Threading.Tasks;
 using Android.Widget;
 using PelteLin.Models;
+using PelteLin.REST;
 
 namespace PelteLin.Common
 {
@@ -208,6 +210,69 @@ namespace PelteLin.Common
         }
         #endregion
 
+        #region "적외선"
+        /// <summary>
+        /// 제품(pNodeIR.ir_product)의 적외선 신호 목록
+        /// </summary>
+        private static List<NodeIRInfo> IRInfoList(NodeIR pNodeIR, string pMaker, string pRemocon)
+        {
+            return Task.Run(() => DMLIR.GetListIRInfoAsync(pNodeIR.ir_product, pMaker, pRemocon)).GetAwaiter().GetResult() ?? new List<NodeIRInfo>();
+        }
+
+        private static void SpinnerIRCode(IEnumerable<string> pKeys, ref Android.Widget.Spinner pSpinner, Context c, string pSelectKey)
+        {
+            List<NodeCode> list = pKeys.Distinct().Select(k => new NodeCode { Key = k, codeValue = k, Description = k }).ToList();
+            SpinnerCode(list, ref pSpinner, c, false, pSelectKey);
+        }
+
+        /// <summary>
+        /// 제품의 제조사 목록 (Key, codeValue = 제조사)
+        /// </summary>
+        public static void SpinneIRMaker(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            try
+            {
+                SpinnerIRCode(IRInfoList(pNodeIR, "", "").Select(n => n.ir_maker), ref pSpinner, c, pNodeIR.ir_maker);
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+            }
+        }
+
+        /// <summary>
+        /// 제품, 제조사의 리모컨 목록 (Key, codeValue = 리모컨)
+        /// </summary>
+        public static void SpinneIRRemocon(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            try
+            {
+                SpinnerIRCode(IRInfoList(pNodeIR, pNodeIR.ir_maker, "").Where(n => n.ir_maker == pNodeIR.ir_maker).Select(n => n.ir_remocon), ref pSpinner, c, pNodeIR.ir_remocon);
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+            }
+        }
+
+        /// <summary>
+        /// 제품, 제조사, 리모컨의 신호 목록
+        /// </summary>
+        public static void SpinnerIRSignal(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            try
+            {
+                List<NodeIRInfo> list = IRInfoList(pNodeIR, pNodeIR.ir_maker, pNodeIR.ir_remocon)
+                    .Where(n => n.ir_maker == pNodeIR.ir_maker && n.ir_remocon == pNodeIR.ir_remocon).ToList();
+                Spinner<NodeIRInfo>.ListValue(list, ref pSpinner, c, Math.Max(list.FindIndex(n => n.ir_code == pNodeIR.ir_code), 0));
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+            }
+        }
+        #endregion
+
         #region "게이트웨이"
         /// <summary>
         /// 게이트웨이 목록 (BeanFactory.Current.listGateway), pIsAll 이면 맨 앞에 "전체"
@@ -237,6 +302,14 @@ namespace PelteLin.Common
             {
                 FuncLog.LogWrite(ex);
             }
+        }
+
+        /// <summary>
+        /// 사용자의 게이트웨이 목록 (서버는 BeanFactory.User.UserID 로 찾는다)
+        /// </summary>
+        public static void SpinnerGatewayList(string pUserID, ref Android.Widget.Spinner pSpinner, Context c, bool pIsAll)
+        {
+            SpinnerGatewayList(ref pSpinner, c, DMLGateway.GetList(), pIsAll, "");
         }
 
         /// <summary>

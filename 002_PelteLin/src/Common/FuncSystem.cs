@@ -440,7 +440,7 @@ namespace PelteLin.Common
                 context.StartActivity(intent);
                 // This exits right after StartActivity returns, so any code after a call to
                 // RestartApp is never reached.
-                System.Environment.Exit(0);
+                Java.Lang.JavaSystem.Exit(0);
             }
             catch (System.Exception ex)
             {
@@ -699,7 +699,7 @@ namespace PelteLin.Common
         /// 진동
         /// </summary>
         /// <param name="c"></param>
-        public static void Vibrator(Android.Content.Context c, int pMiliseconds)
+        public static void Vibrator(Android.Content.Context c, int pMiliseconds = 30)
         {
             try
             {
