@@ -53,6 +53,11 @@ namespace PelteLin
 			// aapt resource value: 0x7f08100a
 			public const int BT_dash_bdock = 2131234826;
 
+			// aapt resource value: 0x7f080100
+			public const int sm_icon = 2131230976;
+
+			// aapt resource value: 0x7f080101
+			public const int pink_border_background = 2131230977;
 		}
 
 		public partial class Id
@@ -340,6 +345,12 @@ namespace PelteLin
 			private String()
 			{
 			}
+
+			// aapt resource value: 0x7f130100
+			public const int app_name = 2131951872;
+
+			// aapt resource value: 0x7f130101
+			public const int str_app_name = 2131951873;
 		}
 	}
 }
