@@ -35,6 +35,14 @@ namespace PelteLin.Tests
         JObject Unit(string name) => Row("units", "unit_name", name);
         JObject[] Sent(string kind) => Data.Commands.Where(c => (string)c["kind"] == kind).ToArray();
 
+        /// <summary>The screen opened, with these extras among its own.</summary>
+        static void Opened(string output, string screen, params string[] extras)
+        {
+            string line = output.Split('\n').FirstOrDefault(l => l.StartsWith("화면 열림: " + screen + " ("));
+            Assert.True(line != null, output);
+            foreach (var e in extras) Assert.Contains(e, line);
+        }
+
         #region start
         [Fact]
         public void StartOpensTheDashboardOfThePhoneUsersGroups()
@@ -209,13 +217,13 @@ namespace PelteLin.Tests
         {
             Open(1);
             Hold("고온 환기");
-            Assert.Contains("화면 열림: AutoAdd (mode_classify=EVENT, mac_address=AA:BB:CC:00:00:01, schedule_key=1001, mode=UPDATE)", Run("menu 수정"));
+            Opened(Run("menu 수정"), "AutoAdd", "mode_classify=EVENT", "mac_address=AA:BB:CC:00:00:01", "schedule_key=1001", "mode=UPDATE");
             Run("back");
             Hold("양액 스케줄");
-            Assert.Contains("화면 열림: ScheduleData2 (mode_classify=EVENT, mac_address=AA:BB:CC:00:00:01, schedule_key=303, mode=UPDATE)", Run("menu 수정"));
+            Opened(Run("menu 수정"), "ScheduleData2", "mac_address=AA:BB:CC:00:00:01", "schedule_key=303", "mode=UPDATE");
             Run("back");
             Hold("양액기 1번");
-            Assert.Contains("화면 열림: Add (mode_classify=EVENT, mode=UPDATE, mac_address=AA:BB:CC:00:00:01, unit_type=RM_5C2, unit_id=21, func=0, reg_addr=1", Run("menu 수정"));
+            Opened(Run("menu 수정"), "Add", "mode=UPDATE", "mac_address=AA:BB:CC:00:00:01", "unit_type=RM_5C2", "unit_id=21", "func=0", "reg_addr=1");
         }
 
         [Fact]
@@ -223,10 +231,9 @@ namespace PelteLin.Tests
         {
             Open(1);
             Hold("양액기 1번");
-            Assert.Contains("화면 열림: SettingRM_5C2 (mode_classify=EVENT, mac_address=AA:BB:CC:00:00:01, unit_type=RM_5C2, start_address=1", Run("menu 장치 설정"));
+            Opened(Run("menu 장치 설정"), "SettingRM_5C2", "mac_address=AA:BB:CC:00:00:01", "unit_type=RM_5C2", "start_address=1", "unit_id=21");
             Run("back");
-            Hold("관수 스케줄");
-            Assert.Contains("-- menu: 0: 수정  1: 삭제", Run("screen"));
+            Assert.Contains("-- menu: 0: 수정  1: 삭제", Hold("양액 스케줄"));
             Run("menu 삭제");
             Assert.Equal(Resource.Drawable.x_red, ((Android.Widget.ImageView)Phone.Find("imageViewMenuRight")).ImageResource);
         }

@@ -51,6 +51,7 @@ namespace Host
             Current = this;
             Inflater.Load(app);
             Looper.MainLooper.Clear();
+            UiSynchronizationContext.Instance.Reset();
             SharedPreferences.ClearAll();
             Looper.Skew = TimeSpan.Zero;
             var manifest = app.GetManifestResourceNames().FirstOrDefault(n => n.EndsWith("AndroidManifest.xml"));

@@ -80,6 +80,8 @@ namespace Android.OS
         public override void OperationStarted() => Interlocked.Increment(ref running);
         public override void OperationCompleted() { Interlocked.Decrement(ref running); Looper.MainLooper.Post(() => { }); }
         public override SynchronizationContext CreateCopy() => this;
+        /// <summary>A new phone is a new process: no handler of the last one is running.</summary>
+        internal void Reset() => Volatile.Write(ref running, 0);
     }
 
     public static partial class Process
