@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
-using System.Threading.Tasks;
 using Android.Widget;
 using PelteLin.Models;
-using PelteLin.REST;
 
 namespace PelteLin.Common
 {
@@ -210,69 +208,6 @@ namespace PelteLin.Common
         }
         #endregion
 
-        #region "적외선"
-        /// <summary>
-        /// 제품(pNodeIR.ir_product)의 적외선 신호 목록
-        /// </summary>
-        private static List<NodeIRInfo> IRInfoList(NodeIR pNodeIR, string pMaker, string pRemocon)
-        {
-            return Task.Run(() => DMLIR.GetListIRInfoAsync(pNodeIR.ir_product, pMaker, pRemocon)).GetAwaiter().GetResult() ?? new List<NodeIRInfo>();
-        }
-
-        private static void SpinnerIRCode(IEnumerable<string> pKeys, ref Android.Widget.Spinner pSpinner, Context c, string pSelectKey)
-        {
-            List<NodeCode> list = pKeys.Distinct().Select(k => new NodeCode { Key = k, codeValue = k, Description = k }).ToList();
-            SpinnerCode(list, ref pSpinner, c, false, pSelectKey);
-        }
-
-        /// <summary>
-        /// 제품의 제조사 목록 (Key, codeValue = 제조사)
-        /// </summary>
-        public static void SpinneIRMaker(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
-        {
-            try
-            {
-                SpinnerIRCode(IRInfoList(pNodeIR, "", "").Select(n => n.ir_maker), ref pSpinner, c, pNodeIR.ir_maker);
-            }
-            catch (Exception ex)
-            {
-                FuncLog.LogWrite(ex);
-            }
-        }
-
-        /// <summary>
-        /// 제품, 제조사의 리모컨 목록 (Key, codeValue = 리모컨)
-        /// </summary>
-        public static void SpinneIRRemocon(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
-        {
-            try
-            {
-                SpinnerIRCode(IRInfoList(pNodeIR, pNodeIR.ir_maker, "").Where(n => n.ir_maker == pNodeIR.ir_maker).Select(n => n.ir_remocon), ref pSpinner, c, pNodeIR.ir_remocon);
-            }
-            catch (Exception ex)
-            {
-                FuncLog.LogWrite(ex);
-            }
-        }
-
-        /// <summary>
-        /// 제품, 제조사, 리모컨의 신호 목록
-        /// </summary>
-        public static void SpinnerIRSignal(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
-        {
-            try
-            {
-                List<NodeIRInfo> list = IRInfoList(pNodeIR, pNodeIR.ir_maker, pNodeIR.ir_remocon)
-                    .Where(n => n.ir_maker == pNodeIR.ir_maker && n.ir_remocon == pNodeIR.ir_remocon).ToList();
-                Spinner<NodeIRInfo>.ListValue(list, ref pSpinner, c, Math.Max(list.FindIndex(n => n.ir_code == pNodeIR.ir_code), 0));
-            }
-            catch (Exception ex)
-            {
-                FuncLog.LogWrite(ex);
-            }
-        }
-        #endregion
-
         #region "게이트웨이"
         /// <summary>
         /// 게이트웨이 목록 (BeanFactory.Current.listGateway), pIsAll 이면 맨 앞에 "전체"
@@ -309,7 +244,7 @@ namespace PelteLin.Common
         /// </summary>
         public static void SpinnerGatewayList(string pUserID, ref Android.Widget.Spinner pSpinner, Context c, bool pIsAll)
         {
-            SpinnerGatewayList(ref pSpinner, c, DMLGateway.GetList(), pIsAll, "");
+            SpinnerGatewayList(ref pSpinner, c, REST.DMLGateway.GetList(), pIsAll, "");
         }
 
         /// <summary>
@@ -337,6 +272,52 @@ namespace PelteLin.Common
             {
                 FuncLog.LogWrite(ex);
             }
+        }
+        #endregion
+
+        #region "적외선"
+        /// <summary>
+        /// 제품(pNodeIR.ir_product)의 제조사 목록
+        /// </summary>
+        public static void SpinneIRMaker(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            SpinnerIRCode(ref pSpinner, c, IRInfoList(pNodeIR.ir_product, "", "").Select(n => n.ir_maker));
+        }
+
+        /// <summary>
+        /// 제품, 제조사의 리모컨 목록
+        /// </summary>
+        public static void SpinneIRRemocon(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            SpinnerIRCode(ref pSpinner, c, IRInfoList(pNodeIR.ir_product, pNodeIR.ir_maker, "").Select(n => n.ir_remocon));
+        }
+
+        /// <summary>
+        /// 제품, 제조사, 리모컨의 신호 목록 (NodeIRInfo), pNodeIR.ir_code 인 신호를 고른다.
+        /// </summary>
+        public static void SpinnerIRSignal(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            List<NodeIRInfo> list = IRInfoList(pNodeIR.ir_product, pNodeIR.ir_maker, pNodeIR.ir_remocon);
+            Spinner<NodeIRInfo>.ListValue(list, ref pSpinner, c, Math.Max(list.FindIndex(n => n.ir_code == pNodeIR.ir_code), 0));
+        }
+
+        private static List<NodeIRInfo> IRInfoList(string pProduct, string pMaker, string pRemocon)
+        {
+            try
+            {
+                return System.Threading.Tasks.Task.Run(() => REST.DMLIR.GetListIRInfoAsync(pProduct, pMaker, pRemocon)).Result;
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+                return new List<NodeIRInfo>();
+            }
+        }
+
+        private static void SpinnerIRCode(ref Android.Widget.Spinner pSpinner, Context c, IEnumerable<string> pValues)
+        {
+            List<NodeCode> list = pValues.Distinct().Select(n => new NodeCode { Key = n, codeValue = n, Description = n }).ToList();
+            Spinner<NodeCode>.ListValue(list, ref pSpinner, c, 0);
         }
         #endregion
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Android.Content;
 using Xamarin.Essentials;
@@ -11,27 +10,6 @@ namespace PelteLin.Common
     /// </summary>
     public static class FuncNetwork
     {
-        private static readonly HttpClient mHttpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-
-        /// <summary>
-        /// 서버 시간 (서버 응답의 Date). 서버에 닿지 않으면 false
-        /// </summary>
-        public static async Task<bool> isGetDateTimeAsync()
-        {
-            try
-            {
-                using (HttpResponseMessage response = await mHttpClient.GetAsync(FuncHttpUtilManager.url_prex))
-                {
-                    return response.Headers.Date.HasValue;
-                }
-            }
-            catch (Exception ex)
-            {
-                FuncLog.LogWrite(ex);
-                return false;
-            }
-        }
-
         /// <summary>
         /// 휴대폰 인터넷 접속 상태
         /// </summary>
@@ -54,6 +32,23 @@ namespace PelteLin.Common
         public static bool isNetworkAvailableRegister(Context c)
         {
             return isNetworkState(c) == NetworkAccess.Internet;
+        }
+
+        /// <summary>
+        /// 서버 시간을 가져올 수 있는지 (서버 통신 확인)
+        /// </summary>
+        public static async Task<bool> isGetDateTimeAsync()
+        {
+            try
+            {
+                string dateTime = await FuncHttpUtilManager.PostAsync<string>("Info", "GetDateTime", null);
+                return string.IsNullOrEmpty(dateTime) == false;
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+                return false;
+            }
         }
     }
 }
