@@ -31,6 +31,7 @@ namespace PelteLin.Common
             public List<NodeUnit> listNodeUnit = new List<NodeUnit>();
             public List<NodeUnit> registerListUnit = new List<NodeUnit>();
             public List<NodeModeSetting> listMode = new List<NodeModeSetting>();
+            public PelteLin.Process.DeviceControl DeviceControl;
         }
         #endregion
 
