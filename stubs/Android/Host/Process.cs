@@ -1,5 +1,5 @@
-// Part of the Android stand-in: the app's process ends (Java's System.exit). As on Android, the task's
-// top activity (one the app has just started, e.g. to restart itself) comes back in a new process.
+// Part of the Android stand-in: the app's process ends (Java's System.exit). Its screens close; when one
+// was showing, the app comes back from its launcher, as Android restarts the task in a new process.
 using System.Linq;
 
 namespace Host
@@ -8,12 +8,12 @@ namespace Host
     {
         public void ExitProcess(int status)
         {
-            var pending = Stack.LastOrDefault(a => !a.IsFinishing)?.Intent;
+            bool showing = Stack.Any(a => !a.IsFinishing);
             KillApp();
-            if (pending == null) return;
+            if (!showing || Launcher == null) return;
             Exited = false;
             Log("(앱 다시 시작)");
-            StartActivity(null, new Android.Content.Intent(pending), -1);
+            StartActivity(null, new Android.Content.Intent(Android.App.Application.Context, Launcher), -1);
         }
     }
 }
