@@ -1,0 +1,10 @@
+using Android.App;
+
+namespace PelteLin.SubActivity.Gateway
+{
+    // Opened by Gateway.List's row menu with mac_address; its contents are not part of these sources.
+    [Activity(Label = "SalesRegistration")]
+    public class SalesRegistration : Activity
+    {
+    }
+}
