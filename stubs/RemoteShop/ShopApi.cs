@@ -240,8 +240,9 @@ namespace RemoteShop
                 q["used"] = true;
                 return Fields(("result", true), ("message", ""), ("dic", Fields(("group_id", groupId))));
             };
+            // The app asks with the board AP's MAC as "AA-BB-..."; the server matches it whatever the separator.
             h["Gateway/GetSearchControllerAsync"] = (d, b) =>
-                new JArray(d.Where("searchControllers", g => S(g, "mac_address") == S(b, "mac_address")));
+                new JArray(d.Where("searchControllers", g => S(g, "mac_address").Replace(":", "-") == S(b, "mac_address").Replace(":", "-")));
             h["Gateway/AddController"] = (d, b) =>
             {
                 var c = d.Find("searchControllers", x => S(x, "mac_address") == S(b, "mac_address"));

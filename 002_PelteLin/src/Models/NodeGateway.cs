@@ -23,6 +23,12 @@ namespace PelteLin.Models
         public bool isConnectionState { get; set; }
         public int position { get; set; }
 
+        /// <summary>
+        /// 삭제 모드에서 선택 (Gateway.List)
+        /// </summary>
+        [JsonIgnore]
+        public bool isDelete { get; set; }
+
         [JsonIgnore]
         public Const.eFirmwareType eFirmwareVersionType
         {

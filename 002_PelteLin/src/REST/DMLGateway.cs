@@ -78,7 +78,7 @@ namespace PelteLin.REST
 
         public static bool DeleteControllerList(List<NodeGateway> pList)
         {
-            return FuncHttpUtilManager.Post<bool>(AREA, "DeleteControllerList", new { list = pList.Select(n => new { n.mac_address }) });
+            return FuncHttpUtilManager.Post<bool>(AREA, "DeleteControllerList", new { list = pList.Where(n => n.isDelete).Select(n => new { n.mac_address }) });
         }
 
         /// <summary>

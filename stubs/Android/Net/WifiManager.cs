@@ -6,7 +6,7 @@ namespace Android.Net.Wifi
     {
         readonly Host.Phone phone;
         public WifiManager(Host.Phone phone) { this.phone = phone; }
-        public WifiInfo ConnectionInfo => new WifiInfo("\"" + Setting("wifi_ssid", "") + "\"", Setting("wifi_bssid", "02:00:00:00:00:00"));
+        public WifiInfo ConnectionInfo => new WifiInfo("\"" + Setting("wifi_ssid", "") + "\"", Setting("wifi_bssid", "aa:bb:cc:00:00:09"));
         string Setting(string name, string fallback) => phone.Settings.TryGetValue(name, out var v) ? v : fallback;
     }
 

@@ -8,7 +8,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
-using PelteLin.Basic;
 using PelteLin.Common;
 using PelteLin.Models;
 using PelteLin.REST;
@@ -120,12 +119,10 @@ namespace PelteLin.SubActivity.Fragments
                 Task<bool> task = FindStandbyController();
                 bool ret = await task;
 
-                // Awaiting a finished task again returns the same result without rerunning
-                // RefreshList, so the retry below does not query the server a second time.
                 Task<bool> task_refresh = RefreshList();
                 bool retRefresh = await task_refresh;
                 if (!retRefresh)
-                    retRefresh = await task_refresh;
+                    retRefresh = await RefreshList();
 
                 layProgressBar.Visibility = ViewStates.Gone;
 
@@ -309,9 +306,7 @@ namespace PelteLin.SubActivity.Fragments
             {
                 if (mCboMac == null || mCboMac.Adapter.Count <= 0)
                 {
-                    // This call is not awaited, so the spinner is checked again before the search
-                    // can complete, and the second check usually sees the same empty state.
-                    getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
+                    await getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
                     if (mCboMac == null || mCboMac.Adapter.Count <= 0)
                     {
                         FuncLog.Alert(BeanFactory.Current.add, "보드 등록에 실패하였습니다.\r\n보드가 서버에 접속 후 재 시도 하십시요. 1");

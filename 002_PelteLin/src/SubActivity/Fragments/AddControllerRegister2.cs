@@ -10,7 +10,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
-using PelteLin.Basic;
 using PelteLin.Common;
 using PelteLin.Models;
 using PelteLin.REST;
@@ -129,12 +128,10 @@ namespace PelteLin.SubActivity.Fragments
                 Task<bool> task = FindStandbyController();
                 bool ret = await task;
 
-                // Awaiting a finished task again returns the stored result; the retry does not
-                // rerun RefreshList.
                 Task<bool> task_refresh = RefreshList();
                 bool retRefresh = await task_refresh;
                 if (!retRefresh)
-                    retRefresh = await task_refresh;
+                    retRefresh = await RefreshList();
 
                 layProgressBar.Visibility = ViewStates.Gone;
 

@@ -29,9 +29,11 @@ namespace PelteLin.SubActivity.Gateway
             {
                 BeanFactory.Current.add2 = this;
 
-                // 보드 AP: 휴대폰 Wi-Fi 가 접속한 AP
+                // 보드 AP 와 인터넷(Wi-Fi) 정보: 휴대폰 Wi-Fi 가 접속한 AP
                 WifiInfo wifiInfo = ((WifiManager)GetSystemService(WifiService)).ConnectionInfo;
-                BeanFactory.APConnect.BoardAP = new APInfo(wifiInfo.SSID.Trim('"'), wifiInfo.BSSID);
+                BeanFactory.APConnect.BoardAP.SSID = wifiInfo.SSID.Trim('"');
+                BeanFactory.APConnect.BoardAP.BSSID = wifiInfo.BSSID;
+                BeanFactory.APConnect.SSID = BeanFactory.APConnect.BoardAP.SSID;
 
                 mPage = new AddControllerRegister2(string.Empty, 0);
                 mPagerAdapter = new ViewPager2Adapter(this);
