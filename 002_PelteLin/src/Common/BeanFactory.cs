@@ -31,7 +31,12 @@ namespace PelteLin.Common
             public List<NodeUnit> listNodeUnit = new List<NodeUnit>();
             public List<NodeUnit> registerListUnit = new List<NodeUnit>();
             public List<NodeModeSetting> listMode = new List<NodeModeSetting>();
+            public MainActivity MainActivity;
             public PelteLin.Process.DeviceControl DeviceControl;
+            public PelteLin.SubActivity.Fragments.ListMainGroup listMainGroup;
+            public PelteLin.Adapters.ListGroupUnitAdapter.DeviceViewHolder deviceViewHolder;
+            public SubActivity.Gateway.Add add;
+            public SubActivity.Gateway.NetworkSetting add2;
         }
         #endregion
 

@@ -26,13 +26,13 @@ namespace PelteLin.Common
         public enum eFirmUpdateFlag { Ready, WorkInProgress, WorkComplete }
         public enum eEnvironmentSensor { None, NOT_USED, SUPPLY, WATERLEVEL, TEMPERATURE, TEMPERATURE_HUMIDITY, ILLUMINATION }
         public enum eCMDPowerController { UPDATE, GET_ADC_VALUE, RECONNECT, NET_TYPE, REFRESH_AP, RESET, INIT_SENS, SEND_485_IR, SEND_IR, SET_IO }
-        public enum eUnitV485Action { BUTTON }
+        public enum eUnitV485Action { BUTTON, DATA }
         public enum eCtrl485Command { SETTING }
         public enum eUnitActionState { STOP, UP, DOWN, ONON, LocalOff, ManualUp, ManualDown }
         public enum eModeClassify { EVENT, ALARM }
         public enum eMode { ADD, UPDATE, COPY, DELETE, INFO }
         public enum eAlignH { Left }
-        public enum eCardViewState { BLANK }
+        public enum eCardViewState { NORMAL, BLANK, DELETE }
         public enum eUnitDivision { Always, Sensor, Action }
         public enum eUnitRelayAction { NORMAL, OFF, ON, TOGGLE, SETTING_ACTION, DELAY_NORMAL, DELAY_CHANGE, DELAY_ONLY, DELAY_CHANGE_ONLY, ONON, ONOFF, OFFON, OFFOFF, BUTTON_ON, BUTTON_OFF, BUTTON_ON_SEC, BUTTON_OFF_SEC, BUTTON_ON_MIN, BUTTON_OFF_MIN, BUTTON_ON_10SEC, BUTTON_OFF_10SEC, ACTION_KEEP, ACTION_KEEP_100MS, ACTION_KEEP_100MS_SEC, ACTION_KEEP_100MS_MIN, ACTION_KEEP_100MS_10SEC, ACTION_KEEP_SEC_100MS, ACTION_KEEP_SEC_MIN, ACTION_KEEP_SEC_10SEC, ACTION_KEEP_MIN, ACTION_KEEP_MIN_100MS, ACTION_KEEP_MIN_SEC, ACTION_KEEP_MIN_10SEC, ACTION_KEEP_10SEC, ACTION_KEEP_10SEC_100MS, ACTION_KEEP_10SEC_SEC, ACTION_KEEP_10SEC_MIN, ACTION_STOP_100MS, ACTION_STOP_SEC, ACTION_STOP_MIN }
         public enum eUnitMotorAction { UP, DOWN, STOP, UP_STOP, DOWN_STOP, UP_STOP_S, DOWN_STOP_S, UP_STOP_M, DOWN_STOP_M }

@@ -37,7 +37,7 @@ namespace PelteLin.SubActivity.Gateway
 
                 mPage = new AddControllerRegister2(string.Empty, 0);
                 mPagerAdapter = new ViewPager2Adapter(this);
-                mPagerAdapter.AddFragment(mPage);
+                mPagerAdapter.AddFragment(mPage, "");
 
                 mViewPager = FindViewById<ViewPager2>(Resource.Id.pagerWizard);
                 mViewPager.RegisterOnPageChangeCallback(new PageChangeCallback(this));
