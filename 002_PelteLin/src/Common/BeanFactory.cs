@@ -95,7 +95,7 @@ namespace PelteLin.Common
             public string SSID = "";
             public string Password = "";
             public Const.eFirmwareType eFirmwareType = Const.eFirmwareType.NONE;
-            public Android.Net.ConnectivityType eNetworkType = Android.Net.ConnectivityType.Wifi;
+            public Const.eNetworkType eNetworkType = Const.eNetworkType.WIFI;
 
             public Const.eFirmwareType getFirmwareType()
             {

@@ -24,6 +24,7 @@ namespace PelteLin.Common
         public enum eUnitGroup { POWER, SENSOR, IR, EXT, UNIT485 }
         public enum eFirmwareType { NONE, None, LORA_GW, GW_PC, GW_485, GW_485_AI, RMPW_1LAYER, RMPW_1LAYER_GW, MB_10A, MB_12A, SA_IR1, SA_30C }
         public enum eFirmUpdateFlag { Ready, WorkInProgress, WorkComplete }
+        public enum eNetworkType { WIFI, LTE, LAN }
         public enum eEnvironmentSensor { None, NOT_USED, SUPPLY, WATERLEVEL, TEMPERATURE, TEMPERATURE_HUMIDITY, ILLUMINATION }
         public enum eCMDPowerController { UPDATE, GET_ADC_VALUE, RECONNECT, NET_TYPE, REFRESH_AP, RESET, INIT_SENS, SEND_485_IR, SEND_IR, SET_IO }
         public enum eUnitV485Action { BUTTON, DATA }

@@ -50,12 +50,12 @@ namespace PelteLin.REST
 
         #region "등록, 수정, 삭제"
         public static bool AddController(string pMacAddress, string pControllerAddr, string pControllerName, string pStoreID,
-            string pSSID, string pPassword, int pFirmwareType, object pNetworkType)
+            string pSSID, string pPassword, int pFirmwareType, Const.eNetworkType pNetworkType)
         {
             return FuncHttpUtilManager.Post<bool>(AREA, "AddController", new
             {
                 mac_address = pMacAddress, controller_addr = pControllerAddr, controller_name = pControllerName, store_id = pStoreID,
-                ssid = pSSID, password = pPassword, firmware_type = pFirmwareType, network_type = pNetworkType?.ToString()
+                ssid = pSSID, password = pPassword, firmware_type = pFirmwareType, network_type = pNetworkType
             });
         }
 
