@@ -60,7 +60,15 @@ namespace Host
                         break;
                     case "menu": Do(() => ChooseMenu(rest)); break;
                     case "press": Do(() => PressDialog(rest)); break;
-                    case "item": Do(() => { var d = TopDialog ?? throw new InvalidOperationException("no dialog is open"); d.PickItem(int.Parse(parts[1])); }); break;
+                    case "item":
+                        Do(() =>
+                        {
+                            var d = TopDialog ?? throw new InvalidOperationException("no dialog is open");
+                            // a dialog without a list: its spinner
+                            var spinner = d.Items == null ? All(d.View).OfType<AbsSpinner>().FirstOrDefault() : null;
+                            if (spinner != null) spinner.Pick(int.Parse(parts[1])); else d.PickItem(int.Parse(parts[1]));
+                        });
+                        break;
                     case "dtype": Do(() => DialogType(parts, rest)); break;
                     case "back": Do(Back); break;
                     case "start": StartByName(parts); break;
