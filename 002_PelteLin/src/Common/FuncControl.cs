@@ -327,7 +327,7 @@ namespace PelteLin.Common
         {
             try
             {
-                List<NodeFirmwareVersion> list = BeanFactory.Info.listCode
+                List<NodeFirmwareVersion> list = BeanFactory.Info.listCodeGroup
                     .Where(n => n.codeType == "FIRMWARE_VERSION" && n.groupKey == pFirmwareType)
                     .Select(n => new NodeFirmwareVersion { FirmwareData = n.codeValue.ToInt(), FirmwareName = n.Description })
                     .ToList();
