@@ -52,7 +52,6 @@ namespace PelteLin.SubActivity.Gateway
                 vh.chkSelect.Checked = item.isDelete;
                 vh.imgMenu.Visibility = eWorkMode == Const.eWorkMode.DELETE ? ViewStates.Gone : ViewStates.Visible;
 
-                vh.chkSelect.Tag = item;
                 vh.imgMenu.Tag = item;
             }
             catch (Exception e)
