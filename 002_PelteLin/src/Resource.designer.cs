@@ -19,6 +19,18 @@ namespace PelteLin
 			private Drawable()
 			{
 			}
+			
+			// aapt resource value: 0x7f083001
+			public const int ic_action_bar_close = 2131243009;
+			
+			// aapt resource value: 0x7f083002
+			public const int ic_action_bar_add = 2131243010;
+			
+			// aapt resource value: 0x7f083003
+			public const int btn_menu_left = 2131243011;
+			
+			// aapt resource value: 0x7f083004
+			public const int btn_menu_right_modify = 2131243012;
 		}
 
 		public partial class Id
@@ -30,6 +42,279 @@ namespace PelteLin
 			private Id()
 			{
 			}
+			
+			// aapt resource value: 0x7f0a3001
+			public const int swipe_refresh_layout = 2131374081;
+			
+			// aapt resource value: 0x7f0a3002
+			public const int progressBar = 2131374082;
+			
+			// aapt resource value: 0x7f0a3003
+			public const int menuLeft = 2131374083;
+			
+			// aapt resource value: 0x7f0a3004
+			public const int menuRight = 2131374084;
+			
+			// aapt resource value: 0x7f0a3005
+			public const int btnSortMenu = 2131374085;
+			
+			// aapt resource value: 0x7f0a3006
+			public const int laySort = 2131374086;
+			
+			// aapt resource value: 0x7f0a3007
+			public const int txtTitle = 2131374087;
+			
+			// aapt resource value: 0x7f0a3008
+			public const int mRecyclerView = 2131374088;
+			
+			// aapt resource value: 0x7f0a3009
+			public const int cboGateway = 2131374089;
+			
+			// aapt resource value: 0x7f0a300a
+			public const int addr_asc = 2131374090;
+			
+			// aapt resource value: 0x7f0a300b
+			public const int addr_desc = 2131374091;
+			
+			// aapt resource value: 0x7f0a300c
+			public const int name_asc = 2131374092;
+			
+			// aapt resource value: 0x7f0a300d
+			public const int name_desc = 2131374093;
+			
+			// aapt resource value: 0x7f0a300e
+			public const int latest_asc = 2131374094;
+			
+			// aapt resource value: 0x7f0a300f
+			public const int latest_desc = 2131374095;
+			
+			// aapt resource value: 0x7f0a3010
+			public const int menu_update = 2131374096;
+			
+			// aapt resource value: 0x7f0a3011
+			public const int menu_copy = 2131374097;
+			
+			// aapt resource value: 0x7f0a3012
+			public const int menu_delete = 2131374098;
+			
+			// aapt resource value: 0x7f0a3013
+			public const int menu_setting = 2131374099;
+			
+			// aapt resource value: 0x7f0a3014
+			public const int txtUnitInfo = 2131374100;
+			
+			// aapt resource value: 0x7f0a3015
+			public const int imgUnitMenu = 2131374101;
+			
+			// aapt resource value: 0x7f0a3016
+			public const int MenuLeft = 2131374102;
+			
+			// aapt resource value: 0x7f0a3017
+			public const int MenuRight = 2131374103;
+			
+			// aapt resource value: 0x7f0a3018
+			public const int BtnApply = 2131374104;
+			
+			// aapt resource value: 0x7f0a3019
+			public const int BtnIRTest = 2131374105;
+			
+			// aapt resource value: 0x7f0a301a
+			public const int BtnSettingNorth = 2131374106;
+			
+			// aapt resource value: 0x7f0a301b
+			public const int btnAddressPlus = 2131374107;
+			
+			// aapt resource value: 0x7f0a301c
+			public const int btnAddressMinus = 2131374108;
+			
+			// aapt resource value: 0x7f0a301d
+			public const int txtMotorDirectionDesc = 2131374109;
+			
+			// aapt resource value: 0x7f0a301e
+			public const int txtUnitName = 2131374110;
+			
+			// aapt resource value: 0x7f0a301f
+			public const int txtRelayActionMethod = 2131374111;
+			
+			// aapt resource value: 0x7f0a3020
+			public const int txtRelayActionMethodUnit = 2131374112;
+			
+			// aapt resource value: 0x7f0a3021
+			public const int txtRelayActionMethod2 = 2131374113;
+			
+			// aapt resource value: 0x7f0a3022
+			public const int txtRelayActionMethod2Unit = 2131374114;
+			
+			// aapt resource value: 0x7f0a3023
+			public const int layGateway = 2131374115;
+			
+			// aapt resource value: 0x7f0a3024
+			public const int layUnitLocation = 2131374116;
+			
+			// aapt resource value: 0x7f0a3025
+			public const int layUnitType = 2131374117;
+			
+			// aapt resource value: 0x7f0a3026
+			public const int lyUnitname = 2131374118;
+			
+			// aapt resource value: 0x7f0a3027
+			public const int layUnitSeq = 2131374119;
+			
+			// aapt resource value: 0x7f0a3028
+			public const int layPurposeOfUse = 2131374120;
+			
+			// aapt resource value: 0x7f0a3029
+			public const int layAddress = 2131374121;
+			
+			// aapt resource value: 0x7f0a302a
+			public const int layRequestAction = 2131374122;
+			
+			// aapt resource value: 0x7f0a302b
+			public const int layMotorDirection = 2131374123;
+			
+			// aapt resource value: 0x7f0a302c
+			public const int layMotorDirectionDesc = 2131374124;
+			
+			// aapt resource value: 0x7f0a302d
+			public const int laySettingNorth = 2131374125;
+			
+			// aapt resource value: 0x7f0a302e
+			public const int layRelayType = 2131374126;
+			
+			// aapt resource value: 0x7f0a302f
+			public const int layRelayAction = 2131374127;
+			
+			// aapt resource value: 0x7f0a3030
+			public const int layUnitStateDesc = 2131374128;
+			
+			// aapt resource value: 0x7f0a3031
+			public const int layRelayRefMac = 2131374129;
+			
+			// aapt resource value: 0x7f0a3032
+			public const int layRelayRefMac2 = 2131374130;
+			
+			// aapt resource value: 0x7f0a3033
+			public const int layRelayActionMethod = 2131374131;
+			
+			// aapt resource value: 0x7f0a3034
+			public const int layRelayActionMethod2 = 2131374132;
+			
+			// aapt resource value: 0x7f0a3035
+			public const int layDataMin = 2131374133;
+			
+			// aapt resource value: 0x7f0a3036
+			public const int layDataMax = 2131374134;
+			
+			// aapt resource value: 0x7f0a3037
+			public const int layArithmeticOperation = 2131374135;
+			
+			// aapt resource value: 0x7f0a3038
+			public const int layUnitFND = 2131374136;
+			
+			// aapt resource value: 0x7f0a3039
+			public const int layIRProduct = 2131374137;
+			
+			// aapt resource value: 0x7f0a303a
+			public const int layIRMaker = 2131374138;
+			
+			// aapt resource value: 0x7f0a303b
+			public const int layIRRemocon = 2131374139;
+			
+			// aapt resource value: 0x7f0a303c
+			public const int layUseConfirm = 2131374140;
+			
+			// aapt resource value: 0x7f0a303d
+			public const int layIRTest = 2131374141;
+			
+			// aapt resource value: 0x7f0a303e
+			public const int layIRSignal = 2131374142;
+			
+			// aapt resource value: 0x7f0a303f
+			public const int layUseFadeIn = 2131374143;
+			
+			// aapt resource value: 0x7f0a3040
+			public const int layDecimalPoint = 2131374144;
+			
+			// aapt resource value: 0x7f0a3041
+			public const int cboUnitLocation = 2131374145;
+			
+			// aapt resource value: 0x7f0a3042
+			public const int cboUnitType = 2131374146;
+			
+			// aapt resource value: 0x7f0a3043
+			public const int cboUnitSeq = 2131374147;
+			
+			// aapt resource value: 0x7f0a3044
+			public const int cboPurposeOfUse = 2131374148;
+			
+			// aapt resource value: 0x7f0a3045
+			public const int cboAddress = 2131374149;
+			
+			// aapt resource value: 0x7f0a3046
+			public const int cboRequestAction = 2131374150;
+			
+			// aapt resource value: 0x7f0a3047
+			public const int cboMotorDirection = 2131374151;
+			
+			// aapt resource value: 0x7f0a3048
+			public const int cboRelayType = 2131374152;
+			
+			// aapt resource value: 0x7f0a3049
+			public const int cboRelayAction = 2131374153;
+			
+			// aapt resource value: 0x7f0a304a
+			public const int cboRelayRefMac = 2131374154;
+			
+			// aapt resource value: 0x7f0a304b
+			public const int cboUnitFND = 2131374155;
+			
+			// aapt resource value: 0x7f0a304c
+			public const int cboArithmeticOperation = 2131374156;
+			
+			// aapt resource value: 0x7f0a304d
+			public const int cboUnitStateDesc = 2131374157;
+			
+			// aapt resource value: 0x7f0a304e
+			public const int cboIRProduct = 2131374158;
+			
+			// aapt resource value: 0x7f0a304f
+			public const int cboIRMaker = 2131374159;
+			
+			// aapt resource value: 0x7f0a3050
+			public const int cboIRRemocon = 2131374160;
+			
+			// aapt resource value: 0x7f0a3051
+			public const int cboIRSignal = 2131374161;
+			
+			// aapt resource value: 0x7f0a3052
+			public const int cboDecimalPoint = 2131374162;
+			
+			// aapt resource value: 0x7f0a3053
+			public const int edtUnitName = 2131374163;
+			
+			// aapt resource value: 0x7f0a3054
+			public const int edtRelayActionTime = 2131374164;
+			
+			// aapt resource value: 0x7f0a3055
+			public const int edtRelayActionTime2 = 2131374165;
+			
+			// aapt resource value: 0x7f0a3056
+			public const int edtArithmeticOperationValue = 2131374166;
+			
+			// aapt resource value: 0x7f0a3057
+			public const int edtRefValue = 2131374167;
+			
+			// aapt resource value: 0x7f0a3058
+			public const int edtDataMin = 2131374168;
+			
+			// aapt resource value: 0x7f0a3059
+			public const int edtDataMax = 2131374169;
+			
+			// aapt resource value: 0x7f0a305a
+			public const int swUseConfirm = 2131374170;
+			
+			// aapt resource value: 0x7f0a305b
+			public const int swUseFadeIn = 2131374171;
 		}
 
 		public partial class Layout
@@ -41,6 +326,15 @@ namespace PelteLin
 			private Layout()
 			{
 			}
+			
+			// aapt resource value: 0x7f0d3001
+			public const int list_unit = 2131570689;
+			
+			// aapt resource value: 0x7f0d3002
+			public const int aty_sub_unit_add = 2131570690;
+			
+			// aapt resource value: 0x7f0d3003
+			public const int list_unit_item = 2131570691;
 		}
 
 		public partial class Menu
@@ -52,6 +346,12 @@ namespace PelteLin
 			private Menu()
 			{
 			}
+			
+			// aapt resource value: 0x7f0f3001
+			public const int menu_list_sort = 2131701761;
+			
+			// aapt resource value: 0x7f0f3002
+			public const int popup_setting = 2131701762;
 		}
 
 		public partial class String

@@ -14,7 +14,6 @@ namespace PelteLin.SubActivity.Unit
     using Android.Views.InputMethods;
     using Android.Widget;
     using PelteLin.Common;
-    using PelteLin.DTO;
     using PelteLin.Models;
     using PelteLin.REST;
 

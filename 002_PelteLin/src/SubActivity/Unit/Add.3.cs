@@ -15,7 +15,6 @@ using AndroidX.AppCompat.App;
 using Android.Content;
 using static Android.Widget.AdapterView;
 using System.Threading.Tasks;
-using PelteLin.MainActivity;
 
 namespace PelteLin.SubActivity.Unit
 {
@@ -564,7 +563,7 @@ namespace PelteLin.SubActivity.Unit
                             }
                         }
                     }
-                    else if (mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.None)
+                    else if (mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.NONE)
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
@@ -616,7 +615,7 @@ namespace PelteLin.SubActivity.Unit
                                 // tmp.Key is parsed here, while the checks above compare
                                 // codeValue. Both must hold enum member names for the exclusions
                                 // to work.
-                                Const.eUnitType eUnitType = FuncSystem.ParseEnum<Const.eUnitType>(tmp.Key);
+                                Const.eUnitType eUnitType = ExternalMethod.ParseEnum<Const.eUnitType>(tmp.Key);
                                 switch (eUnitType)
                                 {
                                     case Const.eUnitType.V_485:

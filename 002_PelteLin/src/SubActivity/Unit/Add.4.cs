@@ -10,6 +10,7 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Newtonsoft.Json;
 
+using PelteLin.Common;
 using PelteLin.Models;
 
 using static PelteLin.Models.NodeCode;

@@ -54,7 +54,7 @@ namespace PelteLin.SubActivity.Unit
                 nRefValueaMultiple = FuncNodeUnit.GetRefValueaMultiple(nodeUnit, edtRefValue.Text);
                 if (pUnitType == Const.eUnitType.RELAY)
                 {
-                    Const.eRelayActinoRM30L enRelayActionType = ExternalMethod.ParseEnum<Const.eRelayActinoRM30L>(unitStateCode.codeValue);
+                    Const.eRelayActinoRM30L enRelayActionType = ExternalMethod.ParseEnum<Const.eRelayActinoRM30L>(((Model.NodeCode)cboRelayAction.SelectedItem).codeValue);
 
                     // The value written depends on contact type. BUTTON_ON writes 1 to an NC relay
                     // and 0 to an NO relay, and BUTTON_OFF does the reverse. Any other action or
@@ -87,21 +87,22 @@ namespace PelteLin.SubActivity.Unit
 
                 }
 
-                // The entered action time is multiplied by 100 before saving, so 5 is stored as
-                // 500. The use flag is always "Y" when adding.
+                // As in UpdateIO, only RELAY units store the action time multiplied by 100, so 5 is
+                // stored as 500, and save the action chosen in cboRelayAction. The use flag is
+                // always "Y" when adding.
                 bool bRes = DMLRelay.Update(mNodeGateway.mac_address, nodeRelay.relaySeq.ToString(), nodeRelay.addr.ToString(),
-                                        unitName, catialDtType, relayActionTime * 100, 16, stateDesc.Key, mac, "Y", useComfirm, useFadeIn,
-                                        pUnitGroup.ToString(), pUnitType.ToString(), unitStateCode.Key, mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
+                                        unitName, catialDtType, pUnitType == Const.eUnitType.RELAY ? relayActionTime * 100 : relayActionTime, 16, stateDesc.Key, mac, "Y", useComfirm, useFadeIn,
+                                        pUnitGroup.ToString(), pUnitType.ToString(), pUnitType == Const.eUnitType.RELAY ? ((Model.NodeCode)cboRelayAction.SelectedItem).Key : unitStateCode.Key, mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
                 // 온습도 구분
                 if (bRes == true)
                 {
-                    // relaySeq 91 and up points at one character of tempHumiType. The index is
-                    // relaySeq - 91, so seq 93 replaces the character at index 2 with codeValue2
+                    // relaySeq 90 and up points at one character of tempHumiType. The index is
+                    // relaySeq - 90, so seq 93 replaces the character at index 3 with codeValue2
                     // and keeps everything before and after it. The index must fall inside the
                     // string. Otherwise Substring throws and the catch returns false.
                     if (nodeRelay.relaySeq >= 90)
                     {
-                        int nNext = nodeRelay.relaySeq - 91;
+                        int nNext = nodeRelay.relaySeq - 90;
                         string strFront = mNodeGateway.tempHumiType.Substring(0, nNext);
                         string strNext = mNodeGateway.tempHumiType.Substring(nNext + 1);
                         // tempHumiType on mNodeGateway changes in memory before the server call,
@@ -544,8 +545,6 @@ namespace PelteLin.SubActivity.Unit
                 if (mNodeUnit.eUnitType == Const.eUnitType.RELAY)
                 {
                     relayAction = ((Model.NodeCode)(cboRelayAction.SelectedItem)).Key;
-                    // On edit the action comes from cboRelayAction, while AddIO reads it from
-                    // cboPurposeOfUse.
                     enRelayActionType = ExternalMethod.ParseEnum<Const.eRelayActinoRM30L>(((Model.NodeCode)cboRelayAction.SelectedItem).codeValue);
                     // Only RELAY units get the factor of 100, so 5 becomes 500. Other types save
                     // the time as entered.

@@ -5,7 +5,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using PelteLin.Common;
-using PelteLin.Fragments;
 using PelteLin.Models;
 using PelteLin.REST;
 using Newtonsoft.Json;

@@ -20,7 +20,6 @@ using AndroidX.SwipeRefreshLayout.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.AppCompat.App;
 using PelteLin.SubActivity.Unit485;
-using PelteLin.Helpers;
 using PelteLin;
 
 namespace PelteLin.SubActivity.Unit
@@ -397,9 +396,8 @@ namespace PelteLin.SubActivity.Unit
          */
         private void MListGroupUnitAdapter_OnViewHolderBind(object sender, int e)
         {
-            // The condition holds for any position up to the last one, so the progress alert is
-            // closed on the first bind, not after the last.
-            if (e <= mListAdapter.ItemCount - 1)
+            // The progress alert is closed once the last position is bound.
+            if (e == mListAdapter.ItemCount - 1)
             {
                 FuncLog.AlertProgressEnd("잠시만 기다려 주십시요.");
             }

@@ -1,0 +1,17 @@
+// Stand-in for types of Mono.Android/AndroidX whose namespaces Unit/Add.5-7.cs import but use nothing
+// from: the types only make the namespaces exist (Android.Database, Android.InputMethodServices,
+// AndroidX.Core.Content).
+namespace Android.Database
+{
+    public partial interface ICursor { }
+}
+
+namespace Android.InputMethodServices
+{
+    public partial class InputMethodService : Java.Lang.Object { }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static partial class ContextCompat { }
+}
