@@ -266,5 +266,51 @@ namespace PelteLin.Common
             }
         }
         #endregion
+
+        #region "적외선"
+        /// <summary>
+        /// 제품(pNodeIR.ir_product)의 제조사 목록
+        /// </summary>
+        public static void SpinneIRMaker(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            SpinnerIRCode(ref pSpinner, c, IRInfoList(pNodeIR.ir_product, "", "").Select(n => n.ir_maker));
+        }
+
+        /// <summary>
+        /// 제품, 제조사의 리모컨 목록
+        /// </summary>
+        public static void SpinneIRRemocon(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            SpinnerIRCode(ref pSpinner, c, IRInfoList(pNodeIR.ir_product, pNodeIR.ir_maker, "").Select(n => n.ir_remocon));
+        }
+
+        /// <summary>
+        /// 제품, 제조사, 리모컨의 신호 목록 (NodeIRInfo), pNodeIR.ir_code 인 신호를 고른다.
+        /// </summary>
+        public static void SpinnerIRSignal(ref Android.Widget.Spinner pSpinner, Context c, NodeIR pNodeIR)
+        {
+            List<NodeIRInfo> list = IRInfoList(pNodeIR.ir_product, pNodeIR.ir_maker, pNodeIR.ir_remocon);
+            Spinner<NodeIRInfo>.ListValue(list, ref pSpinner, c, Math.Max(list.FindIndex(n => n.ir_code == pNodeIR.ir_code), 0));
+        }
+
+        private static List<NodeIRInfo> IRInfoList(string pProduct, string pMaker, string pRemocon)
+        {
+            try
+            {
+                return System.Threading.Tasks.Task.Run(() => REST.DMLIR.GetListIRInfoAsync(pProduct, pMaker, pRemocon)).Result;
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+                return new List<NodeIRInfo>();
+            }
+        }
+
+        private static void SpinnerIRCode(ref Android.Widget.Spinner pSpinner, Context c, IEnumerable<string> pValues)
+        {
+            List<NodeCode> list = pValues.Distinct().Select(n => new NodeCode { Key = n, codeValue = n, Description = n }).ToList();
+            Spinner<NodeCode>.ListValue(list, ref pSpinner, c, 0);
+        }
+        #endregion
     }
 }

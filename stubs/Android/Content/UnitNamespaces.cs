@@ -1,6 +1,5 @@
 // Stand-in for types of Mono.Android/AndroidX whose namespaces Unit/Add.5-7.cs import but use nothing
-// from: the types only make the namespaces exist (Android.Database, Android.InputMethodServices,
-// AndroidX.Core.Content).
+// from: the types only make the namespaces exist (Android.Database, Android.InputMethodServices).
 namespace Android.Database
 {
     public partial interface ICursor { }
@@ -9,9 +8,4 @@ namespace Android.Database
 namespace Android.InputMethodServices
 {
     public partial class InputMethodService : Java.Lang.Object { }
-}
-
-namespace AndroidX.Core.Content
-{
-    public static partial class ContextCompat { }
 }
