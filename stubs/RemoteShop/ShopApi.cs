@@ -331,6 +331,12 @@ namespace RemoteShop
                 if (d.Update("relays", r => S(r, "macAddress") == mac && I(r, "relaySeq") == seq,
                         Fields(("unit_name", S(b, "unit_name")), ("useFlag", S(b, "use_flag")), ("relayType", S(b, "relay_type")))) == 0)
                     return false;
+                // A relay put out of use ("N") no longer has a unit.
+                if (S(b, "use_flag") == "N")
+                {
+                    d.Delete("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq);
+                    return true;
+                }
                 var f = unitFields(b);
                 if (d.Update("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq, f) == 0)
                 {
