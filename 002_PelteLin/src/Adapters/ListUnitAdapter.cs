@@ -12,7 +12,7 @@ namespace PelteLin.Adapters
     /// <summary>
     /// 제어 장치 목록 (Unit.List2, Widget.ActionConfigure2)
     /// </summary>
-    public class ListUnitAdapter : RecyclerView.Adapter
+    public class ListUnitAdapter : RecyclerView.Adapter, IItemTouchHelperAdapter
     {
         #region [VARIBLE]
         public event EventHandler<int> ItemClick;
@@ -87,6 +87,50 @@ namespace PelteLin.Adapters
         void OnMenuClick(object sender, int position)
         {
             ItemMenuClick?.Invoke(sender, position);
+        }
+        #endregion
+
+        #region [ITEM MOVE]
+        /// <summary>
+        /// 끌어서 순서 변경: 한 칸씩 바꾸고 position 을 다시 매긴다. 화면을 떠날 때 저장한다 (positionChange).
+        /// </summary>
+        public bool OnItemMove(int fromPosition, int toPosition)
+        {
+            try
+            {
+                if (fromPosition < toPosition)
+                {
+                    for (int i = fromPosition; i < toPosition; i++)
+                    {
+                        ExternalMethod.Swap(mListUnit, i, i + 1);
+                    }
+                }
+                else
+                {
+                    for (int i = fromPosition; i > toPosition; i--)
+                    {
+                        ExternalMethod.Swap(mListUnit, i, i - 1);
+                    }
+                }
+
+                for (int i = 0; i < mListUnit.Count; i++)
+                {
+                    mListUnit[i].position = i;
+                }
+
+                positionChange = true;
+                NotifyItemMoved(fromPosition, toPosition);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+            }
+            return false;
+        }
+
+        public void OnItemDismiss(int position)
+        {
         }
         #endregion
 

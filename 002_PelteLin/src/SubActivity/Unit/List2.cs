@@ -122,6 +122,8 @@ namespace PelteLin.SubActivity.Unit
                 mListAdapter.ItemMenuClick += MListGroupUnitAdapter_ItemDeleteClick;
                 mListAdapter.OnViewHolderBind += MListGroupUnitAdapter_OnViewHolderBind;
                 mRecyclerView.SetAdapter(mListAdapter);
+                mItemTouchHelper = new ItemTouchHelper(new ItemTouchHelperCallback(mListAdapter) { dragEnabled = true });
+                mItemTouchHelper.AttachToRecyclerView(mRecyclerView);
             }
             catch (Exception ex)
             {
