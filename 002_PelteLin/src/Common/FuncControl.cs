@@ -240,6 +240,14 @@ namespace PelteLin.Common
         }
 
         /// <summary>
+        /// 사용자의 게이트웨이 목록 (서버는 BeanFactory.User.UserID 로 찾는다)
+        /// </summary>
+        public static void SpinnerGatewayList(string pUserID, ref Android.Widget.Spinner pSpinner, Context c, bool pIsAll)
+        {
+            SpinnerGatewayList(ref pSpinner, c, REST.DMLGateway.GetList(), pIsAll, "");
+        }
+
+        /// <summary>
         /// 게이트웨이 통신 방식 (순서 = NET_TYPE 값)
         /// </summary>
         public static void SpinnerNetworkType(ref Android.Widget.Spinner pSpinner, Context c, int pNetworkType)
