@@ -109,6 +109,29 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void SupplyMeterOnChannel90KeepsItsCountFromAddToEdit()
+        {
+            OpenList();
+            Run("pick cboGateway 1");
+            Run("tap menuRight");
+            Run("pick cboUnitType 2");
+            Run("pick cboPurposeOfUse 2");
+            Assert.Equal("PC/ ℓ", Text("txtRelayActionMethod"));
+            Run("type edtRelayActionTime 20");
+            Run("tap txtUnitName");
+            Assert.Equal("90 유량", Text("edtUnitName"));
+            Assert.Contains("화면 닫힘: Add", Run("tap BtnApply"));
+
+            var unit = Row("units", "unit_name", "90 유량");
+            Assert.Equal(20, (int)unit["io_toggle_time"]);
+            Assert.Equal("SUPPLY", (string)unit["purposeKey"]);
+            Assert.Equal("유량", (string)Row("gateways", "mac_address", "AA:BB:CC:00:00:02")["tempHumiType"]);
+
+            RowMenu("90 유량", "수정");
+            Assert.Equal("20", Text("edtRelayActionTime"));
+        }
+
+        [Fact]
         public void UpdateSendsTheVersionQueryFirstForRs485ControlTypes()
         {
             OpenList();
