@@ -8,6 +8,14 @@ namespace PelteLin.Tests
     /// <summary>Unit.List2 (the device list) and Unit.Add (add, edit, copy, delete a device) through the console engine.</summary>
     public class UnitTests : AppFixture
     {
+        public UnitTests()
+        {
+            // A new process: the app's globals start empty.
+            BeanFactory.Current = new BeanFactory.CurrentInfo();
+            BeanFactory.User = new BeanFactory.UserInfo();
+            BeanFactory.Info = new BeanFactory.CodeInfo();
+        }
+
         /// <summary>Signs in and loads what the start screen loads, as a developer (who sees the action times), then opens the list.</summary>
         private string OpenList()
         {
