@@ -43,6 +43,20 @@ namespace PelteLin.Tests
         private string Text(string id) => ((Android.Widget.TextView)Phone.Find(id)).Text;
 
         [Fact]
+        public void ListOpensFromTheDashboardsLeftMenuWithoutScheduleUnits()
+        {
+            Phone.Settings["battery_optimization_ignored"] = "true";
+            Phone.Start(Phone.Launcher);
+            Run("tap alertBtnClose");
+            Run("tap imageViewMenuLeft");
+            var screen = Run("menu UNIT 목록");
+            Assert.Contains("화면 열림: List2", screen);
+            Assert.Contains("cboGateway [Spinner] \"메인 컨트롤러 (AA:BB:CC:00:00:01)\" (1/4)", screen);
+            Assert.Contains("\"환풍기\"", screen);
+            Assert.DoesNotContain("\"양액 스케줄\"", screen);
+        }
+
+        [Fact]
         public void ListShowsTheGatewaysUnitsAndPickingAGatewayFilters()
         {
             var screen = OpenList();
