@@ -204,7 +204,7 @@ namespace PelteLin.Tests
         }
 
         [Fact]
-        public void DeleteRemovesTheRelayAndTheIRUnit()
+        public void DeleteRemovesTheRelayTheIRAndTheRs485Unit()
         {
             OpenList();
             Run("pick cboGateway 1");
@@ -220,6 +220,28 @@ namespace PelteLin.Tests
             screen = Run("tap BtnApply");
             Assert.DoesNotContain("\"에어컨 켜기\"", screen);
             Assert.Null(Row("units", "unit_name", "에어컨 켜기"));
+
+            Run("pick cboGateway 0");
+            RowMenu("풍향계", "삭제");
+            Assert.DoesNotContain("\"풍향계\"", Run("tap BtnApply"));
+            Assert.Null(Row("units", "unit_name", "풍향계"));
+        }
+
+        [Fact]
+        public void UpdateSavesTheRelayAndTheIRUnit()
+        {
+            OpenList();
+            Run("pick cboGateway 1");
+            RowMenu("급수 펌프", "수정");
+            Run("type edtUnitName 급수 펌프 A");
+            Assert.Contains("\"급수 펌프 A\"", Run("tap BtnApply"));
+            Assert.Equal("급수 펌프 A", (string)Row("units", "unit_id", "3")["unit_name"]);
+
+            Run("pick cboGateway 2");
+            RowMenu("에어컨 켜기", "수정");
+            Run("type edtUnitName 에어컨 A");
+            Assert.Contains("토스트: IR 수정 완료", Run("tap BtnApply"));
+            Assert.Equal("에어컨 A", (string)Row("units", "unit_id", "11")["unit_name"]);
         }
 
         [Fact]
