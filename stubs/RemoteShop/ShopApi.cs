@@ -332,6 +332,12 @@ namespace RemoteShop
                 if (d.Update("relays", r => S(r, "macAddress") == mac && I(r, "relaySeq") == seq,
                         Fields(("unit_name", S(b, "unit_name")), ("useFlag", S(b, "use_flag")), ("relayType", S(b, "relay_type")))) == 0)
                     return false;
+                // A relay put out of use ("N") no longer has a unit.
+                if (S(b, "use_flag") == "N")
+                {
+                    d.Delete("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq);
+                    return true;
+                }
                 var f = unitFields(b);
                 if (d.Update("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq, f) == 0)
                 {
@@ -409,6 +415,7 @@ namespace RemoteShop
                     Fields(("readYN", true))) > 0;
 
             h["Info/CodeDictionary"] = (d, b) => new JArray(d.Where("codes", c => S(c, "groupKey") == "").OrderBy(c => S(c, "codeType")).ThenBy(c => I(c, "position")));
+            h["Info/GetDateTime"] = (d, b) => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             h["Info/CodeDictionaryGroup"] = (d, b) => new JArray(d.Where("codes", c => S(c, "groupKey") != ""));
 
             h["User/GetListUserFromPhone"] = (d, b) => new JArray(d.Where("users", u => S(u, "phone") == S(b, "login_phone")));
