@@ -1,23 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Principal;
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Text;
-using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 using PelteLin.Common;
 using PelteLin.Models;
 using PelteLin.Simple;
-using Org.Json;
-using static Android.Media.CamcorderProfile;
-using static Android.Media.MediaCodec;
-using static Android.Provider.ContactsContract.CommonDataKinds;
-using static Android.Provider.CalendarContract;
 
 namespace PelteLin.SubActivity.Mode
 {

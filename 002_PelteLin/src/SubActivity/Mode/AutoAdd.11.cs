@@ -1,6 +1,4 @@
 using System;
-using System.Web;
-using System.Web.Services;
 using Android;
 using Android.App;
 using Android.OS;
@@ -11,19 +9,11 @@ using Android.Content;
 using Android.Graphics;
 using Android.Content.PM;
 using Android.Preferences;
-using Android.Telephony;
-using Android.Speech;
-using Android.Speech.Tts;
-using Android.Views.InputMethods;
 using PelteLin.Common;
 using PelteLin.Models;
 using PelteLin.Simple;
-using PelteLin.BaseView;
 using PelteLin.REST;
 using System.Collections.Generic;
-using Javax.Xml.Transform;
-using Javax.Xml.Transform.Stream;
-using Java.Util;
 
 namespace PelteLin.SubActivity.Mode
 {
@@ -68,8 +58,8 @@ namespace PelteLin.SubActivity.Mode
                     swAlarmUse.Checked = mNodeAutoModeUnit.isAlarm;
 
                     string DayOfWeek = mNodeAutoModeUnit.dayOfWeekBin.ToString();
-                    string StartTime = mNodeAutoModeUnit.startTime.ToString();
-                    string EndTime = mNodeAutoModeUnit.endTime.ToString();
+                    string StartTime = mNodeAutoModeUnit.startTime.ToString().PadLeft(4, '0');
+                    string EndTime = mNodeAutoModeUnit.endTime.ToString().PadLeft(4, '0');
 
                     // A cycleMinute of 10000 selects the specific-time schedule. The cycle field
                     // is then hidden and reset to "0".

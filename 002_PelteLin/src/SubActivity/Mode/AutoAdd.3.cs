@@ -8,35 +8,16 @@ using PelteLin.Common;
 using PelteLin.REST;
 using PelteLin.Models;
 using PelteLin.Simple;
-using Java.Interop;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static PelteLin.Const;
+using static PelteLin.Common.Const;
 
 namespace PelteLin.SubActivity.Mode
 {
-    [Activity(Label = "AutoAdd", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class AutoAdd : Activity, IOnLongClickListener, IOnClickListener
+    public partial class AutoAdd : Activity, IOnLongClickListener, IOnClickListener
     {
-        NodeGateway mNodeGateway = null;
-        NodeModeSetting mNodeAutoModeUnit = null;
-        NodeAutoModeUnit mNodeUnitCondition = null;     //자동 모드 조건 유닛
-        NodeAutoModeUnit mNodeUnitAction = null;        //자동 모드 실행 유닛
-        ProgressDialog mProgress = null;
-        Spinner cboUnitCondition;
-        Spinner cboUnitConditionHow;
-        Spinner cboUnitAction;
-        LinearLayout layUnitActionDetail3;
-        TextView txtUnitActionHow;
-        TextView txtUnitActionHow2;
-        EditText edtUnitActionHowKeep;
-        EditText edtUnitActionHowKeep2;
-        bool mMotorManual = false;
-        List<NodeAutoModeUnit> mListNodeUnitAction;
-        string mMode = null;
-        string mModeClassifyName = null;
 
         /// <summary>
         /// Runs when the action-method spinner changes. It first copies the selected code (Key,

@@ -148,16 +148,14 @@ namespace PelteLin.SubActivity.Mode
                             case Const.eUnitType.FOX_2001FR:
                                 mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                 break;
-                            // For this type, and the two below, the form field is filled from the
-                            // stored value rather than read from it.
                             case Const.eUnitType.KD5870B:
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.RS_CO2_N01_2:
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.SM7870B:
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.JF_PRESSURE:
                                 // For example, 0.25 entered stores 250.

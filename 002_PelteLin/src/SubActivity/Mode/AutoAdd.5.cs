@@ -12,14 +12,11 @@ using PelteLin.Models;
 using Xamarin.Essentials;
 using PelteLin.Simple;
 using PelteLin.Common;
-using static Android.Provider.Telephony;
 using System.Linq;
 using Android.Content;
 using static System.Net.Mime.MediaTypeNames;
-using Android.Bluetooth;
 using Android.App;
 using AndroidX.AppCompat.App;
-using AndroidX.Core.Content;
 
 namespace PelteLin.SubActivity.Mode
 {

@@ -2,19 +2,15 @@ using Android.Graphics;
 using Android.OS;
 using Android.Widget;
 using PelteLin.Common;
-using PelteLin.Firebase;
 using PelteLin.Models;
 using Newtonsoft.Json.Linq;
 using System;
 using static PelteLin.Common.Const;
-using static Java.Util.Concurrent.Flow;
-using static Xamarin.Essentials.Permissions;
 
 namespace PelteLin.SubActivity.Mode
 {
     using Android.App;
     using Android.Content;
-    using PelteLin.Adapter;
     using PelteLin.Simple;
     using static PelteLin.Common.Const;
 

@@ -68,7 +68,7 @@ namespace PelteLin.SubActivity.Mode
                 if (mNodeAutoModeUnit == null) return;
                 // A default condition type is shown as the Always entry. If a condition is set but
                 // its division is neither Sensor nor Action, the selection is left as it is.
-                if (mNodeAutoModeUnit.eConditionType != default(Const.eModeConditionType))
+                if (mNodeAutoModeUnit.eConditionType != default(Const.eScheduleConditionType))
                 {
                     if (mNodeAutoModeUnit.eConditionUnitDivision == Const.eUnitDivision.Sensor)
                         cboUnitConditionDivision.SetSelection(0);

@@ -17,8 +17,6 @@ using PelteLin.Simple;
 using Activity = Android.App.Activity;
 using CompoundButton = Android.Widget.CompoundButton;
 
-using ActionBar = Android.App.ActionBar;
-
 namespace PelteLin.SubActivity.Mode
 {
     //-------------------------------------------------------------------------------------------
