@@ -408,6 +408,7 @@ namespace RemoteShop
                     Fields(("readYN", true))) > 0;
 
             h["Info/CodeDictionary"] = (d, b) => new JArray(d.Where("codes", c => S(c, "groupKey") == "").OrderBy(c => S(c, "codeType")).ThenBy(c => I(c, "position")));
+            h["Info/GetDateTime"] = (d, b) => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             h["Info/CodeDictionaryGroup"] = (d, b) => new JArray(d.Where("codes", c => S(c, "groupKey") != ""));
 
             h["User/GetListUserFromPhone"] = (d, b) => new JArray(d.Where("users", u => S(u, "phone") == S(b, "login_phone")));

@@ -33,5 +33,22 @@ namespace PelteLin.Common
         {
             return isNetworkState(c) == NetworkAccess.Internet;
         }
+
+        /// <summary>
+        /// 서버 시간을 가져올 수 있는지 (서버 통신 확인)
+        /// </summary>
+        public static async Task<bool> isGetDateTimeAsync()
+        {
+            try
+            {
+                string dateTime = await FuncHttpUtilManager.PostAsync<string>("Info", "GetDateTime", null);
+                return string.IsNullOrEmpty(dateTime) == false;
+            }
+            catch (Exception ex)
+            {
+                FuncLog.LogWrite(ex);
+                return false;
+            }
+        }
     }
 }

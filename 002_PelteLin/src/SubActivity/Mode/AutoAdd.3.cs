@@ -792,7 +792,7 @@ namespace PelteLin.SubActivity.Mode
                             FuncLog.ToastShort(this, string.Format("{0} 설정이 정상적으로 전달 되었습니다.", mModeClassifyName));
                             // An Ok result tells the calling screen that a rule was sent, then
                             // this screen closes.
-                            SetResult(Result.Ok);
+                            SetResult(Android.App.Result.Ok);
                             this.Finish();
                         }
                         else
