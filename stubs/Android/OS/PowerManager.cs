@@ -1,13 +1,13 @@
-// Stand-in for Android.OS.PowerManager: whether the app is exempt from battery optimisation comes from
-// the console's setting battery_optimization_ignored.
+// Stand-in for Android.OS.PowerManager: whether the app is exempt from battery optimisation is the
+// console's setting battery_optimization_ignored.
 namespace Android.OS
 {
     public partial class PowerManager : Java.Lang.Object
     {
         readonly Host.Phone phone;
-        public PowerManager(Host.Phone phone) { this.phone = phone; }
+        internal PowerManager(Host.Phone phone) { this.phone = phone; }
         public bool IsIgnoringBatteryOptimizations(string packageName) =>
-            phone.Settings.TryGetValue("battery_optimization_ignored", out var v) && v == "true";
+            packageName == Host.Phone.PackageName && phone.Settings.TryGetValue("battery_optimization_ignored", out var v) && v == "true";
     }
 }
 
