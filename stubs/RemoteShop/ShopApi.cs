@@ -426,6 +426,8 @@ namespace RemoteShop
                 var rule = (JObject)n.DeepClone();
                 rule.Remove("nodeGateway");
                 rule.Remove("nodeUnitAction");
+                // The server keeps the condition register's signed value beside the raw one.
+                rule["newOrderRegValue"] = (short)I(n, "orderRegValue");
                 d.Add("rules", rule);
                 // A rule shows on the dashboard as an AUTO_MODE tile keyed by its eventKey.
                 d.Add("units", Fields(("unit_id", S(n, "eventKey")), ("iUnit_id", 0), ("mac_address", S(n, "macAddress")),
@@ -441,6 +443,7 @@ namespace RemoteShop
                 var f = (JObject)n.DeepClone();
                 f.Remove("nodeGateway");
                 f.Remove("nodeUnitAction");
+                f["newOrderRegValue"] = (short)I(n, "orderRegValue");
                 d.Update("units", u => S(u, "mac_address") == S(n, "macAddress") && S(u, "unit_id") == S(n, "eventKey"),
                     Fields(("unit_name", S(n, "actionName"))));
                 return d.Update("rules", r => S(r, "macAddress") == S(n, "macAddress") && S(r, "eventKey") == S(n, "eventKey"), f) > 0;

@@ -138,11 +138,11 @@ namespace PelteLin.SubActivity.Mode
                     {
                         swSirenUse.Checked = true;
                     }
-                    if (mNodeAutoModeUnit.manager == Const.eResult.Y.ToString())
+                    if (mNodeAutoModeUnit.isManager)
                     {
                         swManagerUse.Checked = true;
                     }
-                    if (mNodeAutoModeUnit.setup == Const.eResult.Y.ToString())
+                    if (mNodeAutoModeUnit.isSetup)
                     {
                         swSetupUse.Checked = true;
                     }

@@ -109,6 +109,7 @@ namespace PelteLin.SubActivity.Mode
                 }
 
                 mNodeAutoModeUnit.eConditionType = mNodeUnitCondition.eConditionType;
+                mNodeAutoModeUnit.eConditionUnitDivision = ExternalMethod.ParseEnum<Const.eUnitDivision>(((NodeCode)cboUnitConditionDivision.SelectedItem).Key);
                 // This reads eConditionType back from the record, so it must come after the
                 // assignment above it.
                 mNodeAutoModeUnit.orderNum = Const.getIO2EventUnitNum(mNodeAutoModeUnit.eConditionType, mNodeUnitCondition.unitNum);
