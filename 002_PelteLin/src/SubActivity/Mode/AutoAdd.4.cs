@@ -109,6 +109,7 @@ namespace PelteLin.SubActivity.Mode
                 }
 
                 mNodeAutoModeUnit.eConditionType = mNodeUnitCondition.eConditionType;
+                mNodeAutoModeUnit.eConditionUnitDivision = ExternalMethod.ParseEnum<Const.eUnitDivision>(((NodeCode)cboUnitConditionDivision.SelectedItem).Key);
                 // This reads eConditionType back from the record, so it must come after the
                 // assignment above it.
                 mNodeAutoModeUnit.orderNum = Const.getIO2EventUnitNum(mNodeAutoModeUnit.eConditionType, mNodeUnitCondition.unitNum);
@@ -148,16 +149,14 @@ namespace PelteLin.SubActivity.Mode
                             case Const.eUnitType.FOX_2001FR:
                                 mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                 break;
-                            // For this type, and the two below, the form field is filled from the
-                            // stored value rather than read from it.
                             case Const.eUnitType.KD5870B:
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.RS_CO2_N01_2:
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.SM7870B:
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.JF_PRESSURE:
                                 // For example, 0.25 entered stores 250.
