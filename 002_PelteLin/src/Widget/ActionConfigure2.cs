@@ -332,9 +332,8 @@ namespace PelteLin.Widget
                     case Const.eSortMethod.None:
                     case Const.eSortMethod.AddrAsc:
                         btnSortMenu.Text = "주소 ↑";
-                        // Ascending sorts by sortType, then by iUnit_id. The descending branch
-                        // uses unit_id instead, so the two address orders are not guaranteed to be
-                        // exact mirrors of each other.
+                        // Ascending sorts by sortType, then by iUnit_id; descending uses the same
+                        // keys reversed, so the two address orders mirror each other.
                         this.mListGroupUnitAdapter.mListUnit = this.mListNodeGroupUnit
                             .OrderBy(i => i.sortType)
                             .ThenBy(i => i.iUnit_id).ToList();
@@ -343,7 +342,7 @@ namespace PelteLin.Widget
                         btnSortMenu.Text = "주소 ↓";
                         this.mListGroupUnitAdapter.mListUnit = this.mListNodeGroupUnit
                             .OrderByDescending(i => i.sortType)
-                            .ThenByDescending(i => i.unit_id).ToList();
+                            .ThenByDescending(i => i.iUnit_id).ToList();
                         break;
                     case Const.eSortMethod.LatestAsc:
                         btnSortMenu.Text = "등록순 ↑";

@@ -139,6 +139,7 @@ namespace Host
             a.Intent = intent;
             a.requestCode = requestCode;
             a.caller = from as Activity;
+            foreach (var h in Starting) h(a);
             Log("화면 열림: " + intent.Component.Name + Extras(intent));
             below?.DoPause();
             Stack.Add(a);
@@ -177,6 +178,7 @@ namespace Host
             a.DoStop();
             a.DoDestroy();
             a.IsDestroyed = true;
+            foreach (var h in Finished) h(a);
             if (Stack.Count == 0) { Log("(앱이 종료되었습니다)"); Exited = true; }
         }
 

@@ -9,7 +9,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using PelteLin.Common;
-using PelteLin.Control;
 using PelteLin.Models;
 using PelteLin.REST;
 using Android.Graphics;
@@ -210,6 +209,7 @@ namespace PelteLin.SubActivity.Unit485
             {
                 //드래그해서 추서변경
                 bool isUpdate = await DMLSchedule.Unit485UpdateFlagListAsync(mListScheduleUnitAdapter.lstScheduleUnit485); ;
+                mListScheduleUnitAdapter.positionChange = !isUpdate;
                 if(isUpdate ==false)
                 {
                     FuncLog.Alert(this, "485기기 스케줄 설정을 등록하는데 실패하였습니다.");
@@ -453,12 +453,13 @@ namespace PelteLin.SubActivity.Unit485
             try
             {
 
-                // positionChange is never reset here. After one drag, every later refresh and
-                // pause sends the order again.
+                // positionChange is cleared once the order is saved, so a drag is sent once; a
+                // failed save keeps it set and is tried again.
                 if((mListScheduleUnitAdapter != null) && (mListScheduleUnitAdapter.positionChange == true))
                 {
                     //드래그해서 추서변경
                     bool isUpdate = await DMLSchedule.Unit485UpdateFlagListAsync(mListScheduleUnitAdapter.lstScheduleUnit485); ;
+                    mListScheduleUnitAdapter.positionChange = !isUpdate;
                     if (isUpdate == false)
                     {
                         FuncLog.Alert(this, "485기기 스케줄 설정을 등록하는데 실패하였습니다.");

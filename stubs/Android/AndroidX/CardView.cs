@@ -1,0 +1,11 @@
+// Stand-in for AndroidX.CardView's CardView: a frame that holds its children.
+using Android.Content;
+
+namespace AndroidX.CardView.Widget
+{
+    public partial class CardView : Android.Widget.FrameLayout
+    {
+        public CardView(Context context) : base(context) { }
+        public CardView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
+    }
+}
