@@ -60,15 +60,6 @@ namespace PelteLin
 			{
 			}
 			
-			// aapt resource value: 0x7f0a5000
-			public const int menuLeft = 2131382272;
-			
-			// aapt resource value: 0x7f0a5001
-			public const int menuRight = 2131382273;
-			
-			// aapt resource value: 0x7f0a5002
-			public const int txtTitle = 2131382274;
-			
 			// aapt resource value: 0x7f0a5003
 			public const int swipeRefreshLayout = 2131382275;
 			
@@ -120,14 +111,8 @@ namespace PelteLin
 			// aapt resource value: 0x7f0a5013
 			public const int btnSort = 2131382291;
 			
-			// aapt resource value: 0x7f0a5014
-			public const int laySort = 2131382292;
-			
 			// aapt resource value: 0x7f0a5015
 			public const int cboUserID = 2131382293;
-			
-			// aapt resource value: 0x7f0a5016
-			public const int cboGateway = 2131382294;
 			
 			// aapt resource value: 0x7f0a5017
 			public const int recyclerView = 2131382295;
