@@ -10,8 +10,3 @@ namespace Android.InputMethodServices
 {
     public partial class InputMethodService : Java.Lang.Object { }
 }
-
-namespace AndroidX.Core.Content
-{
-    public static partial class ContextCompat { }
-}
