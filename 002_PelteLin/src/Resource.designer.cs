@@ -111,12 +111,6 @@ namespace PelteLin
 			// aapt resource value: 0x7f0a5006
 			public const int layCardViewSub1 = 2131382278;
 			
-			// aapt resource value: 0x7f0a5007
-			public const int cardView = 2131382279;
-			
-			// aapt resource value: 0x7f0a5008
-			public const int layCardView = 2131382280;
-			
 			// aapt resource value: 0x7f0a5009
 			public const int imgTitleLeft = 2131382281;
 			
@@ -175,9 +169,6 @@ namespace PelteLin
 			public const int action_sort_latest_down = 2131382301;
 			// aapt resource value: 0x7f0a3001
 			public const int swipe_refresh_layout = 2131374081;
-			
-			// aapt resource value: 0x7f0a3002
-			public const int progressBar = 2131374082;
 			
 			// aapt resource value: 0x7f0a3003
 			public const int menuLeft = 2131374083;
@@ -259,9 +250,6 @@ namespace PelteLin
 			
 			// aapt resource value: 0x7f0a301d
 			public const int txtMotorDirectionDesc = 2131374109;
-			
-			// aapt resource value: 0x7f0a301e
-			public const int txtUnitName = 2131374110;
 			
 			// aapt resource value: 0x7f0a301f
 			public const int txtRelayActionMethod = 2131374111;

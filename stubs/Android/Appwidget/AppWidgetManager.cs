@@ -65,8 +65,7 @@ namespace Android.Content
 {
     public partial class ComponentName
     {
+        internal ComponentName() { }
         public ComponentName(Context context, string className) { PackageName = context.PackageName; ClassName = className; }
-        public string PackageName { get; }
-        public string ClassName { get; }
     }
 }
