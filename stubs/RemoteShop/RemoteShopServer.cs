@@ -65,6 +65,16 @@ namespace RemoteShop
                 return Results.Ok();
             });
             app.MapGet("/RemoteShop/media/cctv.y4m", () => Results.Bytes(CameraStream(), "video/x-yuv4mpeg"));
+            // Alarm pictures the server keeps (alarmPictures): a snapshot of the camera, as a grey PGM image.
+            app.MapGet("/RemoteShop/RemoteShop2/ALARM/SCHEDULE_LOCAL/{file}", (string file) =>
+            {
+                lock (Data.Lock)
+                    if (Data.Find("alarmPictures", p => ShopData.S(p, "file") == file) == null) return Results.NotFound();
+                // The first frame's luma plane: after the stream header line and "FRAME\n".
+                var stream = CameraStream();
+                var frame = stream.Skip(Array.IndexOf(stream, (byte)'\n') + 7).Take(64 * 48);
+                return Results.Bytes(Encoding.ASCII.GetBytes("P5 64 48 255\n").Concat(frame).ToArray(), "image/x-portable-graymap");
+            });
         }
 
         /// <summary>A short raw video (YUV4MPEG2, 64x48, 25 frames at 5 fps) of a moving bar.</summary>

@@ -220,7 +220,7 @@ namespace PelteLin.Common
                         // A synchronous image download on the calling thread, so the notification
                         // waits for it; failures are logged and the text is shown without the
                         // picture.
-                        Android.Graphics.Bitmap iBitmap = FuncHttpUtilManager.GetImageBitmapFromUrl(string.Format("{0}/{1}", "https://remotecounter.example:8443/RemoteShop/RemoteShop2/ALARM/SCHEDULE_LOCAL", pImageURL));
+                        Android.Graphics.Bitmap iBitmap = FuncHttpUtilManager.GetImageBitmapFromUrl(string.Format("{0}/{1}", FuncHttpUtilManager.url_prex.Replace("RemoteShop2_v1", "RemoteShop2/ALARM/SCHEDULE_LOCAL"), pImageURL));
                         if (iBitmap != null)
                         {
                             NotificationCompat.BigPictureStyle pictureBuilder = new NotificationCompat.BigPictureStyle(builder);

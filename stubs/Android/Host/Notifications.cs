@@ -22,7 +22,7 @@ namespace Host
             var sound = channel?.Sound ?? n.Sound;
             var vibrate = channel?.VibrationPattern ?? n.Vibrate;
             Log("알림 [" + id + "]" + (n.GroupSummary ? " (묶음)" : "") + ": " + n.Title + (string.IsNullOrEmpty(n.Text) ? "" : " - " + n.Text)
-                + (sound != null ? " (소리 " + sound + ")" : "") + (vibrate != null ? " (진동 " + vibrate.Length / 2 + "회)" : ""));
+                + (n.Picture != null ? " (사진)" : "") + (sound != null ? " (소리 " + sound + ")" : "") + (vibrate != null ? " (진동 " + vibrate.Length / 2 + "회)" : ""));
         }
 
         public void CancelNotification(int id) => Notifications.Remove(id);
