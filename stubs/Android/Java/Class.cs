@@ -13,6 +13,8 @@ namespace Java.Lang
 
     public partial class Object
     {
+        /// <summary>Not data: JSON of a model leaves it out.</summary>
+        [Newtonsoft.Json.JsonIgnore]
         public Class Class => new Class(GetType());
     }
 }
