@@ -410,8 +410,6 @@ namespace PelteLin
 			public const int popupmenu_left_item60 = 2131365957;
 
 			
-			// aapt resource value: 0x7f0a5003
-			public const int swipeRefreshLayout = 2131382275;
 			
 			// aapt resource value: 0x7f0a5004
 			public const int swManager = 2131382276;
@@ -458,8 +456,6 @@ namespace PelteLin
 			// aapt resource value: 0x7f0a5015
 			public const int cboUserID = 2131382293;
 			
-			// aapt resource value: 0x7f0a5017
-			public const int recyclerView = 2131382295;
 			
 			// aapt resource value: 0x7f0a5018
 			public const int action_sort_addr_up = 2131382296;
@@ -493,14 +489,10 @@ namespace PelteLin
 			// aapt resource value: 0x7f0a3006
 			public const int laySort = 2131374086;
 			
-			// aapt resource value: 0x7f0a3007
-			public const int txtTitle = 2131374087;
 			
 			// aapt resource value: 0x7f0a3008
 			public const int mRecyclerView = 2131374088;
 			
-			// aapt resource value: 0x7f0a3009
-			public const int cboGateway = 2131374089;
 			
 			// aapt resource value: 0x7f0a300a
 			public const int addr_asc = 2131374090;
@@ -745,11 +737,7 @@ namespace PelteLin
 			// aapt resource value: 0x7f0a305b
 			public const int swUseFadeIn = 2131374171;
 			
-			// aapt resource value: 0x7f0a4000
-			public const int menu_left = 2131378176;
 			
-			// aapt resource value: 0x7f0a4001
-			public const int menu_right = 2131378177;
 			
 			// aapt resource value: 0x7f0a4002
 			public const int title = 2131378178;
@@ -1033,14 +1021,8 @@ namespace PelteLin
 			public const int fragment_list_main_group = 2131562502;
 
 			
-			// aapt resource value: 0x7f0d3001
-			public const int list_unit = 2131570689;
 			
-			// aapt resource value: 0x7f0d3002
-			public const int aty_sub_unit_add = 2131570690;
 			
-			// aapt resource value: 0x7f0d3003
-			public const int list_unit_item = 2131570691;
 			
 			// aapt resource value: 0x7f0d4000
 			public const int Mode_AutoAdd = 2131574784;
@@ -1088,11 +1070,7 @@ namespace PelteLin
 			public const int popupmenu_left = 2131693570;
 
 			
-			// aapt resource value: 0x7f0f3001
-			public const int menu_list_sort = 2131701761;
 			
-			// aapt resource value: 0x7f0f3002
-			public const int popup_setting = 2131701762;
 		}
 
 		public partial class String
