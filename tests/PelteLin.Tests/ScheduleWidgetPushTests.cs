@@ -167,13 +167,14 @@ namespace PelteLin.Tests
         [Fact]
         public void WidgetListsTheDevicesOfThePickedUsersGateway()
         {
+            int StoreUnits(string mac = "") => Data.Table("units").Count(u => (string)u["store_id"] == StoreID && (mac == "" || (string)u["mac_address"] == mac));
             Assert.Contains("cboUserID [Spinner] \"김농부 (farmer01)\" (1/2)", Configure());
-            Assert.Equal(21, Rows("recyclerView").Length);
+            Assert.Equal(StoreUnits(), Rows("recyclerView").Length);
             Run("pick cboUserID 1");
             Assert.Equal("worker02", BeanFactory.User.UserID);
-            Run("pick cboGateway 1");
+            Assert.Contains("cboGateway [Spinner] \"메인 컨트롤러 (AA:BB:CC:00:00:01)\" (2/", Run("pick cboGateway 1"));
             var rows = Rows("recyclerView");
-            Assert.Equal(15, rows.Length);
+            Assert.Equal(StoreUnits("AA:BB:CC:00:00:01"), rows.Length);
             Assert.DoesNotContain(rows, r => r.Contains("급수 펌프"));
         }
 
