@@ -78,6 +78,15 @@ namespace PelteLin.Tests
             Assert.DoesNotContain("alertWebView", Run("tap alertBtnClose"));
             Assert.True((bool)Row("notices", "noticeDTTM", "20261201090000")["readYN"]);
         }
+
+        [Fact]
+        public void NotificationOpensItsGroupOrSignsInItsUser()
+        {
+            Open();
+            Assert.Contains("cboGroup [Spinner] \"2동 하우스\"", Run("start MainActivity notify_user_id=farmer01 notify_group_id=G0002"));
+            Opened(Run("start MainActivity notify_user_id=farmer02 notify_group_id=G0001"), "LoadingActivity", "notify_user_id=farmer02", "notify_group_id=G0001");
+            Assert.False(BeanFactory.User.AutoLogin);
+        }
         #endregion
 
         #region groups, refresh
@@ -386,7 +395,8 @@ namespace PelteLin.Tests
         {
             Open();
             var video = (LibVLCSharp.Platforms.Android.VideoView)Phone.Find("videoView_railway_onvif");
-            Assert.True(video.Frames > 0 || Run("wait 2") != null && video.Frames > 0);
+            for (int i = 0; i < 20 && video.Frames == 0; i++) Run("wait 0.5");
+            Assert.True(video.Frames > 0);
             Run("touch recyclerViewGroupCCTV down 0 buttonCameraLeft");
             Run("touch recyclerViewGroupCCTV up 0 buttonCameraLeft");
             Assert.Equal(new[] { "left", "stop" }, Sent("PTZ").Select(c => (string)c["command"]).ToArray());
