@@ -240,8 +240,9 @@ namespace RemoteShop
                 q["used"] = true;
                 return Fields(("result", true), ("message", ""), ("dic", Fields(("group_id", groupId))));
             };
+            // The app asks with the board AP's MAC as "AA-BB-..."; the server matches it whatever the separator.
             h["Gateway/GetSearchControllerAsync"] = (d, b) =>
-                new JArray(d.Where("searchControllers", g => S(g, "mac_address") == S(b, "mac_address")));
+                new JArray(d.Where("searchControllers", g => S(g, "mac_address").Replace(":", "-") == S(b, "mac_address").Replace(":", "-")));
             h["Gateway/AddController"] = (d, b) =>
             {
                 var c = d.Find("searchControllers", x => S(x, "mac_address") == S(b, "mac_address"));
@@ -331,6 +332,12 @@ namespace RemoteShop
                 if (d.Update("relays", r => S(r, "macAddress") == mac && I(r, "relaySeq") == seq,
                         Fields(("unit_name", S(b, "unit_name")), ("useFlag", S(b, "use_flag")), ("relayType", S(b, "relay_type")))) == 0)
                     return false;
+                // A relay put out of use ("N") no longer has a unit.
+                if (S(b, "use_flag") == "N")
+                {
+                    d.Delete("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq);
+                    return true;
+                }
                 var f = unitFields(b);
                 if (d.Update("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq, f) == 0)
                 {
@@ -408,6 +415,7 @@ namespace RemoteShop
                     Fields(("readYN", true))) > 0;
 
             h["Info/CodeDictionary"] = (d, b) => new JArray(d.Where("codes", c => S(c, "groupKey") == "").OrderBy(c => S(c, "codeType")).ThenBy(c => I(c, "position")));
+            h["Info/GetDateTime"] = (d, b) => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             h["Info/CodeDictionaryGroup"] = (d, b) => new JArray(d.Where("codes", c => S(c, "groupKey") != ""));
 
             h["User/GetListUserFromPhone"] = (d, b) => new JArray(d.Where("users", u => S(u, "phone") == S(b, "login_phone")));
@@ -425,6 +433,8 @@ namespace RemoteShop
                 var rule = (JObject)n.DeepClone();
                 rule.Remove("nodeGateway");
                 rule.Remove("nodeUnitAction");
+                // The server keeps the condition register's signed value beside the raw one.
+                rule["newOrderRegValue"] = (short)I(n, "orderRegValue");
                 d.Add("rules", rule);
                 // A rule shows on the dashboard as an AUTO_MODE tile keyed by its eventKey.
                 d.Add("units", Fields(("unit_id", S(n, "eventKey")), ("iUnit_id", 0), ("mac_address", S(n, "macAddress")),
@@ -440,6 +450,7 @@ namespace RemoteShop
                 var f = (JObject)n.DeepClone();
                 f.Remove("nodeGateway");
                 f.Remove("nodeUnitAction");
+                f["newOrderRegValue"] = (short)I(n, "orderRegValue");
                 d.Update("units", u => S(u, "mac_address") == S(n, "macAddress") && S(u, "unit_id") == S(n, "eventKey"),
                     Fields(("unit_name", S(n, "actionName"))));
                 return d.Update("rules", r => S(r, "macAddress") == S(n, "macAddress") && S(r, "eventKey") == S(n, "eventKey"), f) > 0;

@@ -50,12 +50,12 @@ namespace PelteLin.REST
 
         #region "등록, 수정, 삭제"
         public static bool AddController(string pMacAddress, string pControllerAddr, string pControllerName, string pStoreID,
-            string pSSID, string pPassword, int pFirmwareType, object pNetworkType)
+            string pSSID, string pPassword, int pFirmwareType, Const.eNetworkType pNetworkType)
         {
             return FuncHttpUtilManager.Post<bool>(AREA, "AddController", new
             {
                 mac_address = pMacAddress, controller_addr = pControllerAddr, controller_name = pControllerName, store_id = pStoreID,
-                ssid = pSSID, password = pPassword, firmware_type = pFirmwareType, network_type = pNetworkType?.ToString()
+                ssid = pSSID, password = pPassword, firmware_type = pFirmwareType, network_type = pNetworkType
             });
         }
 
@@ -78,7 +78,7 @@ namespace PelteLin.REST
 
         public static bool DeleteControllerList(List<NodeGateway> pList)
         {
-            return FuncHttpUtilManager.Post<bool>(AREA, "DeleteControllerList", new { list = pList.Select(n => new { n.mac_address }) });
+            return FuncHttpUtilManager.Post<bool>(AREA, "DeleteControllerList", new { list = pList.Where(n => n.isDelete).Select(n => new { n.mac_address }) });
         }
 
         /// <summary>

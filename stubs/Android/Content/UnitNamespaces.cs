@@ -1,0 +1,11 @@
+// Stand-in for types of Mono.Android/AndroidX whose namespaces Unit/Add.5-7.cs import but use nothing
+// from: the types only make the namespaces exist (Android.Database, Android.InputMethodServices).
+namespace Android.Database
+{
+    public partial interface ICursor { }
+}
+
+namespace Android.InputMethodServices
+{
+    public partial class InputMethodService : Java.Lang.Object { }
+}
