@@ -168,7 +168,7 @@ namespace PelteLin.Tests
         public void WidgetListsTheDevicesOfThePickedUsersGateway()
         {
             Assert.Contains("cboUserID [Spinner] \"김농부 (farmer01)\" (1/2)", Configure());
-            Assert.Equal(21, Rows("recyclerView").Length);
+            Assert.Equal(23, Rows("recyclerView").Length);
             Run("pick cboUserID 1");
             Assert.Equal("worker02", BeanFactory.User.UserID);
             Run("pick cboGateway 1");
