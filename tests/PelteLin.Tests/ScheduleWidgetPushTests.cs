@@ -173,7 +173,7 @@ namespace PelteLin.Tests
             Assert.Equal("worker02", BeanFactory.User.UserID);
             Run("pick cboGateway 1");
             var rows = Rows("recyclerView");
-            Assert.Equal(15, rows.Length);
+            Assert.Equal(17, rows.Length);
             Assert.DoesNotContain(rows, r => r.Contains("급수 펌프"));
         }
 
