@@ -1,0 +1,304 @@
+using System.Collections.Generic;
+using System.Linq;
+using Android.Widget;
+using Newtonsoft.Json.Linq;
+using PelteLin.Common;
+using PelteLin.Models;
+using PelteLin.REST;
+using Xunit;
+
+namespace PelteLin.Tests
+{
+    /// <summary>The automation rule editor (AutoAdd) and its action list (AutoAdd2), started as the dashboard starts them.</summary>
+    public class AutoAddTests : AppFixture
+    {
+        private const string Mac = "AA:BB:CC:00:00:01";
+
+        /// <summary>What the launcher and the dashboard leave behind (user, rights, codes, groups), then the editor.
+        /// The phone is exempt from battery optimisation unless a test says otherwise.</summary>
+        private string Open(string extras, bool manager = false, bool batteryExempt = true)
+        {
+            Phone.Settings["battery_optimization_ignored"] = batteryExempt ? "true" : "false";
+            SignIn();
+            BeanFactory.User.UserAuth = manager ? DMLUser.GetListAuthStoreFromUserIDPhone(UserID) : new NodeUserAuth();
+            BeanFactory.Info.listCode = DMLInfo.CodeDictionary("", false);
+            BeanFactory.Current.listGroup = DMLGroup.GetListAsync(UserID).Result;
+            BeanFactory.Current.listMode = new List<NodeModeSetting>();
+            return Run("start AutoAdd mode_classify=EVENT " + extras);
+        }
+
+        private string Text(string id) => ((TextView)Phone.Find(id)).Text;
+        private bool Checked(string id) => ((CompoundButton)Phone.Find(id)).Checked;
+        private string Picked(string id) => ((Spinner)Phone.Find(id)).SelectedItem?.ToString();
+        private bool Shown(string id) { try { Phone.Find(id); return true; } catch (System.InvalidOperationException) { return false; } }
+        private JObject Rule(string key) => Row("rules", "eventKey", key);
+
+        /// <summary>A CO2 threshold of 1500 ppm or more switches the fan on.</summary>
+        private void FillCo2Rule()
+        {
+            Run("type edt_unit_condition_how 1500");
+            Run("pick cbo_inequality_sign 2");
+            Run("pick cbo_unit_action 1");
+            Run("pick cbo_unit_action_how 1");
+        }
+
+        [Fact]
+        public void AddOpensOnTheFirstBoardWithItsLimitAndDevices()
+        {
+            var screen = Open("mode=ADD");
+            Assert.Contains("title [TextView] \"자동 동작 설정 - 추가\"", screen);
+            Assert.Equal("메인 컨트롤러 (AA:BB:CC:00:00:01)", Picked("cbo_gateway"));
+            Assert.Equal("게이트웨이당 최대 200개까지만 등록 가능", Text("txt_action_limit"));
+            Assert.Equal("CO2 센서(CO2)", Picked("cbo_unit_condition"));
+            Assert.Equal(7, ((Spinner)Phone.Find("cbo_unit_action")).Count);
+
+            // The GW_PC board: its limit, and its devices (none but the "no action" entry).
+            Run("pick cbo_gateway 1");
+            Assert.Equal("게이트웨이당 최대 500개까지만 등록 가능", Text("txt_action_limit"));
+            Assert.Equal(1, ((Spinner)Phone.Find("cbo_unit_action")).Count);
+        }
+
+        [Fact]
+        public void WithoutTheServerClockTheEditorStopsWithItsMessage()
+        {
+            SignIn();
+            FuncHttpUtilManager.url_prex = "http://127.0.0.1:9/RemoteShop/RemoteShop2_v1";
+            var screen = Run("start AutoAdd mode=ADD mode_classify=EVENT");
+            Assert.Contains("IoT서버와 통신이 원활하지 않습니다. 잠시 후 다시 시도해 주세요.", screen);
+            Assert.Equal("", Text("title"));
+        }
+
+        [Fact]
+        public void ConditionTakesAThresholdWithItsSignOrAState()
+        {
+            Open("mode=ADD");
+            Assert.Equal("ppm", Text("txt_unit_condition_how_unit"));
+            Assert.Contains("토스트: 0 ~ 5000 사이의 값만 입력 가능합니다.", Run("type edt_unit_condition_how 6000"));
+            Assert.Equal("5000", Text("edt_unit_condition_how"));
+            Run("pick cbo_inequality_sign 1");
+            Assert.Equal("이하", Picked("cbo_inequality_sign"));
+
+            Run("pick cbo_unit_condition 1");
+            Assert.Equal("상태로", Text("txt_unit_condition_how_unit"));
+            Assert.False(Shown("edt_unit_condition_how"));
+            Assert.Equal(2, ((Spinner)Phone.Find("cbo_unit_condition_how")).Count);
+
+            // "Always": only the no-condition entry.
+            Run("pick cbo_unit_divison_condition 2");
+            Assert.Equal("조건 없음", Picked("cbo_unit_condition"));
+        }
+
+        [Fact]
+        public void ActionMethodSetsItsDurationWithDefaultAndLimit()
+        {
+            Open("mode=ADD");
+            Run("pick cbo_unit_action 4");
+            Assert.Equal("1번 꺼짐 / 2번 꺼짐", Picked("cbo_unit_action_how"));
+            Assert.False(Shown("edt_unit_action_how_keep"));
+
+            Run("pick cbo_unit_action_how 2");
+            Assert.Equal("5", Text("edt_unit_action_how_keep"));
+            Assert.Equal("초", Text("txt_unit_action_how"));
+            Assert.Contains("토스트: 1 - 250 사이의 값만 입력 가능합니다.", Run("type edt_unit_action_how_keep 300"));
+            Assert.Equal("", Text("edt_unit_action_how_keep"));
+        }
+
+        [Fact]
+        public void ScheduleKindsWeekdaysCycleAndHoldSeconds()
+        {
+            Open("mode=ADD");
+            Assert.False(Shown("timePicker_start_time"));
+            Run("check toggleDayOfWeek");
+            Run("time timePicker_start_time 07:05");
+            Run("check radTimeInterval");
+            Assert.Equal("정해진 시간 구간에", Text("txt_control_target"));
+            Assert.Equal("~", Text("txt_fromto"));
+            Assert.True(Shown("timePicker_end_time"));
+
+            Run("check radSpecificTime");
+            Assert.Equal("정해진 시간에만", Text("txt_control_target"));
+            Assert.False(Shown("cbo_cycle_minute"));
+            Run("check radAlways");
+            Assert.False(Shown("timePicker_end_time"));
+
+            Run("check toggleWeek_0");
+            Assert.False(Checked("toggleWeek_0"));
+
+            // Every N minutes: empty becomes 30; over 360 is refused.
+            Run("pick cbo_cycle_minute 1");
+            Assert.Equal("30", Text("edt_cycle_minute"));
+            Assert.Contains("토스트: 0 - 360 사이의 값만 입력 가능합니다.", Run("type edt_cycle_minute 400"));
+            Assert.Equal("", Text("edt_cycle_minute"));
+
+            // This board's firmware (LORA_GW 8.75) holds up to 32400 seconds.
+            Assert.Contains("토스트: 0 - 32400 사이의 값만 입력 가능합니다.", Run("type edt_keep_second 40000"));
+            Run("type edt_keep_second 120");
+            Assert.Equal("120", Text("edt_keep_second"));
+        }
+
+        [Fact]
+        public void AlertsOpenWithTheSwitchAndLoadTheGroupsCameras()
+        {
+            Open("mode=ADD", manager: true, batteryExempt: false);
+            Assert.True(Shown("sw_manager"));
+            Assert.False(Shown("sw_setup"));
+            Assert.False(Shown("cbo_alarm_group"));
+
+            var screen = Run("check sw_alarm_use");
+            Assert.Contains("배터리 최적화가 되어 있으면 알람이 오지 않거나 늦게 발생됩니다.", screen);
+            Run("press 취소");
+            Assert.True(((Switch)Phone.Find("sw_siren_use")).Enabled);
+            Assert.Equal("1동 하우스", Picked("cbo_alarm_group"));
+            Assert.Equal("하우스 입구", Picked("cbo_alarm_group_cctv"));
+            Run("pick cbo_alarm_group 1");
+            Assert.False(Shown("cbo_alarm_group_cctv"));
+
+            Assert.Equal("최종 등록한 사용자만 알림을 받습니다.", Text("txt_alarm_target_comment"));
+            Run("check toggleManager");
+            Run("check toggleUser");
+            Assert.Equal("운영자, 사용자가 알림을 받습니다. ", Text("txt_alarm_target_comment"));
+
+            Run("check sw_alarm_use");
+            Assert.False(Shown("cbo_alarm_group"));
+            Assert.False(((Switch)Phone.Find("sw_siren_use")).Enabled);
+        }
+
+        [Fact]
+        public void TappingTheNameLabelSuggestsTheAction()
+        {
+            Open("mode=ADD");
+            FillCo2Rule();
+            Run("tap txt_action_name");
+            Assert.Equal("환풍기 켜기", Text("edt_action_name"));
+        }
+
+        [Fact]
+        public void SaveAddsTheRuleOnTheServerAndCloses()
+        {
+            Open("mode=ADD");
+            FillCo2Rule();
+            var confirm = Run("tap menu_right");
+            Assert.Contains("자동 동작 설정을 등록 하시겠습니까?", confirm);
+            var done = Run("press 확인");
+            Assert.Contains("토스트: 자동 동작 설정이 정상적으로 전달 되었습니다.", done);
+            Assert.Contains("화면 닫힘: AutoAdd", done);
+
+            var rule = Data.Table("rules").Last();
+            Assert.Equal(Mac, (string)rule["macAddress"]);
+            Assert.Equal("환풍기 켜기", (string)rule["actionName"]);
+            Assert.Equal(1500, (int)rule["orderRegValue"]);
+            Assert.Equal(2, (int)rule["inequaltySign"]);
+            Assert.Equal(1, (int)rule["actionNum"]);
+        }
+
+        [Fact]
+        public void UpdateRestoresTheRuleAndSavesTheChange()
+        {
+            var screen = Open("mode=UPDATE mac_address=" + Mac + " schedule_key=1001");
+            Assert.Contains("title [TextView] \"자동 동작 설정 - 변경\"", screen);
+            Assert.False(((Spinner)Phone.Find("cbo_gateway")).Enabled);
+            Assert.Equal("고온 환기", Text("edt_action_name"));
+            Assert.Equal("온도 센서(센서)", Picked("cbo_unit_condition"));
+            Assert.Equal("환풍기", Picked("cbo_unit_action"));
+            Assert.Equal("10", Text("edt_cycle_minute"));
+            Assert.True(Checked("sw_alarm_use"));
+
+            Run("type edt_action_name 고온 환기 2");
+            Run("tap menu_right");
+            Assert.Contains("토스트: 자동 동작 설정이 정상적으로 전달 되었습니다.", Run("press 확인"));
+            Assert.Equal("고온 환기 2", (string)Rule("1001")["actionName"]);
+            Assert.Equal(4, Data.Table("rules").Count);
+        }
+
+        [Fact]
+        public void CopySavesTheRuleAsANewOne()
+        {
+            var screen = Open("mode=COPY mac_address=" + Mac + " schedule_key=1001");
+            Assert.Contains("title [TextView] \"자동 동작 설정 - 추가\"", screen);
+            Assert.True(((Spinner)Phone.Find("cbo_gateway")).Enabled);
+            Run("tap menu_right");
+            Run("press 확인");
+            var copy = Data.Table("rules").Last();
+            Assert.Equal("고온 환기", (string)copy["actionName"]);
+            Assert.NotEqual("1001", (string)copy["eventKey"]);
+            Assert.Equal(5, Data.Table("rules").Count);
+        }
+
+        [Fact]
+        public void InfoShowsTheRuleLockedAndTheTickOnlyCloses()
+        {
+            var screen = Open("mode=INFO mac_address=" + Mac + " schedule_key=1001");
+            Assert.Contains("title [TextView] \"자동 동작 정보\"", screen);
+            Assert.False(((Spinner)Phone.Find("cbo_unit_condition")).Enabled);
+            Assert.False(((Spinner)Phone.Find("cbo_unit_action")).Enabled);
+            var done = Run("tap menu_right");
+            Assert.Contains("화면 닫힘: AutoAdd", done);
+            Assert.Equal("고온 환기", (string)Rule("1001")["actionName"]);
+        }
+
+        [Fact]
+        public void CloseButtonClosesTheEditor()
+        {
+            Open("mode=ADD");
+            Assert.Contains("화면 닫힘: AutoAdd", Run("tap menu_left"));
+            Assert.Equal(4, Data.Table("rules").Count);
+        }
+
+        [Fact]
+        public void SaveIsRefusedWithoutTheRightBeyondTheBoardsLimitAndWhenTheServerFails()
+        {
+            // A manager-only rule, opened by someone who is not a manager.
+            Open("mode=UPDATE mac_address=" + Mac + " schedule_key=1004");
+            var refused = Run("tap menu_right");
+            Assert.Contains("데이터를 관리 할 수 있는 권한이 없습니다..", refused);
+            Run("press 확인");
+            Assert.Null(Phone.Top);
+
+            // 200 rules already on the LORA_GW board.
+            Open("mode=ADD");
+            BeanFactory.Current.listMode = Enumerable.Range(0, 200).Select(i => new NodeModeSetting { macAddress = Mac }).ToList();
+            FillCo2Rule();
+            Assert.Contains("토스트: 자동 동작 등록은 Gateway당 최대 200개까지만 가능합니다.", Run("tap menu_right"));
+            Assert.Empty(Phone.Dialogs);
+
+            // The server does not take it: the message, and the editor stays open.
+            BeanFactory.Current.listMode.Clear();
+            Run("tap menu_right");
+            FuncHttpUtilManager.url_prex = "http://127.0.0.1:9/RemoteShop/RemoteShop2_v1";
+            Assert.Contains("자동 동작 설정을 등록하는데 실패하였습니다.", Run("press 확인"));
+            Assert.NotNull(Phone.Top);
+        }
+
+        [Fact]
+        public void ARuleSavedBeforeTenReopensAtItsTimes()
+        {
+            Open("mode=ADD");
+            FillCo2Rule();
+            Run("check toggleDayOfWeek");
+            Run("time timePicker_start_time 07:05");
+            Run("check radTimeInterval");
+            Run("time timePicker_end_time 09:30");
+            Run("check toggleWeek_0");
+            Run("tap menu_right");
+            Run("press 확인");
+            var rule = Data.Table("rules").Last();
+            Assert.Equal("705", (string)rule["startTime"]);
+
+            Open("mode=UPDATE mac_address=" + Mac + " schedule_key=" + (string)rule["eventKey"]);
+            Assert.True(Checked("radTimeInterval"));
+            Assert.False(Checked("toggleWeek_0"));
+            Assert.Equal("07:05", Phone.Find("timePicker_start_time").Describe());
+            Assert.Equal("09:30", Phone.Find("timePicker_end_time").Describe());
+        }
+
+        [Fact]
+        public void AutoAdd2ListsEachDeviceWithItsStatesAndTheSavedActionPreselected()
+        {
+            SignIn();
+            BeanFactory.Info.listCode = DMLInfo.CodeDictionary("", false);
+            var screen = Run("start AutoAdd2 mode=UPDATE mac_address=" + Mac + " schedule_key=1004");
+            Assert.Contains("환풍기\" | cbo_unit_state [Spinner] \"켜짐\" (3/3)", screen);
+            Assert.Contains("보온등\" | cbo_unit_state [Spinner] \"\" (1/3)", screen);
+        }
+    }
+}
