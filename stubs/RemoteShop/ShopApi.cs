@@ -240,8 +240,9 @@ namespace RemoteShop
                 q["used"] = true;
                 return Fields(("result", true), ("message", ""), ("dic", Fields(("group_id", groupId))));
             };
+            // The app asks with the board AP's MAC as "AA-BB-..."; the server matches it whatever the separator.
             h["Gateway/GetSearchControllerAsync"] = (d, b) =>
-                new JArray(d.Where("searchControllers", g => S(g, "mac_address") == S(b, "mac_address")));
+                new JArray(d.Where("searchControllers", g => S(g, "mac_address").Replace(":", "-") == S(b, "mac_address").Replace(":", "-")));
             h["Gateway/AddController"] = (d, b) =>
             {
                 var c = d.Find("searchControllers", x => S(x, "mac_address") == S(b, "mac_address"));
@@ -331,6 +332,12 @@ namespace RemoteShop
                 if (d.Update("relays", r => S(r, "macAddress") == mac && I(r, "relaySeq") == seq,
                         Fields(("unit_name", S(b, "unit_name")), ("useFlag", S(b, "use_flag")), ("relayType", S(b, "relay_type")))) == 0)
                     return false;
+                // A relay put out of use ("N") no longer has a unit.
+                if (S(b, "use_flag") == "N")
+                {
+                    d.Delete("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq);
+                    return true;
+                }
                 var f = unitFields(b);
                 if (d.Update("units", u => S(u, "mac_address") == mac && S(u, "eUnitLocation") == "IN" && I(u, "iUnit_id") == seq, f) == 0)
                 {

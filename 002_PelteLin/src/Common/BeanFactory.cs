@@ -31,6 +31,12 @@ namespace PelteLin.Common
             public List<NodeUnit> listNodeUnit = new List<NodeUnit>();
             public List<NodeUnit> registerListUnit = new List<NodeUnit>();
             public List<NodeModeSetting> listMode = new List<NodeModeSetting>();
+            public MainActivity MainActivity;
+            public PelteLin.Process.DeviceControl DeviceControl;
+            public PelteLin.SubActivity.Fragments.ListMainGroup listMainGroup;
+            public PelteLin.Adapters.ListGroupUnitAdapter.DeviceViewHolder deviceViewHolder;
+            public SubActivity.Gateway.Add add;
+            public SubActivity.Gateway.NetworkSetting add2;
         }
         #endregion
 
@@ -89,7 +95,7 @@ namespace PelteLin.Common
             public string SSID = "";
             public string Password = "";
             public Const.eFirmwareType eFirmwareType = Const.eFirmwareType.NONE;
-            public Android.Net.ConnectivityType eNetworkType = Android.Net.ConnectivityType.Wifi;
+            public Const.eNetworkType eNetworkType = Const.eNetworkType.WIFI;
 
             public Const.eFirmwareType getFirmwareType()
             {

@@ -220,7 +220,7 @@ namespace PelteLin.Common
                         // A synchronous image download on the calling thread, so the notification
                         // waits for it; failures are logged and the text is shown without the
                         // picture.
-                        Android.Graphics.Bitmap iBitmap = FuncHttpUtilManager.GetImageBitmapFromUrl(string.Format("{0}/{1}", "https://remotecounter.example:8443/RemoteShop/RemoteShop2/ALARM/SCHEDULE_LOCAL", pImageURL));
+                        Android.Graphics.Bitmap iBitmap = FuncHttpUtilManager.GetImageBitmapFromUrl(string.Format("{0}/{1}", FuncHttpUtilManager.url_prex.Replace("RemoteShop2_v1", "RemoteShop2/ALARM/SCHEDULE_LOCAL"), pImageURL));
                         if (iBitmap != null)
                         {
                             NotificationCompat.BigPictureStyle pictureBuilder = new NotificationCompat.BigPictureStyle(builder);
@@ -440,7 +440,7 @@ namespace PelteLin.Common
                 context.StartActivity(intent);
                 // This exits right after StartActivity returns, so any code after a call to
                 // RestartApp is never reached.
-                System.Environment.Exit(0);
+                Java.Lang.JavaSystem.Exit(0);
             }
             catch (System.Exception ex)
             {
@@ -699,7 +699,7 @@ namespace PelteLin.Common
         /// 진동
         /// </summary>
         /// <param name="c"></param>
-        public static void Vibrator(Android.Content.Context c, int pMiliseconds)
+        public static void Vibrator(Android.Content.Context c, int pMiliseconds = 30)
         {
             try
             {
