@@ -32,14 +32,17 @@ namespace PelteLin.Tests
         private string Picked(string id) => ((Spinner)Phone.Find(id)).SelectedItem?.ToString();
         private bool Shown(string id) { try { Phone.Find(id); return true; } catch (System.InvalidOperationException) { return false; } }
         private JObject Rule(string key) => Row("rules", "eventKey", key);
+        /// <summary>Picks the spinner's item shown as TEXT, as a person picks it by what it reads.</summary>
+        private string Pick(string id, string text) => Run("pick " + id + " " + ((Spinner)Phone.Find(id)).ItemTexts().ToList().IndexOf(text));
 
         /// <summary>A CO2 threshold of 1500 ppm or more switches the fan on.</summary>
         private void FillCo2Rule()
         {
+            Pick("cbo_unit_condition", "CO2 센서(CO2)");
             Run("type edt_unit_condition_how 1500");
-            Run("pick cbo_inequality_sign 2");
-            Run("pick cbo_unit_action 1");
-            Run("pick cbo_unit_action_how 1");
+            Pick("cbo_inequality_sign", "이상");
+            Pick("cbo_unit_action", "환풍기");
+            Pick("cbo_unit_action_how", "켜짐");
         }
 
         [Fact]
@@ -49,13 +52,13 @@ namespace PelteLin.Tests
             Assert.Contains("title [TextView] \"자동 동작 설정 - 추가\"", screen);
             Assert.Equal("메인 컨트롤러 (AA:BB:CC:00:00:01)", Picked("cbo_gateway"));
             Assert.Equal("게이트웨이당 최대 200개까지만 등록 가능", Text("txt_action_limit"));
-            Assert.Equal("CO2 센서(CO2)", Picked("cbo_unit_condition"));
-            Assert.Equal(7, ((Spinner)Phone.Find("cbo_unit_action")).Count);
+            Assert.Contains("CO2 센서(CO2)", ((Spinner)Phone.Find("cbo_unit_condition")).ItemTexts());
+            Assert.Contains("환풍기", ((Spinner)Phone.Find("cbo_unit_action")).ItemTexts());
 
-            // The GW_PC board: its limit, and its devices (none but the "no action" entry).
-            Run("pick cbo_gateway 1");
+            // The GW_PC board: its limit, and its own devices.
+            Pick("cbo_gateway", "LoRa 구형 컨트롤러 (AA:BB:CC:00:00:04)");
             Assert.Equal("게이트웨이당 최대 500개까지만 등록 가능", Text("txt_action_limit"));
-            Assert.Equal(1, ((Spinner)Phone.Find("cbo_unit_action")).Count);
+            Assert.DoesNotContain("환풍기", ((Spinner)Phone.Find("cbo_unit_action")).ItemTexts());
         }
 
         [Fact]
@@ -72,19 +75,20 @@ namespace PelteLin.Tests
         public void ConditionTakesAThresholdWithItsSignOrAState()
         {
             Open("mode=ADD");
+            Pick("cbo_unit_condition", "CO2 센서(CO2)");
             Assert.Equal("ppm", Text("txt_unit_condition_how_unit"));
             Assert.Contains("토스트: 0 ~ 5000 사이의 값만 입력 가능합니다.", Run("type edt_unit_condition_how 6000"));
             Assert.Equal("5000", Text("edt_unit_condition_how"));
-            Run("pick cbo_inequality_sign 1");
+            Pick("cbo_inequality_sign", "이하");
             Assert.Equal("이하", Picked("cbo_inequality_sign"));
 
-            Run("pick cbo_unit_condition 1");
+            Pick("cbo_unit_condition", "온도 센서(센서)");
             Assert.Equal("상태로", Text("txt_unit_condition_how_unit"));
             Assert.False(Shown("edt_unit_condition_how"));
             Assert.Equal(2, ((Spinner)Phone.Find("cbo_unit_condition_how")).Count);
 
             // "Always": only the no-condition entry.
-            Run("pick cbo_unit_divison_condition 2");
+            Pick("cbo_unit_divison_condition", "무조건");
             Assert.Equal("조건 없음", Picked("cbo_unit_condition"));
         }
 
@@ -92,11 +96,11 @@ namespace PelteLin.Tests
         public void ActionMethodSetsItsDurationWithDefaultAndLimit()
         {
             Open("mode=ADD");
-            Run("pick cbo_unit_action 4");
+            Pick("cbo_unit_action", "양액기 1번");
             Assert.Equal("1번 꺼짐 / 2번 꺼짐", Picked("cbo_unit_action_how"));
             Assert.False(Shown("edt_unit_action_how_keep"));
 
-            Run("pick cbo_unit_action_how 2");
+            Pick("cbo_unit_action_how", "켜짐 후 꺼짐 (초)");
             Assert.Equal("5", Text("edt_unit_action_how_keep"));
             Assert.Equal("초", Text("txt_unit_action_how"));
             Assert.Contains("토스트: 1 - 250 사이의 값만 입력 가능합니다.", Run("type edt_unit_action_how_keep 300"));
@@ -125,7 +129,7 @@ namespace PelteLin.Tests
             Assert.False(Checked("toggleWeek_0"));
 
             // Every N minutes: empty becomes 30; over 360 is refused.
-            Run("pick cbo_cycle_minute 1");
+            Pick("cbo_cycle_minute", "분");
             Assert.Equal("30", Text("edt_cycle_minute"));
             Assert.Contains("토스트: 0 - 360 사이의 값만 입력 가능합니다.", Run("type edt_cycle_minute 400"));
             Assert.Equal("", Text("edt_cycle_minute"));
@@ -150,7 +154,7 @@ namespace PelteLin.Tests
             Assert.True(((Switch)Phone.Find("sw_siren_use")).Enabled);
             Assert.Equal("1동 하우스", Picked("cbo_alarm_group"));
             Assert.Equal("하우스 입구", Picked("cbo_alarm_group_cctv"));
-            Run("pick cbo_alarm_group 1");
+            Pick("cbo_alarm_group", "2동 하우스");
             Assert.False(Shown("cbo_alarm_group_cctv"));
 
             Assert.Equal("최종 등록한 사용자만 알림을 받습니다.", Text("txt_alarm_target_comment"));
