@@ -14,6 +14,15 @@ namespace PelteLin.Tests
     {
         private const string Mac = "AA:BB:CC:00:00:01";
 
+        public AutoAddTests()
+        {
+            // A new process: the app's globals start empty.
+            BeanFactory.Current = new BeanFactory.CurrentInfo();
+            BeanFactory.User = new BeanFactory.UserInfo();
+            BeanFactory.Info = new BeanFactory.CodeInfo();
+            BeanFactory.PhoneInfo = new BeanFactory.PhoneData();
+        }
+
         /// <summary>What the launcher and the dashboard leave behind (user, rights, codes, groups), then the editor.
         /// The phone is exempt from battery optimisation unless a test says otherwise.</summary>
         private string Open(string extras, bool manager = false, bool batteryExempt = true)
@@ -196,9 +205,16 @@ namespace PelteLin.Tests
         }
 
         [Fact]
-        public void UpdateRestoresTheRuleAndSavesTheChange()
+        public void UpdateFromTheDashboardRestoresTheRuleAndSavesTheChange()
         {
-            var screen = Open("mode=UPDATE mac_address=" + Mac + " schedule_key=1001");
+            // The dashboard's second group holds the rule's tile; its long-press menu opens the editor.
+            Phone.Settings["battery_optimization_ignored"] = "true";
+            Phone.Start(Phone.Launcher);
+            Run("tap alertBtnClose");
+            Run("pick cboGroup 1");
+            var tiles = (Host.IRows)Phone.Find("recyclerViewGroupUnit");
+            Run("hold recyclerViewGroupUnit " + Enumerable.Range(0, tiles.RowCount).First(i => Host.Phone.RowTexts(tiles.RowView(i)).Contains("\"고온 환기\"")));
+            var screen = Run("menu 수정");
             Assert.Contains("title [TextView] \"자동 동작 설정 - 변경\"", screen);
             Assert.False(((Spinner)Phone.Find("cbo_gateway")).Enabled);
             Assert.Equal("고온 환기", Text("edt_action_name"));
