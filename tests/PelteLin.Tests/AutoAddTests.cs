@@ -191,7 +191,7 @@ namespace PelteLin.Tests
             Open("mode=ADD");
             FillCo2Rule();
             var confirm = Run("tap menu_right");
-            Assert.Contains("자동 동작 설정을 등록 하시겠습니까?", confirm);
+            Assert.Contains("CO2 센서 1500 이상 환풍기 켜기", confirm);
             var done = Run("press 확인");
             Assert.Contains("토스트: 자동 동작 설정이 정상적으로 전달 되었습니다.", done);
             Assert.Contains("화면 닫힘: AutoAdd", done);

@@ -57,7 +57,7 @@ namespace PelteLin.Common
         public enum eArithmeticOperation { None }
         public enum eEventGroupIDSection { ACTION }
         public enum eUnitStateDescDefault { RELAY, MOTOR, WATER_LEVEL, BLACKOUT, RM30L_CON }
-        public enum eScheduleConditionType { None = 0, Unit485 = 1, Tempertrue = 2, Humidity = 3, Virtual485 = 4, Sensor = 5, Relay = 6, WaterLevel = 7, Unit_INVERTER = 20, Unit_SWITCH_LIGHT = 21, Unit_SWITCH_LIGHT_CONT = 22, Unit_SWITCH_RELAY = 23, Unit_SWITCH_RELAY_CONT = 24, Unit_SWITCH_RELAY_MOMENTARY = 25, Unit_WINDOW = 26, Unit_WINDOW_ITKS = 27, Unit_WINDOW_GIMCHUN = 28, Unit_STOVE_ON_OFF = 29, Unit_FLUID_CONTROL = 30, Unit_DC_REVERSE = 31, Unit_FAN_CONTROL = 32, Unit_INVERT_MOTOR_CONTROL = 33, Unit_SWITCH_RELAY_BUTTON = 34, Unit_SWITCH_BUTTON_485 = 35, Unit_WINDOW_SIDE_485 = 36, v485Start = 70, v485Reset = 85 }
+        public enum eScheduleConditionType { None = 0, Unit485 = 1, Tempertrue = 2, Humidity = 3, Virtual485 = 4, Sensor = 5, Relay = 6, WaterLevel = 7, Unit_INVERTER = 71, Unit_SWITCH_LIGHT = 72, Unit_SWITCH_LIGHT_CONT = 73, Unit_SWITCH_RELAY = 74, Unit_SWITCH_RELAY_CONT = 75, Unit_SWITCH_RELAY_MOMENTARY = 76, Unit_WINDOW = 77, Unit_WINDOW_ITKS = 78, Unit_WINDOW_GIMCHUN = 79, Unit_STOVE_ON_OFF = 80, Unit_FLUID_CONTROL = 81, Unit_DC_REVERSE = 82, Unit_FAN_CONTROL = 83, Unit_INVERT_MOTOR_CONTROL = 84, Unit_SWITCH_RELAY_BUTTON = 85, Unit_SWITCH_BUTTON_485 = 86, Unit_WINDOW_SIDE_485 = 87, v485Start = 70, v485Reset = 85 }
         #endregion
 
         #region "함수"
