@@ -298,12 +298,16 @@ namespace PelteLin.Tests
         public void LeftMenuOpensItsScreens()
         {
             Open();
-            foreach (var (item, screen) in new[] { ("제어기 목록", "List"), ("CCTV 목록", "List"), ("공지사항", "List"), ("제어 이력", "ListHistory (store_id=S0001)"),
-                ("자동화 목록", "AutoList"), ("IR 학습", "Learning"), ("사용자 관리", "UserManagement"), ("설정", "Setting") })
+            BeanFactory.User.Developer = true;
+            foreach (var (item, screen) in new[] { ("제어기 목록", "List"), ("제어기 네트워크 설정", "NetworkSetting"), ("외부 장치", "List"), ("UNIT 목록", "List2"),
+                ("CCTV 목록", "List"), ("IR 학습", "Learning"), ("대시보드 목록", "List"), ("공지사항", "List"), ("제어 이력", "ListHistory (store_id=S0001)"),
+                ("알람 이력", "ListAlarmHistory (store_id=S0001)"), ("데이터 이력", "ListHistoryData (store_id=S0001)"), ("릴레이 스케줄", "Schedule"),
+                ("RS485 스케줄", "Schedule"), ("IR 스케줄", "Schedule"), ("자동화 목록", "AutoList"), ("자동화 목록2", "AutoList2"), ("알람 목록", "AlarmList"),
+                ("사용자 관리", "UserManagement"), ("설정", "Setting"), ("업데이트 내역", "UpdateChangeMemo"), ("앱 이력", "ListAppHistory"), ("RS485 명령 테스트", "CommandTest") })
             {
                 Run("tap imageViewMenuLeft");
                 Assert.Contains("화면 열림: " + screen, Run("menu " + item));
-                Run("back");
+                for (int i = 0; i < 5 && !(Phone.Top is MainActivity); i++) Run(Phone.TopDialog != null ? "press 0" : "back");
             }
         }
 
