@@ -190,20 +190,7 @@ namespace PelteLin.Adapters
                 if (eWorkMode != Const.eWorkMode.EDIT)
                     return false;
 
-                if (fromPosition < toPosition)
-                {
-                    for (int i = fromPosition; i < toPosition; i++)
-                    {
-                        ExternalMethod.Swap(mListGroupUnit, i, i + 1);
-                    }
-                }
-                else
-                {
-                    for (int i = fromPosition; i > toPosition; i--)
-                    {
-                        ExternalMethod.Swap(mListGroupUnit, i, i - 1);
-                    }
-                }
+                ExternalMethod.Move(mListGroupUnit, fromPosition, toPosition);
 
                 for (int i = 0; i < mListGroupUnit.Count; i++)
                 {

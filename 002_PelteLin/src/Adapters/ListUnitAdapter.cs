@@ -98,20 +98,7 @@ namespace PelteLin.Adapters
         {
             try
             {
-                if (fromPosition < toPosition)
-                {
-                    for (int i = fromPosition; i < toPosition; i++)
-                    {
-                        ExternalMethod.Swap(mListUnit, i, i + 1);
-                    }
-                }
-                else
-                {
-                    for (int i = fromPosition; i > toPosition; i--)
-                    {
-                        ExternalMethod.Swap(mListUnit, i, i - 1);
-                    }
-                }
+                ExternalMethod.Move(mListUnit, fromPosition, toPosition);
 
                 for (int i = 0; i < mListUnit.Count; i++)
                 {

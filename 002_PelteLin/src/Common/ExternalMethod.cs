@@ -61,6 +61,17 @@ namespace PelteLin.Common
             pList[pIndexA] = pList[pIndexB];
             pList[pIndexB] = tmp;
         }
+
+        /// <summary>
+        /// 끌어서 옮기기: 한 칸씩 바꿔 나머지 항목의 순서를 지킨다.
+        /// </summary>
+        public static void Move<T>(this IList<T> pList, int pFrom, int pTo)
+        {
+            for (int i = pFrom; i < pTo; i++)
+                Swap(pList, i, i + 1);
+            for (int i = pFrom; i > pTo; i--)
+                Swap(pList, i, i - 1);
+        }
         #endregion
     }
 }

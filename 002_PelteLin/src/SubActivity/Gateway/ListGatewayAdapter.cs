@@ -89,20 +89,7 @@ namespace PelteLin.SubActivity.Gateway
         {
             try
             {
-                if (fromPosition < toPosition)
-                {
-                    for (int i = fromPosition; i < toPosition; i++)
-                    {
-                        ExternalMethod.Swap(mList, i, i + 1);
-                    }
-                }
-                else
-                {
-                    for (int i = fromPosition; i > toPosition; i--)
-                    {
-                        ExternalMethod.Swap(mList, i, i - 1);
-                    }
-                }
+                ExternalMethod.Move(mList, fromPosition, toPosition);
 
                 positionChange = true;
 
