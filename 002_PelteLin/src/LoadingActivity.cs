@@ -39,7 +39,12 @@ namespace PelteLin
                         userID = listUser[0].userID;
                 }
 
-                if (userID == null || userID == string.Empty)
+                NodeUserAuth userAuth = null;
+                if (userID != null && userID != string.Empty)
+                    userAuth = DMLUser.GetListAuthStoreFromUserIDPhone(userID);
+
+                // No user, or one the server has no record of: the Login screen.
+                if (userAuth == null)
                 {
                     StartActivity(new Intent(this, typeof(SubActivity.User.Login)));
                     Finish();
@@ -47,7 +52,8 @@ namespace PelteLin
                 }
 
                 BeanFactory.User.UserID = userID;
-                BeanFactory.User.UserAuth = DMLUser.GetListAuthStoreFromUserIDPhone(userID);
+                BeanFactory.User.UserAuth = userAuth;
+                BeanFactory.User.Setup = userAuth.Setup;
                 // A notification for another user signs in without auto-login (MainActivity turned it off).
                 if (notifyUserID == string.Empty)
                     BeanFactory.User.AutoLogin = true;

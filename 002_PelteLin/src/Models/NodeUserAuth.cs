@@ -15,5 +15,6 @@ namespace PelteLin.Models
         public bool Manager { get; set; }
         public bool IsAutoAlarm { get; set; }
         public bool IsSiren { get; set; }
+        public bool Setup { get; set; }
     }
 }

@@ -20,6 +20,8 @@ namespace Android.Widget
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
         {
             if (IsShowing) return;
+            // As Android's window manager: a destroyed activity's window takes no popup.
+            if ((parent?.Context as Android.App.Activity)?.IsDestroyed == true) throw new System.InvalidOperationException("Unable to add window -- is your activity running?");
             IsShowing = true;
             Host.Phone.Current?.Overlays.Add(ContentView);
         }
