@@ -124,7 +124,6 @@ namespace PelteLin.Tests
         public void FirmwareUpdatePollsTheBoardsProgressUntilComplete()
         {
             Open();
-            BeanFactory.User.Setup = true; // the dashboard's "Setup 모드 시작"
             RowMenu("AA:BB:CC:00:00:01", "펌웨어 업데이트");
             Run("dtype 5678");
             Run("press 확인");
@@ -139,7 +138,6 @@ namespace PelteLin.Tests
         public void BoardCommandsReachTheServerBehindThePhoneCheck()
         {
             Open();
-            BeanFactory.User.Setup = true; // the dashboard's "Setup 모드 시작"
             RowMenu("AA:BB:CC:00:00:01", "네트워크 연결 방법 변경");
             Run("item 2");
             Run("dtype 5678");

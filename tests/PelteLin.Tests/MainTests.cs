@@ -298,7 +298,8 @@ namespace PelteLin.Tests
         public void LeftMenuOpensItsScreens()
         {
             Open();
-            BeanFactory.User.Developer = true;
+            Run("tap imageViewMenuLeft");
+            Run("menu 개발자 모드 시작");
             foreach (var (item, screen) in new[] { ("제어기 목록", "List"), ("제어기 네트워크 설정", "NetworkSetting"), ("외부 장치", "List"), ("UNIT 목록", "List2"),
                 ("CCTV 목록", "List"), ("IR 학습", "Learning"), ("대시보드 목록", "List"), ("공지사항", "List"), ("제어 이력", "ListHistory (store_id=S0001)"),
                 ("알람 이력", "ListAlarmHistory (store_id=S0001)"), ("데이터 이력", "ListHistoryData (store_id=S0001)"), ("릴레이 스케줄", "Schedule"),
@@ -312,20 +313,34 @@ namespace PelteLin.Tests
         }
 
         [Fact]
-        public void LeftMenuModeToggleAndDebugSummary()
+        public void SetupUserReachesTheAdminMenuFromTheStartOthersDoNot()
         {
             Open();
-            Assert.DoesNotContain("관리자 메뉴", Run("tap imageViewMenuLeft"));
-            Run("back");
-            BeanFactory.User.Setup = true;
-            Run("tap imageViewMenuLeft");
+            Assert.Contains("관리자 메뉴", Run("tap imageViewMenuLeft"));
             Run("menu 관리자 모드 종료");
             Assert.False(BeanFactory.User.UserAuth.Manager);
             Run("tap imageViewMenuLeft");
             string summary = Run("menu 관리자 메뉴");
             Assert.Contains(FuncHttpUtilManager.url_prex, summary);
-            Assert.Contains(UserID, summary);
-            Assert.Contains("G0001", summary);
+            Assert.Contains("User ID : " + UserID, summary);
+            Assert.Contains("Group ID : G0001", summary);
+            Run("press 0");
+            Run("tap imageViewMenuLeft");
+            Run("menu Setup 모드 종료");
+            Assert.DoesNotContain("관리자 메뉴", Run("tap imageViewMenuLeft"));
+            Run("back");
+
+            Run("start LoadingActivity notify_user_id=worker02");
+            Assert.DoesNotContain("관리자 메뉴", Run("tap imageViewMenuLeft"));
+        }
+
+        [Fact]
+        public void NotificationOfAUserTheServerDoesNotKnowOpensLogin()
+        {
+            Open();
+            Run("push title=문 열림 body=창고 user_id=farmer99 kind_id=4 group_id=G0001 alarm=N");
+            Assert.Contains("화면 열림: Login", Run("open 4"));
+            Assert.IsType<PelteLin.SubActivity.User.Login>(Phone.Top);
         }
 
         [Fact]
