@@ -187,12 +187,13 @@ namespace AndroidX.RecyclerView.Widget
         public void StartDrag(RecyclerView.ViewHolder holder) { dragging = holder; }
         RecyclerView.ViewHolder dragging;
 
-        /// <summary>Moves row 'from' to row 'to' one step at a time, as a drag does.</summary>
-        public void Drag(int from, int to)
+        /// <summary>Moves row 'from' to row 'to' one step at a time, as a drag does; false when no drag starts
+        /// (neither StartDrag nor the callback's long-press drag).</summary>
+        public bool Drag(int from, int to)
         {
             recycler.Sync();
             var h = dragging ?? recycler.Holders[from];
-            if (callback.IsLongPressDragEnabled == false && dragging == null) { }
+            if (callback.IsLongPressDragEnabled == false && dragging == null) return false;
             callback.OnSelectedChanged(h, ActionStateDrag);
             int at = from;
             while (at != to)
@@ -205,6 +206,7 @@ namespace AndroidX.RecyclerView.Widget
             callback.OnSelectedChanged(null, ActionStateIdle);
             callback.ClearView(recycler, h);
             dragging = null;
+            return true;
         }
 
         public abstract partial class Callback : Java.Lang.Object

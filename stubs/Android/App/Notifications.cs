@@ -15,7 +15,7 @@ namespace Android.App
         public Intent Intent { get; }
         public int RequestCode { get; }
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode);
-        public void Send() => Host.Phone.Current?.StartActivity(null, Intent, -1);
+        public void Send() => Host.Phone.Current?.StartActivity(null, new Intent(Intent), -1);
     }
 
     public partial class NotificationChannel : Java.Lang.Object

@@ -54,8 +54,8 @@ namespace Host
                         Do(() =>
                         {
                             var rv = (AndroidX.RecyclerView.Widget.RecyclerView)Find(parts[1]);
-                            if (!AndroidX.RecyclerView.Widget.ItemTouchHelper.attached.TryGetValue(rv, out var helper)) throw new InvalidOperationException(parts[1] + " can't be dragged");
-                            helper.Drag(int.Parse(parts[2]), int.Parse(parts[3]));
+                            if (!AndroidX.RecyclerView.Widget.ItemTouchHelper.attached.TryGetValue(rv, out var helper) || !helper.Drag(int.Parse(parts[2]), int.Parse(parts[3])))
+                                throw new InvalidOperationException(parts[1] + " can't be dragged");
                         });
                         break;
                     case "menu": Do(() => ChooseMenu(rest)); break;
@@ -110,7 +110,8 @@ namespace Host
         }
         /// <summary>Other roots (an overlay's views); later parts add theirs.</summary>
         protected virtual IEnumerable<View> ExtraRoots() { foreach (var r in Overlays) yield return r; }
-        public readonly List<View> Overlays = new List<View>();
+        /// <summary>The popups over the top activity's window.</summary>
+        public IEnumerable<View> Overlays => Top?.Window.Popups ?? new List<View>();
 
         public View Find(string idName, View within = null)
         {

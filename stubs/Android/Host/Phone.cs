@@ -143,25 +143,45 @@ namespace Host
                 return null;
             }
             if (!typeof(Activity).IsAssignableFrom(intent.Component)) { Log("서비스 시작: " + intent.Component.Name); return null; }
-            if ((intent.Flags & ActivityFlags.ClearTop) != 0)
-            {
-                int i = Stack.FindIndex(x => x.GetType() == intent.Component);
-                if (i >= 0) foreach (var x in Stack.Skip(i).Reverse().ToList()) Finish(x);
-            }
-            if ((intent.Flags & ActivityFlags.ClearTask) != 0) foreach (var x in Stack.AsEnumerable().Reverse().ToList()) Finish(x);
-            var below = Top;
             var a = (Activity)Activator.CreateInstance(intent.Component);
             a.Intent = intent;
             a.requestCode = requestCode;
             a.caller = from as Activity;
+            // As Android, the start is only queued: the activity comes up once the caller's current message has returned.
+            launching.Add(a);
+            Looper.MainLooper.Post(() => Launch(a));
+            return a;
+        }
+
+        readonly List<Activity> launching = new List<Activity>();
+        /// <summary>The top activity was left stopped because a queued start comes over it.</summary>
+        bool topStopped;
+
+        void Launch(Activity a)
+        {
+            var intent = a.Intent;
+            if (!a.IsFinishing && (intent.Flags & ActivityFlags.ClearTop) != 0)
+            {
+                int i = Stack.FindIndex(x => x.GetType() == intent.Component);
+                if (i >= 0) foreach (var x in Stack.Skip(i).Reverse().ToList()) Finish(x);
+            }
+            if (!a.IsFinishing && (intent.Flags & ActivityFlags.ClearTask) != 0) foreach (var x in Stack.AsEnumerable().Reverse().ToList()) Finish(x);
+            launching.Remove(a);
+            var below = Top;
+            bool shown = !topStopped;
+            if (a.IsFinishing)
+            {
+                if (!shown && launching.Count == 0) { topStopped = false; below?.DoRestart(); below?.DoStart(); below?.DoResume(); }
+                return;
+            }
+            topStopped = false;
             foreach (var h in Starting) h(a);
             Log("화면 열림: " + intent.Component.Name + Extras(intent));
-            below?.DoPause();
+            if (shown) below?.DoPause();
             Stack.Add(a);
             a.DoCreate(null);
             if (!a.IsFinishing) { a.DoStart(); if (!a.IsFinishing) a.DoResume(); }
-            below?.DoStop();
-            return a;
+            if (shown && (!a.IsFinishing || topStopped)) below?.DoStop();
         }
 
         static string Extras(Intent i)
@@ -179,22 +199,24 @@ namespace Host
             Log("화면 닫힘: " + a.GetType().Name);
             foreach (var d in Dialogs.Where(d => d.Context == a).ToList()) Dialogs.Remove(d);
             foreach (var m in Menus.Where(m => m.Context == a).ToList()) Menus.Remove(m);
-            if (wasTop) a.DoPause();
+            if (wasTop && !topStopped) a.DoPause();
             Stack.Remove(a);
             if (wasTop)
             {
                 var below = Top;
+                // A queued start comes over the one below: it stays stopped.
+                topStopped = below != null && launching.Count > 0;
                 if (below != null)
                 {
                     if (a.requestCode >= 0 && a.caller == below) below.DoActivityResult(a.requestCode, a.resultCode, a.resultData);
-                    below.DoRestart(); below.DoStart(); below.DoResume();
+                    if (!topStopped) { below.DoRestart(); below.DoStart(); below.DoResume(); }
                 }
             }
             a.DoStop();
             a.DoDestroy();
             a.IsDestroyed = true;
             foreach (var h in Finished) h(a);
-            if (Stack.Count == 0) { Log("(앱이 종료되었습니다)"); Exited = true; }
+            if (Stack.Count == 0 && launching.Count == 0) { Log("(앱이 종료되었습니다)"); Exited = true; }
         }
 
         public void FinishAll() { foreach (var x in Stack.AsEnumerable().Reverse().ToList()) Finish(x); }

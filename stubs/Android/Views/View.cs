@@ -157,6 +157,8 @@ namespace Android.Views
         public void SetLayout(int w, int h) { }
         public void SetStatusBarColor(Android.Graphics.Color c) { }
         public View DecorView => (Context as Android.App.Activity)?.ContentView;
+        /// <summary>The popups (PopupWindow) shown over this window.</summary>
+        internal readonly List<View> Popups = new List<View>();
     }
     [Flags] public enum WindowManagerFlags { KeepScreenOn = 128, Fullscreen = 1024, NotTouchable = 16, DrawsSystemBarBackgrounds = int.MinValue, TranslucentStatus = 0x4000000 }
 

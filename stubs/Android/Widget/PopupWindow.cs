@@ -1,5 +1,5 @@
-// Stand-in for Android.Widget.PopupWindow: while shown, its content is an overlay the console
-// prints and reaches (Host.Phone.Overlays).
+// Stand-in for Android.Widget.PopupWindow: while shown, its content is an overlay on the window of the
+// activity that showed it; the console prints and reaches it while that activity is on top (Host.Phone.Overlays).
 using Android.Views;
 
 namespace Android.Widget
@@ -17,17 +17,19 @@ namespace Android.Widget
         public bool Touchable { get; set; } = true;
         public bool OutsideTouchable { get; set; }
         public bool IsShowing { get; private set; }
+        Window window;
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
         {
             if (IsShowing) return;
+            window = ((Android.App.Activity)parent.Context).Window;
             IsShowing = true;
-            Host.Phone.Current?.Overlays.Add(ContentView);
+            window.Popups.Add(ContentView);
         }
         public void Dismiss()
         {
             if (!IsShowing) return;
             IsShowing = false;
-            Host.Phone.Current?.Overlays.Remove(ContentView);
+            window.Popups.Remove(ContentView);
         }
     }
 }
