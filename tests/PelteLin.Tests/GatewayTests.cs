@@ -60,16 +60,15 @@ namespace PelteLin.Tests
         }
 
         [Fact]
-        public void DragReorderIsSavedOnBack()
+        public void ListIsNotReorderedByDrag()
         {
+            // List never turns its callback's dragEnabled on, so a drag doesn't start.
             Open();
-            Run("drag recyclerView 0 2");
-            Assert.Equal(0, (int)Gateway("AA:BB:CC:00:00:01")["position"]);
-
+            Assert.Contains("recyclerView can't be dragged", Run("drag recyclerView 0 2"));
             Run("back");
             Assert.IsType<MainActivity>(Phone.Top);
-            Assert.Equal(2, (int)Gateway("AA:BB:CC:00:00:01")["position"]);
-            Assert.Equal(0, (int)Gateway("AA:BB:CC:00:00:02")["position"]);
+            Assert.Equal(0, (int)Gateway("AA:BB:CC:00:00:01")["position"]);
+            Assert.DoesNotContain(Data.Requests, r => r.Path == "Gateway/SetGatewayList");
         }
 
         [Fact]

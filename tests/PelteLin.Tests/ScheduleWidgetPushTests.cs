@@ -243,10 +243,12 @@ namespace PelteLin.Tests
         }
 
         [Fact]
-        public void OpeningTheNotificationShowsItsGroup()
+        public void OpeningTheNotificationShowsItsGroupEachTime()
         {
             Phone.Start(Phone.Launcher);
             Run(Fire);
+            Assert.Contains("cboGroup [Spinner] \"2동 하우스\" (2/2)", Run("open 3"));
+            Run("pick cboGroup 0");
             Assert.Contains("cboGroup [Spinner] \"2동 하우스\" (2/2)", Run("open 3"));
         }
 
@@ -259,6 +261,7 @@ namespace PelteLin.Tests
             Assert.Contains("화면 열림: LoadingActivity (notify_user_id=worker02", shown);
             Assert.Equal("worker02", BeanFactory.User.UserID);
             Assert.Contains("cboGroup [Spinner] \"2동 하우스\" (2/2)", shown);
+            Assert.Contains("recyclerViewGroupUnit [RecyclerView] 10 rows", shown);
         }
         #endregion
     }
