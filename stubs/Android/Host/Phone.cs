@@ -220,7 +220,15 @@ namespace Host
         }
 
         public void FinishAll() { foreach (var x in Stack.AsEnumerable().Reverse().ToList()) Finish(x); }
-        public void KillApp() { Log("(앱 프로세스 종료)"); FinishAll(); Exited = true; }
+        public void KillApp()
+        {
+            Log("(앱 프로세스 종료)");
+            // The starts it had queued die with it.
+            foreach (var x in launching) x.IsFinishing = true;
+            launching.Clear();
+            FinishAll();
+            Exited = true;
+        }
 
         public void Back()
         {
