@@ -432,6 +432,8 @@ namespace RemoteShop
                     return false;
                 var rule = (JObject)n.DeepClone();
                 rule.Remove("nodeGateway");
+                // The chosen method comes as nodeUnitAction.nodePurposeNew; the rule keeps its key as actionKey.
+                rule["actionKey"] = n["nodeUnitAction"]?["nodePurposeNew"]?["Key"] ?? n["actionKey"];
                 rule.Remove("nodeUnitAction");
                 // The server keeps the condition register's signed value beside the raw one.
                 rule["newOrderRegValue"] = (short)I(n, "orderRegValue");
@@ -449,6 +451,7 @@ namespace RemoteShop
                 var n = (JObject)b["node"];
                 var f = (JObject)n.DeepClone();
                 f.Remove("nodeGateway");
+                f["actionKey"] = n["nodeUnitAction"]?["nodePurposeNew"]?["Key"] ?? n["actionKey"];
                 f.Remove("nodeUnitAction");
                 f["newOrderRegValue"] = (short)I(n, "orderRegValue");
                 d.Update("units", u => S(u, "mac_address") == S(n, "macAddress") && S(u, "unit_id") == S(n, "eventKey"),

@@ -233,7 +233,7 @@ namespace PelteLin.Tests
         [Fact]
         public void CopySavesTheRuleAsANewOne()
         {
-            var screen = Open("mode=COPY mac_address=" + Mac + " schedule_key=1001");
+            var screen = Open("mode=COPY mac_address=" + Mac + " schedule_key=1001", manager: true);
             Assert.Contains("title [TextView] \"자동 동작 설정 - 추가\"", screen);
             Assert.True(((Spinner)Phone.Find("cbo_gateway")).Enabled);
             Run("tap menu_right");
@@ -309,6 +309,42 @@ namespace PelteLin.Tests
             Assert.False(Checked("toggleWeek_0"));
             Assert.Equal("07:05", Phone.Find("timePicker_start_time").Describe());
             Assert.Equal("09:30", Phone.Find("timePicker_end_time").Describe());
+        }
+
+        [Fact]
+        public void ARuleReopensWithItsSignAndTheRs485MethodOnTheSecondChannel()
+        {
+            // The editor names an RM_5C2's second channel by start address 0x200.
+            Row("units", "unit_name", "양액기 2번")["req_start_address"] = 0x200;
+            Open("mode=ADD");
+            Pick("cbo_unit_condition", "CO2 센서(CO2)");
+            Run("type edt_unit_condition_how 1500");
+            Pick("cbo_inequality_sign", "이하");
+            Pick("cbo_unit_action", "양액기 2번");
+            Pick("cbo_unit_action_how", "켜짐 후 꺼짐 (초)");
+            Run("type edt_unit_action_how_keep 20");
+            Run("tap menu_right");
+            Run("press 확인");
+
+            Open("mode=UPDATE mac_address=" + Mac + " schedule_key=" + (string)Data.Table("rules").Last()["eventKey"]);
+            Assert.Equal("이하", Picked("cbo_inequality_sign"));
+            Assert.Equal("양액기 2번", Picked("cbo_unit_action"));
+            Assert.Equal("켜짐 후 꺼짐 (초)", Picked("cbo_unit_action_how"));
+            Assert.Equal("20", Text("edt_unit_action_how_keep"));
+        }
+
+        [Fact]
+        public void ASpecificTimeRuleSwitchedToAlwaysIsSavedAsAlways()
+        {
+            Open("mode=UPDATE mac_address=AA:BB:CC:00:00:04 schedule_key=1003", manager: true);
+            Assert.True(Checked("radSpecificTime"));
+            Run("check radAlways");
+            Run("tap menu_right");
+            Run("press 확인");
+            Assert.Equal(0, (int)Rule("1003")["cycleMinute"]);
+
+            Open("mode=UPDATE mac_address=AA:BB:CC:00:00:04 schedule_key=1003", manager: true);
+            Assert.True(Checked("radAlways"));
         }
 
         [Fact]

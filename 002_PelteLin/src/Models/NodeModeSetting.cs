@@ -51,7 +51,9 @@ namespace PelteLin.Models
         public int actionValue2 { get; set; }
         public int newActionRegLength { get; set; }
         public int actionRegAddr1 { get; set; }
-        public int actionRegAddr2 { get; set; }
+        /// <summary> 유닛의 시작 주소: 2바이트 주소(actionRegAddr2Byte)도 같이 정한다 </summary>
+        public int actionRegAddr2 { get { return mActionRegAddr2; } set { mActionRegAddr2 = value; actionRegAddr2Byte = value; } }
+        private int mActionRegAddr2;
         public int actionRegValue1 { get; set; }
         public int actionRegValue2 { get; set; }
         public int actionRegAddr2Byte { get; set; }
@@ -64,8 +66,6 @@ namespace PelteLin.Models
         public bool isSiren { get; set; }
         public bool isManager { get; set; }
         public bool isSetup { get; set; }
-        public string manager { get; set; } = "";
-        public string setup { get; set; } = "";
         public string alarmTarget { get; set; } = "";
         public string cctvID { get; set; } = "";
         #endregion

@@ -324,6 +324,12 @@ namespace PelteLin.SubActivity.Mode
                             }
                             break;
                         case eUnitType.P5507:
+                        case eUnitType.KD5870B:
+                        case eUnitType.RS_CO2_N01_2:
+                        case eUnitType.SM7870B:
+                        case eUnitType.PYR20:
+                        case eUnitType.ZTS_300AL_RA_N01:
+                        case eUnitType.ALS20:
                             {
                                 edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
 
@@ -364,31 +370,19 @@ namespace PelteLin.SubActivity.Mode
                                 }
                             }
                             break;
-                        case eUnitType.KD5870B:
-                        case eUnitType.RS_CO2_N01_2:
-                        case eUnitType.SM7870B:
-                            {
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
-                            }
-                            break;
                         case eUnitType.JF_PRESSURE:
                             {
                                 edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.orderRegValue / (1000F)).ToString();
-                            }
-                            break;
-                        case eUnitType.PYR20:
-                            {
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
-                            }
-                            break;
-                        case eUnitType.ZTS_300AL_RA_N01:
-                            {
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
-                            }
-                            break;
-                        case eUnitType.ALS20:
-                            {
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+
+                                for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
+                                {
+                                    NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    {
+                                        cboInequalitySign.SetSelection(i);
+                                        break;
+                                    }
+                                }
                             }
                             break;
                         case eUnitType.FOX_2001FR:

@@ -81,10 +81,10 @@ namespace PelteLin.SubActivity.Mode
                 }
 
                 // A cycle of 0 or less selects the first entry, but the box still shows the
-                // number.
-                if (mNodeAutoModeUnit.cycleMinute > 0) { cboCycleMinute.SetSelection(1); }
+                // number. A specific-time rule (10000) keeps what getEventSetting set.
+                if (mNodeAutoModeUnit.cycleMinute > 0 && mNodeAutoModeUnit.cycleMinute != 10000) { cboCycleMinute.SetSelection(1); }
                 else { cboCycleMinute.SetSelection(0); }
-                edtCycleMinute.Text = mNodeAutoModeUnit.cycleMinute.ToString();
+                if (mNodeAutoModeUnit.cycleMinute != 10000) edtCycleMinute.Text = mNodeAutoModeUnit.cycleMinute.ToString();
 
                 if (mNodeAutoModeUnit.eActionType != Const.eScheduleActionType.None)
                 {
