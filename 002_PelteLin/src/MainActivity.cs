@@ -1459,6 +1459,7 @@ namespace PelteLin
                                     intent.PutExtra("func", mSelectNodeUnit.function.ToString());
                                     intent.PutExtra("reg_addr", mSelectNodeUnit.req_start_address.ToString());
                                 }
+                                intent.PutExtra("ir_code", mSelectNodeUnit.ir_code.ToString());
                                 intent.PutExtra("create_time", mSelectNodeUnit.create_time);
                                 FuncSystem.ShowActivity(this, intent);
                                 break;

@@ -223,6 +223,17 @@ namespace RemoteShop
             {
                 var q = d.Find("qrcodes", x => S(x, "reg_code") == S(b, "reg_code") && !B(x, "used"));
                 var c = q == null ? null : d.Find("searchControllers", x => S(x, "mac_address") == S(q, "mac"));
+                // Registering a registered controller again deletes all its information, its rules included.
+                var old = q == null ? null : d.Find("gateways", x => S(x, "mac_address") == S(q, "mac"));
+                if (old != null)
+                {
+                    d.Delete("units", u => S(u, "mac_address") == S(old, "mac_address"));
+                    d.Delete("rules", r => S(r, "macAddress") == S(old, "mac_address"));
+                    d.Delete("schedules485", r => S(r, "macAddress") == S(old, "mac_address"));
+                    d.Update("relays", r => S(r, "macAddress") == S(old, "mac_address"), Fields(("useFlag", "N"), ("unit_name", "")));
+                    d.Delete("gateways", x => x == old);
+                    c = old;
+                }
                 if (c == null)
                     return Fields(("result", false), ("message", "등록할 수 없는 제품 코드입니다."), ("dic", new JObject()));
                 string store = StoreOf(d, b), groupId = S(q, "reg_group_id");
@@ -292,7 +303,10 @@ namespace RemoteShop
             #region Unit485, Relay, IR
             h["Unit485/GetInformationUnitID"] = (d, b) =>
                 d.Find("unit485", x => S(x, "macAddress") == S(b, "mac_address") && S(x, "unitAddress") == S(b, "unit_id"));
-            h["Unit485/GetList"] = (d, b) => new JArray(d.Where("unit485", x => S(x, "macAddress") == S(b, "mac_address")));
+            // The addresses in use are those of the RS-485 units stored on the gateway.
+            h["Unit485/GetList"] = (d, b) => new JArray(d.Where("units", u => S(u, "mac_address") == S(b, "mac_address") && S(u, "eUnitLocation") == "UNIT485")
+                .GroupBy(u => I(u, "iUnit_id")).Select(g => Fields(("macAddress", S(g.First(), "mac_address")), ("addr", g.Key.ToString()), ("unitAddress", g.Key),
+                    ("unitTypeKey", S(g.First(), "unit_type")), ("unitValue", I(g.First(), "unit_value")))));
             Func<JObject, JObject> unitFields = b =>
             {
                 var f = Fields(("unit_name", S(b, "unit_name")), ("unit_type", S(b, "unit_type")), ("eUnitType", S(b, "unit_type")),
@@ -307,12 +321,15 @@ namespace RemoteShop
             {
                 string mac = S(b, "mac_address"), id = S(b, "unit_seq");
                 if (d.Find("gateways", g => S(g, "mac_address") == mac) == null ||
-                    d.Find("units", u => S(u, "mac_address") == mac && S(u, "unit_id") == id && S(u, "unit_type") == S(b, "unit_type")) != null)
+                    d.Find("units", u => S(u, "mac_address") == mac && S(u, "unit_id") == id && S(u, "unit_type") == S(b, "unit_type") &&
+                        I(u, "req_start_address") == I(b, "code_value2")) != null)
                     return false;
                 var u = Fields(("unit_id", id), ("iUnit_id", int.TryParse(id, out var n) ? n : 0), ("mac_address", mac),
                     ("eUnitLocation", "UNIT485"), ("store_id", StoreOf(d, b)), ("group_id", ""), ("position", d.Table("units").Count),
                     ("isConnectionState", true), ("isTimeOut", false), ("isRelayState", false), ("expire_date", DateTime.Now.AddYears(1).ToString("yyyy-MM-dd")),
-                    ("create_time", DateTime.Now.ToString("yyyyMMddHHmmss")), ("req_start_address", 0), ("reg_val", 0),
+                    ("create_time", DateTime.Now.ToString("yyyyMMddHHmmss")), ("reg_val", 0), ("ir_code", I(b, "ir_code")),
+                    ("unit_correction_value", I(b, "turn_on_time")), ("function", I(b, "code_value")), ("req_start_address", I(b, "code_value2")),
+                    ("req_length", I(b, "code_value3")),
                     ("ctrl485ControlCommand", new JArray()), ("codeValue", S(b, "code_value")), ("codeValue2", S(b, "code_value2")),
                     ("codeValue3", S(b, "code_value3")));
                 u.Merge(unitFields(b));
@@ -320,7 +337,14 @@ namespace RemoteShop
                 return true;
             };
             h["Unit485/Update"] = (d, b) =>
-                d.Update("units", u => S(u, "mac_address") == S(b, "mac_address") && S(u, "unit_id") == S(b, "unit_id"), unitFields(b)) > 0;
+            {
+                // The unit is the one at the request's start address (code_value2), as Unit485/Delete matches it.
+                var f = unitFields(b);
+                f["unit_correction_value"] = I(b, "motor_speed");
+                f["ir_code"] = I(b, "ir_code");
+                return d.Update("units", u => SameUnit(u, Fields(("mac_address", S(b, "mac_address")), ("unit_id", S(b, "unit_id")),
+                    ("req_start_address", I(b, "code_value2")))), f) > 0;
+            };
             h["Unit485/Delete"] = (d, b) => d.Delete("units", u => SameUnit(u, b["unit"])) > 0;
 
             h["Relay/GetList"] = (d, b) => new JArray(d.Where("relays", r => S(r, "macAddress") == S(b, "mac_address") &&

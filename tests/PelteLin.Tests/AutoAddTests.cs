@@ -13,6 +13,8 @@ namespace PelteLin.Tests
     public class AutoAddTests : AppFixture
     {
         private const string Mac = "AA:BB:CC:00:00:01";
+        /// <summary>The GW_PC board holding the relays, and the seed's rules 1001 and 1004 that switch them.</summary>
+        private const string RuleMac = "AA:BB:CC:00:00:04";
 
         public AutoAddTests()
         {
@@ -44,14 +46,14 @@ namespace PelteLin.Tests
         /// <summary>Picks the spinner's item shown as TEXT, as a person picks it by what it reads.</summary>
         private string Pick(string id, string text) => Run("pick " + id + " " + ((Spinner)Phone.Find(id)).ItemTexts().ToList().IndexOf(text));
 
-        /// <summary>A CO2 threshold of 1500 ppm or more switches the fan on.</summary>
+        /// <summary>A CO2 threshold of 1500 ppm or more switches both relays of the RS-485 feeder on.</summary>
         private void FillCo2Rule()
         {
             Pick("cbo_unit_condition", "CO2 센서(CO2)");
             Run("type edt_unit_condition_how 1500");
             Pick("cbo_inequality_sign", "이상");
-            Pick("cbo_unit_action", "환풍기");
-            Pick("cbo_unit_action_how", "켜짐");
+            Pick("cbo_unit_action", "양액기 1번");
+            Pick("cbo_unit_action_how", "1번 켜짐 / 2번 켜짐");
         }
 
         [Fact]
@@ -62,12 +64,12 @@ namespace PelteLin.Tests
             Assert.Equal("메인 컨트롤러 (AA:BB:CC:00:00:01)", Picked("cbo_gateway"));
             Assert.Equal("게이트웨이당 최대 200개까지만 등록 가능", Text("txt_action_limit"));
             Assert.Contains("CO2 센서(CO2)", ((Spinner)Phone.Find("cbo_unit_condition")).ItemTexts());
-            Assert.Contains("환풍기", ((Spinner)Phone.Find("cbo_unit_action")).ItemTexts());
+            Assert.DoesNotContain("환풍기", ((Spinner)Phone.Find("cbo_unit_action")).ItemTexts());
 
             // The GW_PC board: its limit, and its own devices.
             Pick("cbo_gateway", "LoRa 구형 컨트롤러 (AA:BB:CC:00:00:04)");
             Assert.Equal("게이트웨이당 최대 500개까지만 등록 가능", Text("txt_action_limit"));
-            Assert.DoesNotContain("환풍기", ((Spinner)Phone.Find("cbo_unit_action")).ItemTexts());
+            Assert.Contains("환풍기", ((Spinner)Phone.Find("cbo_unit_action")).ItemTexts());
         }
 
         [Fact]
@@ -91,6 +93,7 @@ namespace PelteLin.Tests
             Pick("cbo_inequality_sign", "이하");
             Assert.Equal("이하", Picked("cbo_inequality_sign"));
 
+            Pick("cbo_gateway", "LoRa 구형 컨트롤러 (AA:BB:CC:00:00:04)");
             Pick("cbo_unit_condition", "온도 센서(센서)");
             Assert.Equal("상태로", Text("txt_unit_condition_how_unit"));
             Assert.False(Shown("edt_unit_condition_how"));
@@ -182,7 +185,7 @@ namespace PelteLin.Tests
             Open("mode=ADD");
             FillCo2Rule();
             Run("tap txt_action_name");
-            Assert.Equal("환풍기 켜기", Text("edt_action_name"));
+            Assert.Equal("양액기 1번 켜기", Text("edt_action_name"));
         }
 
         [Fact]
@@ -191,17 +194,17 @@ namespace PelteLin.Tests
             Open("mode=ADD");
             FillCo2Rule();
             var confirm = Run("tap menu_right");
-            Assert.Contains("CO2 센서 1500 이상 환풍기 켜기", confirm);
+            Assert.Contains("CO2 센서 1500 이상 양액기 1번 켜기", confirm);
             var done = Run("press 확인");
             Assert.Contains("토스트: 자동 동작 설정이 정상적으로 전달 되었습니다.", done);
             Assert.Contains("화면 닫힘: AutoAdd", done);
 
             var rule = Data.Table("rules").Last();
             Assert.Equal(Mac, (string)rule["macAddress"]);
-            Assert.Equal("환풍기 켜기", (string)rule["actionName"]);
+            Assert.Equal("양액기 1번 켜기", (string)rule["actionName"]);
             Assert.Equal(1500, (int)rule["orderRegValue"]);
             Assert.Equal(2, (int)rule["inequaltySign"]);
-            Assert.Equal(1, (int)rule["actionNum"]);
+            Assert.Equal(21, (int)rule["actionNum"]);
         }
 
         [Fact]
@@ -233,7 +236,7 @@ namespace PelteLin.Tests
         [Fact]
         public void CopySavesTheRuleAsANewOne()
         {
-            var screen = Open("mode=COPY mac_address=" + Mac + " schedule_key=1001");
+            var screen = Open("mode=COPY mac_address=" + RuleMac + " schedule_key=1001");
             Assert.Contains("title [TextView] \"자동 동작 설정 - 추가\"", screen);
             Assert.True(((Spinner)Phone.Find("cbo_gateway")).Enabled);
             Run("tap menu_right");
@@ -247,7 +250,7 @@ namespace PelteLin.Tests
         [Fact]
         public void InfoShowsTheRuleLockedAndTheTickOnlyCloses()
         {
-            var screen = Open("mode=INFO mac_address=" + Mac + " schedule_key=1001");
+            var screen = Open("mode=INFO mac_address=" + RuleMac + " schedule_key=1001");
             Assert.Contains("title [TextView] \"자동 동작 정보\"", screen);
             Assert.False(((Spinner)Phone.Find("cbo_unit_condition")).Enabled);
             Assert.False(((Spinner)Phone.Find("cbo_unit_action")).Enabled);
@@ -268,7 +271,7 @@ namespace PelteLin.Tests
         public void SaveIsRefusedWithoutTheRightBeyondTheBoardsLimitAndWhenTheServerFails()
         {
             // A manager-only rule, opened by someone who is not a manager.
-            Open("mode=UPDATE mac_address=" + Mac + " schedule_key=1004");
+            Open("mode=UPDATE mac_address=" + RuleMac + " schedule_key=1004");
             var refused = Run("tap menu_right");
             Assert.Contains("데이터를 관리 할 수 있는 권한이 없습니다..", refused);
             Run("press 확인");
@@ -316,7 +319,7 @@ namespace PelteLin.Tests
         {
             SignIn();
             BeanFactory.Info.listCode = DMLInfo.CodeDictionary("", false);
-            var screen = Run("start AutoAdd2 mode=UPDATE mac_address=" + Mac + " schedule_key=1004");
+            var screen = Run("start AutoAdd2 mode=UPDATE mac_address=" + RuleMac + " schedule_key=1004");
             Assert.Contains("환풍기\" | cbo_unit_state [Spinner] \"켜짐\" (3/3)", screen);
             Assert.Contains("보온등\" | cbo_unit_state [Spinner] \"\" (1/3)", screen);
         }

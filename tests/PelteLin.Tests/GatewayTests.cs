@@ -245,7 +245,7 @@ namespace PelteLin.Tests
         public void SlaveSettingShowsAGatewaysUnitsAndControlsThem()
         {
             Open();
-            string screen = RowMenu("AA:BB:CC:00:00:01", "슬레이브 설정");
+            string screen = RowMenu("AA:BB:CC:00:00:04", "슬레이브 설정");
             Assert.Contains("\"환풍기\" | txtUnitValue [TextView] \"꺼짐\"", screen);
 
             screen = Run("pick cboGateway 1");
@@ -256,7 +256,7 @@ namespace PelteLin.Tests
             Run("press 확인");
             Assert.Empty(Data.Commands);
 
-            Run("pick cboGateway 0");
+            Run("pick cboGateway 3");
             Assert.Contains("\"환풍기\" | txtUnitValue [TextView] \"켜짐\"", Run("tap group_list 0"));
             Assert.True((bool)Row("units", "unit_name", "환풍기")["isRelayState"]);
         }

@@ -133,7 +133,7 @@ namespace PelteLin.Tests
             Tap("에어컨 켜기");
             Tap("TV 전원");
             Tap("외부 장치");
-            Assert.Equal(new[] { "AA:BB:CC:00:00:03", "AA:BB:CC:00:00:01", "AA:BB:CC:00:00:01" },
+            Assert.Equal(new[] { "AA:BB:CC:00:00:03", "AA:BB:CC:00:00:01", "AA:BB:CC:00:00:04" },
                 Data.Commands.Select(c => (string)c["mac_address"]).ToArray());
         }
 
@@ -182,7 +182,7 @@ namespace PelteLin.Tests
         {
             Open(1);
             Tap("양액기 1번");
-            Assert.Equal("R1_OFF", (string)Sent("485").Last()["cmd"]);
+            Assert.Equal("R12_OFFOFF", (string)Sent("485").Last()["cmd"]);
             Assert.Contains("\"꺼짐\"", Tile("양액기 1번"));
         }
 
@@ -226,7 +226,7 @@ namespace PelteLin.Tests
         {
             Open(1);
             Hold("고온 환기");
-            Opened(Run("menu 수정"), "AutoAdd", "mode_classify=EVENT", "mac_address=AA:BB:CC:00:00:01", "schedule_key=1001", "mode=UPDATE");
+            Opened(Run("menu 수정"), "AutoAdd", "mode_classify=EVENT", "mac_address=AA:BB:CC:00:00:04", "schedule_key=1001", "mode=UPDATE");
             Run("back");
             Hold("양액 스케줄");
             Opened(Run("menu 수정"), "ScheduleData2", "mac_address=AA:BB:CC:00:00:01", "schedule_key=303", "mode=UPDATE");

@@ -31,12 +31,12 @@ namespace PelteLin.Tests
             Assert.True(relay1.isRelayState);
 
             Assert.True(Control().ProcessUnit485Relay(relay1));
-            Assert.Equal("R1_OFF", LastCmd);
+            Assert.Equal("R12_OFFOFF", LastCmd);
             Assert.False((bool)Row("units", "unit_name", "양액기 1번")["isRelayState"]);
 
             relay1.isRelayState = false;
             Assert.True(Control().ProcessUnit485Relay(relay1));
-            Assert.Equal("R1_ON", LastCmd);
+            Assert.Equal("R12_ONON", LastCmd);
 
             // 30 x 100 ms on a BUTTON_ON_SEC relay: the purpose's row, with the time in its value.
             var relay2 = units.Single(u => u.unit_name == "양액기 2번");
@@ -59,8 +59,8 @@ namespace PelteLin.Tests
         }
 
         [Theory]
-        [InlineData("AA:BB:CC:00:00:01", "1001", "AutoMode/UpdateFlag_New_NO_RECONNECT")] // LORA_GW 8.75
-        [InlineData("AA:BB:CC:00:00:04", "1003", "AutoMode/UpdateFlag_New")]              // GW_PC 8.50
+        [InlineData("AA:BB:CC:00:00:01", "1003", "AutoMode/UpdateFlag_New_NO_RECONNECT")] // LORA_GW 8.75
+        [InlineData("AA:BB:CC:00:00:04", "1001", "AutoMode/UpdateFlag_New")]              // GW_PC 8.50
         [InlineData("AA:BB:CC:00:00:02", "1002", "AutoMode/UpdateFlag")]                  // MB_10A
         public async Task AutomaticRuleIsSwitchedThroughTheCallItsFirmwareNeeds(string mac, string eventKey, string path)
         {

@@ -211,7 +211,7 @@ namespace PelteLin.Tests
             string shown = Run("hold recyclerView 0");
             Assert.Contains("위젯 설정 결과: Ok (appWidgetId=7)", shown);
             Assert.IsNotType<ActionConfigure2>(Phone.Top);
-            Assert.Equal(("RELAY", "1", "AA:BB:CC:00:00:01", UserID), (Pref("widget_unit_type_7"), Pref("widget_key_7"), Pref("widget_mac_address_7"), Pref("widget_configure_user_id")));
+            Assert.Equal(("RELAY", "1", "AA:BB:CC:00:00:04", UserID), (Pref("widget_unit_type_7"), Pref("widget_key_7"), Pref("widget_mac_address_7"), Pref("widget_configure_user_id")));
         }
 
         [Fact]

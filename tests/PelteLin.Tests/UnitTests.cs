@@ -52,7 +52,7 @@ namespace PelteLin.Tests
             var screen = Run("menu UNIT 목록");
             Assert.Contains("화면 열림: List2", screen);
             Assert.Contains("cboGateway [Spinner] \"메인 컨트롤러 (AA:BB:CC:00:00:01)\" (1/4)", screen);
-            Assert.Contains("\"환풍기\"", screen);
+            Assert.Contains("\"양액기 1번\"", screen);
             Assert.DoesNotContain("\"양액 스케줄\"", screen);
         }
 
@@ -60,20 +60,20 @@ namespace PelteLin.Tests
         public void ListShowsTheGatewaysUnitsAndPickingAGatewayFilters()
         {
             var screen = OpenList();
-            Assert.Contains("\"환풍기\"", screen);
+            Assert.Contains("\"양액기 1번\"", screen);
             Assert.DoesNotContain("\"급수 펌프\"", screen);
 
             screen = Run("pick cboGateway 1");
             Assert.Contains("\"급수 펌프\"", screen);
-            Assert.DoesNotContain("\"환풍기\"", screen);
+            Assert.DoesNotContain("\"양액기 1번\"", screen);
         }
 
         [Fact]
         public void PullToRefreshShowsTheServersChange()
         {
             OpenList();
-            Row("units", "unit_name", "환풍기")["unit_name"] = "환풍기 2";
-            Assert.Contains("\"환풍기 2\"", Run("refresh swipe_refresh_layout"));
+            Row("units", "unit_name", "양액기 1번")["unit_name"] = "양액기 3번";
+            Assert.Contains("\"양액기 3번\"", Run("refresh swipe_refresh_layout"));
         }
 
         [Fact]
@@ -94,10 +94,10 @@ namespace PelteLin.Tests
             Run("tap laySort");
             Run("menu 주소 ↓");
             Assert.Equal("주소 ↓", Text("btnSortMenu"));
-            Assert.Equal(0, RowOf("고온 환기"));
+            Assert.Equal(0, RowOf("야간 환기"));
             Run("tap laySort");
             Run("menu 주소 ↑");
-            Assert.Equal(0, RowOf("환풍기"));
+            Assert.Equal(0, RowOf("차광막 버튼"));
 
             Run("tap laySort");
             Run("menu 등록순 ↓");
@@ -112,7 +112,7 @@ namespace PelteLin.Tests
             var screen = Run("tap menuRight");
             Assert.Contains("mode=ADD", screen);
             Assert.Contains("\"제어장치 추가\"", screen);
-            Assert.Contains("progressBar [ProgressBar]", screen);
+            Assert.DoesNotContain("progressBar [ProgressBar]", screen);
 
             Run("pick cboUnitSeq 1");
             Run("pick cboRelayAction 1");
@@ -248,10 +248,12 @@ namespace PelteLin.Tests
         public void SettingsOpensTheDevicesSettingsScreenOnlyForTypesThatHaveOne()
         {
             OpenList();
+            Run("pick cboGateway 3");
             Run("tap mRecyclerView " + RowOf("환풍기") + " imgUnitMenu");
             Assert.DoesNotContain("설정", Phone.Screen().Split('\n').First(l => l.StartsWith("-- menu")));
             Run("back");
 
+            Run("pick cboGateway 0");
             var screen = RowMenu("풍향계", "설정");
             Assert.Contains("화면 열림: SettingAddress (mac_address=AA:BB:CC:00:00:01, unit_type=WIND_DIRECTION", screen);
         }

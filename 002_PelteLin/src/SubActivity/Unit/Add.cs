@@ -109,9 +109,9 @@ namespace PelteLin.SubActivity.Unit
             
             try
             {
-                SetContentView(Resource.Layout.aty_sub_unit_add);
-
                 progressBar = FindViewById<ProgressBar>(Resource.Id.progressBar);
+
+                SetContentView(Resource.Layout.aty_sub_unit_add);
 
                 // The handler is bound to the main looper, so Init, which touches views, runs on
                 // the UI thread.
