@@ -236,6 +236,18 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void TileMenuEditOpensTheIrChannelWithItsSignal()
+        {
+            Open();
+            Hold("TV 전원");
+            var screen = Run("menu 수정");
+            Opened(screen, "Add", "mode=UPDATE", "unit_type=IR_1CH", "unit_id=12", "ir_code=1002");
+            Assert.Contains("txtTitle [TextView] \"제어장치 수정\"", screen);
+            Assert.Contains("cboIRSignal [Spinner] \"TV 전원\"", screen);
+            Assert.Contains("edtUnitName [EditText] \"TV 전원\"", screen);
+        }
+
+        [Fact]
         public void TileMenuDeviceSettingsAndDeleteMode()
         {
             Open(1);

@@ -131,6 +131,42 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void RelayWithTheToggleActionIsAddedAndUpdated()
+        {
+            OpenList();
+            Run("pick cboGateway 3");
+            Run("tap menuRight");
+            Assert.Contains("cboRelayAction [Spinner] \"토글\"", Run("pick cboRelayAction 2"));
+            Run("type edtUnitName 토글 릴레이");
+            Assert.Contains("\"토글 릴레이\"", Run("tap BtnApply"));
+            Assert.Equal("TOGGLE", (string)Row("units", "unit_name", "토글 릴레이")["purposeKey"]);
+
+            Assert.Contains("cboRelayAction [Spinner] \"토글\"", RowMenu("토글 릴레이", "수정"));
+            Run("type edtUnitName 토글 릴레이 A");
+            Assert.Contains("화면 닫힘: Add", Run("tap BtnApply"));
+            Assert.Equal("TOGGLE", (string)Row("units", "unit_name", "토글 릴레이 A")["purposeKey"]);
+        }
+
+        [Fact]
+        public void Rs485RelaySecondChannelIsAddedAndReopensOnItsChannel()
+        {
+            OpenList();
+            Run("tap menuRight");
+            Run("pick cboUnitLocation 1");
+            Assert.Contains("cboUnitType [Spinner] \"RM-5C2 릴레이\"", Run("pick cboUnitType 5"));
+            Run("pick cboRequestAction 2");
+            Run("type edtUnitName 교반기 2번");
+            Assert.Contains("\"교반기 2번\"", Run("tap BtnApply"));
+            var unit = Row("units", "unit_name", "교반기 2번");
+            Assert.Equal(512, (int)unit["req_start_address"]);
+
+            var screen = RowMenu("교반기 2번", "수정");
+            Assert.Contains("\"제어장치 수정\"", screen);
+            Assert.Contains("cboUnitType [Spinner] \"RM-5C2 릴레이\"", screen);
+            Assert.Contains("cboRequestAction [Spinner] \"릴레이 2\"", screen);
+        }
+
+        [Fact]
         public void SupplyMeterOnChannel90KeepsItsCountFromAddToEdit()
         {
             OpenList();
@@ -176,7 +212,11 @@ namespace PelteLin.Tests
             Run("type edtUnitName 북쪽 풍향계");
             var screen = Run("tap BtnApply");
             Assert.Contains("\"북쪽 풍향계\"", screen);
-            Assert.NotNull(Row("units", "unit_name", "북쪽 풍향계"));
+            Assert.Equal(2, (int)Row("units", "unit_name", "북쪽 풍향계")["unit_correction_value"]);
+
+            // Reopened, the north set is kept.
+            RowMenu("북쪽 풍향계", "수정");
+            Assert.Equal("북향설정 - 북동", Text("BtnSettingNorth"));
         }
 
         [Fact]
