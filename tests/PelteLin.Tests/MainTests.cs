@@ -133,7 +133,7 @@ namespace PelteLin.Tests
             Tap("에어컨 켜기");
             Tap("TV 전원");
             Tap("외부 장치");
-            Assert.Equal(new[] { "AA:BB:CC:00:00:03", "AA:BB:CC:00:00:01", "AA:BB:CC:00:00:01" },
+            Assert.Equal(new[] { "AA:BB:CC:00:00:03", "AA:BB:CC:00:00:01", "AA:BB:CC:00:00:04" },
                 Data.Commands.Select(c => (string)c["mac_address"]).ToArray());
         }
 
@@ -182,7 +182,7 @@ namespace PelteLin.Tests
         {
             Open(1);
             Tap("양액기 1번");
-            Assert.Equal("R1_OFF", (string)Sent("485").Last()["cmd"]);
+            Assert.Equal("R12_OFFOFF", (string)Sent("485").Last()["cmd"]);
             Assert.Contains("\"꺼짐\"", Tile("양액기 1번"));
         }
 
@@ -226,13 +226,25 @@ namespace PelteLin.Tests
         {
             Open(1);
             Hold("고온 환기");
-            Opened(Run("menu 수정"), "AutoAdd", "mode_classify=EVENT", "mac_address=AA:BB:CC:00:00:01", "schedule_key=1001", "mode=UPDATE");
+            Opened(Run("menu 수정"), "AutoAdd", "mode_classify=EVENT", "mac_address=AA:BB:CC:00:00:04", "schedule_key=1001", "mode=UPDATE");
             Run("back");
             Hold("양액 스케줄");
             Opened(Run("menu 수정"), "ScheduleData2", "mac_address=AA:BB:CC:00:00:01", "schedule_key=303", "mode=UPDATE");
             Run("back");
             Hold("양액기 1번");
             Opened(Run("menu 수정"), "Add", "mode=UPDATE", "mac_address=AA:BB:CC:00:00:01", "unit_type=RM_5C2", "unit_id=21", "func=0", "reg_addr=1");
+        }
+
+        [Fact]
+        public void TileMenuEditOpensTheIrChannelWithItsSignal()
+        {
+            Open();
+            Hold("TV 전원");
+            var screen = Run("menu 수정");
+            Opened(screen, "Add", "mode=UPDATE", "unit_type=IR_1CH", "unit_id=12", "ir_code=1002");
+            Assert.Contains("txtTitle [TextView] \"제어장치 수정\"", screen);
+            Assert.Contains("cboIRSignal [Spinner] \"TV 전원\"", screen);
+            Assert.Contains("edtUnitName [EditText] \"TV 전원\"", screen);
         }
 
         [Fact]

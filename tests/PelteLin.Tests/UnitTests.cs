@@ -52,7 +52,7 @@ namespace PelteLin.Tests
             var screen = Run("menu UNIT 목록");
             Assert.Contains("화면 열림: List2", screen);
             Assert.Contains("cboGateway [Spinner] \"메인 컨트롤러 (AA:BB:CC:00:00:01)\" (1/4)", screen);
-            Assert.Contains("\"환풍기\"", screen);
+            Assert.Contains("\"양액기 1번\"", screen);
             Assert.DoesNotContain("\"양액 스케줄\"", screen);
         }
 
@@ -60,20 +60,20 @@ namespace PelteLin.Tests
         public void ListShowsTheGatewaysUnitsAndPickingAGatewayFilters()
         {
             var screen = OpenList();
-            Assert.Contains("\"환풍기\"", screen);
+            Assert.Contains("\"양액기 1번\"", screen);
             Assert.DoesNotContain("\"급수 펌프\"", screen);
 
             screen = Run("pick cboGateway 1");
             Assert.Contains("\"급수 펌프\"", screen);
-            Assert.DoesNotContain("\"환풍기\"", screen);
+            Assert.DoesNotContain("\"양액기 1번\"", screen);
         }
 
         [Fact]
         public void PullToRefreshShowsTheServersChange()
         {
             OpenList();
-            Row("units", "unit_name", "환풍기")["unit_name"] = "환풍기 2";
-            Assert.Contains("\"환풍기 2\"", Run("refresh swipe_refresh_layout"));
+            Row("units", "unit_name", "양액기 1번")["unit_name"] = "양액기 3번";
+            Assert.Contains("\"양액기 3번\"", Run("refresh swipe_refresh_layout"));
         }
 
         [Fact]
@@ -94,10 +94,10 @@ namespace PelteLin.Tests
             Run("tap laySort");
             Run("menu 주소 ↓");
             Assert.Equal("주소 ↓", Text("btnSortMenu"));
-            Assert.Equal(0, RowOf("고온 환기"));
+            Assert.Equal(0, RowOf("야간 환기"));
             Run("tap laySort");
             Run("menu 주소 ↑");
-            Assert.Equal(0, RowOf("환풍기"));
+            Assert.Equal(0, RowOf("차광막 버튼"));
 
             Run("tap laySort");
             Run("menu 등록순 ↓");
@@ -112,7 +112,7 @@ namespace PelteLin.Tests
             var screen = Run("tap menuRight");
             Assert.Contains("mode=ADD", screen);
             Assert.Contains("\"제어장치 추가\"", screen);
-            Assert.Contains("progressBar [ProgressBar]", screen);
+            Assert.DoesNotContain("progressBar [ProgressBar]", screen);
 
             Run("pick cboUnitSeq 1");
             Run("pick cboRelayAction 1");
@@ -128,6 +128,42 @@ namespace PelteLin.Tests
             Assert.Equal(700, (int)unit["io_toggle_time"]);
             // BUTTON_OFF on an NC relay switches it to 0 at once.
             Assert.Contains(Data.Commands, c => (string)c["command"] == "SET_IO" && (int)c["cmd_num"] == 2 && (int)c["cmd_value"] == 0);
+        }
+
+        [Fact]
+        public void RelayWithTheToggleActionIsAddedAndUpdated()
+        {
+            OpenList();
+            Run("pick cboGateway 3");
+            Run("tap menuRight");
+            Assert.Contains("cboRelayAction [Spinner] \"토글\"", Run("pick cboRelayAction 2"));
+            Run("type edtUnitName 토글 릴레이");
+            Assert.Contains("\"토글 릴레이\"", Run("tap BtnApply"));
+            Assert.Equal("TOGGLE", (string)Row("units", "unit_name", "토글 릴레이")["purposeKey"]);
+
+            Assert.Contains("cboRelayAction [Spinner] \"토글\"", RowMenu("토글 릴레이", "수정"));
+            Run("type edtUnitName 토글 릴레이 A");
+            Assert.Contains("화면 닫힘: Add", Run("tap BtnApply"));
+            Assert.Equal("TOGGLE", (string)Row("units", "unit_name", "토글 릴레이 A")["purposeKey"]);
+        }
+
+        [Fact]
+        public void Rs485RelaySecondChannelIsAddedAndReopensOnItsChannel()
+        {
+            OpenList();
+            Run("tap menuRight");
+            Run("pick cboUnitLocation 1");
+            Assert.Contains("cboUnitType [Spinner] \"RM-5C2 릴레이\"", Run("pick cboUnitType 5"));
+            Run("pick cboRequestAction 2");
+            Run("type edtUnitName 교반기 2번");
+            Assert.Contains("\"교반기 2번\"", Run("tap BtnApply"));
+            var unit = Row("units", "unit_name", "교반기 2번");
+            Assert.Equal(512, (int)unit["req_start_address"]);
+
+            var screen = RowMenu("교반기 2번", "수정");
+            Assert.Contains("\"제어장치 수정\"", screen);
+            Assert.Contains("cboUnitType [Spinner] \"RM-5C2 릴레이\"", screen);
+            Assert.Contains("cboRequestAction [Spinner] \"릴레이 2\"", screen);
         }
 
         [Fact]
@@ -176,7 +212,11 @@ namespace PelteLin.Tests
             Run("type edtUnitName 북쪽 풍향계");
             var screen = Run("tap BtnApply");
             Assert.Contains("\"북쪽 풍향계\"", screen);
-            Assert.NotNull(Row("units", "unit_name", "북쪽 풍향계"));
+            Assert.Equal(2, (int)Row("units", "unit_name", "북쪽 풍향계")["unit_correction_value"]);
+
+            // Reopened, the north set is kept.
+            RowMenu("북쪽 풍향계", "수정");
+            Assert.Equal("북향설정 - 북동", Text("BtnSettingNorth"));
         }
 
         [Fact]
@@ -248,10 +288,12 @@ namespace PelteLin.Tests
         public void SettingsOpensTheDevicesSettingsScreenOnlyForTypesThatHaveOne()
         {
             OpenList();
+            Run("pick cboGateway 3");
             Run("tap mRecyclerView " + RowOf("환풍기") + " imgUnitMenu");
             Assert.DoesNotContain("설정", Phone.Screen().Split('\n').First(l => l.StartsWith("-- menu")));
             Run("back");
 
+            Run("pick cboGateway 0");
             var screen = RowMenu("풍향계", "설정");
             Assert.Contains("화면 열림: SettingAddress (mac_address=AA:BB:CC:00:00:01, unit_type=WIND_DIRECTION", screen);
         }
