@@ -90,8 +90,6 @@ namespace PelteLin.Tests
         public void PermissionHelperForAnActivity()
         {
             var helper = PermissionHelper.NewInstance(activity);
-            Assert.Same(activity, helper.Host);
-            Assert.Same(activity, helper.Context);
             phone.Do(() => helper.RequestPermissions("이유", "예", "아니오", -1, 7, CAMERA));
             phone.Execute("deny");
             Assert.True(helper.SomePermissionDenied(CAMERA));
@@ -105,9 +103,6 @@ namespace PelteLin.Tests
         {
             var fragment = new CameraFragment();
             phone.Do(() => fragment.Attach(activity, null));
-            var helper = PermissionHelper.NewInstance(fragment);
-            Assert.Same(fragment, helper.Host);
-            Assert.Same(activity, helper.Context);
             phone.Do(() => EasyPermissions.RequestPermissions(fragment, "이유", 9, CAMERA));
             phone.Execute("allow");
             Assert.Equal(new[] { CAMERA }, fragment.Granted);

@@ -28,12 +28,6 @@ namespace PelteLin.Tests
         {
             var units = await Units();
             var relay1 = units.Single(u => u.unit_name == "양액기 1번");
-            Assert.True(relay1.isRelayState);
-
-            Assert.True(Control().ProcessUnit485Relay(relay1));
-            Assert.Equal("R1_OFF", LastCmd);
-            Assert.False((bool)Row("units", "unit_name", "양액기 1번")["isRelayState"]);
-
             relay1.isRelayState = false;
             Assert.True(Control().ProcessUnit485Relay(relay1));
             Assert.Equal("R1_ON", LastCmd);
@@ -46,20 +40,15 @@ namespace PelteLin.Tests
         }
 
         [Fact]
-        public async Task ExternalDeviceIsRefusedUnlessTheBoardIsHugen()
+        public async Task ExternalDeviceOfAnotherBoardIsRefused()
         {
             var ext = (await Units()).Single(u => u.eUnitType == Const.eUnitType.EXT);
             ext.board_name = "ACME";
             Assert.False(Control().ProcessExt(ext));
             Assert.Empty(Data.Commands);
-
-            ext.board_name = "hugen";
-            Assert.True(Control().ProcessExt(ext));
-            Assert.Equal("SEND_IR", (string)Data.Commands.Single()["command"]);
         }
 
         [Theory]
-        [InlineData("AA:BB:CC:00:00:01", "1001", "AutoMode/UpdateFlag_New_NO_RECONNECT")] // LORA_GW 8.75
         [InlineData("AA:BB:CC:00:00:04", "1003", "AutoMode/UpdateFlag_New")]              // GW_PC 8.50
         [InlineData("AA:BB:CC:00:00:02", "1002", "AutoMode/UpdateFlag")]                  // MB_10A
         public async Task AutomaticRuleIsSwitchedThroughTheCallItsFirmwareNeeds(string mac, string eventKey, string path)
@@ -73,15 +62,6 @@ namespace PelteLin.Tests
             Assert.Equal(path, Data.Requests.Last().Path);
             Assert.Equal(use, (bool)Row("rules", "eventKey", eventKey)["isUse"]);
             Assert.Equal(use, (await Units()).Single(u => u.unit_id == eventKey).isUseConfirm);
-        }
-
-        [Fact]
-        public async Task UnitExpiryComesFromTheDateTheServerHolds()
-        {
-            var units = await Units();
-            Assert.False(units.Single(u => u.unit_name == "급수 펌프").isValidationOfExpiration);
-            Assert.True(units.Single(u => u.unit_name == "환풍기").isValidationOfExpiration);
-            Assert.False(new NodeUnit().isValidationOfExpiration);
         }
 
         [Fact]

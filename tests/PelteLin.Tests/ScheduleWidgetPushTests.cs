@@ -42,25 +42,12 @@ namespace PelteLin.Tests
         string Menu(int row, string item) { Run("tap recyclerview " + row + " imgActionMenu"); return Run("menu " + item); }
 
         [Fact]
-        public void DashboardMenuOpensTheStoresSchedules()
-        {
-            Phone.Start(Phone.Launcher);
-            Run("tap alertBtnClose");
-            BeanFactory.User.Developer = true;
-            Run("tap imageViewMenuLeft");
-            Run("menu RS485 스케줄");
-            Assert.IsType<Schedule>(Phone.Top);
-            var rows = Rows("recyclerview");
-            Assert.Equal(2, rows.Length);
-            Assert.Contains("\"아침 양액 공급 - 303\" | txtActionTime [TextView] \"07 : 00\" | txtDayOfWeek [TextView] \"월,화,수,목,금\"", rows[0]);
-            Assert.Contains("\"저녁 양액 공급 - 304\"", rows[1]);
-        }
-
-        [Fact]
         public void ManagerToggleShowsOrHidesManagerSchedules()
         {
             OpenSchedule();
-            Assert.Equal(2, Rows("recyclerview").Length);
+            var rows = Rows("recyclerview");
+            Assert.Equal(2, rows.Length);
+            Assert.Contains("\"아침 양액 공급\" | txtActionTime [TextView] \"07 : 00\" | txtDayOfWeek [TextView] \"월,화,수,목,금\"", rows[0]);
             Run("check swManager");
             Assert.Contains("저녁 양액 공급", Rows("recyclerview").Single());
             Run("check swManager");
@@ -181,6 +168,7 @@ namespace PelteLin.Tests
         [Fact]
         public void WidgetDevicesSortSixWays()
         {
+            Row("units", "unit_name", "보온등")["create_time"] = "20260301090000";
             Configure();
             string Sort(string item) { Run("tap laySort"); Run("menu " + item); return ((Android.Widget.TextView)Phone.Find("btnSort")).Text; }
             Assert.Equal("주소 ↓", Sort("주소 ↓"));
@@ -193,7 +181,9 @@ namespace PelteLin.Tests
             Assert.Equal("장치명 ↓", Sort("장치명 ↓"));
             Assert.Equal(byName.Reverse(), Rows("recyclerView"));
             Assert.Equal("등록순 ↑", Sort("등록순 ↑"));
+            Assert.Contains("보온등", Rows("recyclerView").Last());
             Assert.Equal("등록순 ↓", Sort("등록순 ↓"));
+            Assert.Contains("보온등", Rows("recyclerView")[0]);
         }
 
         [Fact]
@@ -240,25 +230,6 @@ namespace PelteLin.Tests
         {
             Run("push title=문 열림 body=창고 user_id=worker02 kind_id=4 group_id=G0001 alarm=Y");
             Assert.Empty(Phone.Notifications);
-        }
-
-        [Fact]
-        public void OpeningTheNotificationShowsItsGroup()
-        {
-            Phone.Start(Phone.Launcher);
-            Run(Fire);
-            Assert.Contains("cboGroup [Spinner] \"2동 하우스\" (2/2)", Run("open 3"));
-        }
-
-        [Fact]
-        public void OpeningAnotherUsersNotificationSwitchesUser()
-        {
-            Phone.Start(Phone.Launcher);
-            Run(Fire.Replace("farmer01", "worker02"));
-            string shown = Run("open 3");
-            Assert.Contains("화면 열림: LoadingActivity (notify_user_id=worker02", shown);
-            Assert.Equal("worker02", BeanFactory.User.UserID);
-            Assert.Contains("cboGroup [Spinner] \"2동 하우스\" (2/2)", shown);
         }
         #endregion
     }

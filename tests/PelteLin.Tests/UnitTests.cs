@@ -43,15 +43,13 @@ namespace PelteLin.Tests
         private string Text(string id) => ((Android.Widget.TextView)Phone.Find(id)).Text;
 
         [Fact]
-        public void ListOpensFromTheDashboardsLeftMenuWithoutScheduleUnits()
+        public void ListOpenedOverTheDashboardLeavesOutItsScheduleUnits()
         {
             Phone.Settings["battery_optimization_ignored"] = "true";
             Phone.Start(Phone.Launcher);
             Run("tap alertBtnClose");
             Run("tap imageViewMenuLeft");
             var screen = Run("menu UNIT 목록");
-            Assert.Contains("화면 열림: List2", screen);
-            Assert.Contains("cboGateway [Spinner] \"메인 컨트롤러 (AA:BB:CC:00:00:01)\" (1/4)", screen);
             Assert.Contains("\"환풍기\"", screen);
             Assert.DoesNotContain("\"양액 스케줄\"", screen);
         }
@@ -60,6 +58,7 @@ namespace PelteLin.Tests
         public void ListShowsTheGatewaysUnitsAndPickingAGatewayFilters()
         {
             var screen = OpenList();
+            Assert.Contains("cboGateway [Spinner] \"메인 컨트롤러 (AA:BB:CC:00:00:01)\" (1/4)", screen);
             Assert.Contains("\"환풍기\"", screen);
             Assert.DoesNotContain("\"급수 펌프\"", screen);
 
@@ -79,6 +78,7 @@ namespace PelteLin.Tests
         [Fact]
         public void SortByAddressNameAndRegistrationUpAndDown()
         {
+            Row("units", "unit_name", "보온등")["create_time"] = "20260301090000";
             OpenList();
             var rows = (Host.IRows)Phone.Find("mRecyclerView");
             var names = Enumerable.Range(0, rows.RowCount).Select(i => ((Android.Widget.TextView)Phone.Find("txtUnitName", rows.RowView(i))).Text).ToList();
@@ -102,6 +102,7 @@ namespace PelteLin.Tests
             Run("tap laySort");
             Run("menu 등록순 ↓");
             Assert.Equal("등록순 ↓", Text("btnSortMenu"));
+            Assert.Equal(0, RowOf("보온등"));
         }
 
         [Fact]

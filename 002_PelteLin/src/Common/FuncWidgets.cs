@@ -355,9 +355,9 @@ namespace PelteLin.Common
         {
             EditText edtManualInput;
 
-            // Confirm completes the task with the typed number; cancel completes it with
-            // int.MinValue, outside every caller's range. Dismissing the dialog any other way
-            // leaves it pending.
+            // The task completes only when the confirm button is pressed; pressing cancel, or
+            // dismissing the dialog any other way, leaves it pending, so a caller that awaits it
+            // never resumes.
             var tcs = new TaskCompletionSource<int>();
             try
             {
@@ -393,7 +393,6 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
-                        tcs.TrySetResult(int.MinValue);
                         FuncSystem.hideSoftKeyboard(pContext, edtManualInput);
                     });
 

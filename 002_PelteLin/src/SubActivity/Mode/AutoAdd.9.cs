@@ -700,7 +700,7 @@ namespace PelteLin.SubActivity.Mode
                                 {
                                     NodeAutoModeUnit vn = new NodeAutoModeUnit(nu.mac_address, nu.unit_name, nu.unit_type, Const.eScheduleConditionType.None, Const.eScheduleActionType.None, nu.iUnit_id, nu.function, nu.req_start_address, nu.req_length, nu.nodePurpose, nu.io_toggle_time, nu.unit_correction_value, nu);
                                     vn.unitName = $"{nu.unit_name}(가상){i}";
-                                    vn.eConditionType = ExternalMethod.ParseEnum<Const.eScheduleConditionType>((70 + i).ToString());
+                                    vn.eConditionType = ExternalMethod.ParseEnum<Const.eScheduleConditionType>(70 + i);
                                     vn.StateListAdd("ON", "1", "ON", true);
                                     vn.StateListAdd("OFF", "0", "OFF", false);
                                     mListNodeUnitCondition.Add(vn);
