@@ -1,5 +1,5 @@
 // Stand-in for the Java class pub.devrel.easypermissions.PermissionRequest and its Builder (easypermissions
-// 3.0.0): what to ask, with the rationale dialog's texts; the defaults are the library's.
+// 3.0.0): what to ask, with the rationale dialog's texts; unset texts get the stand-in's own defaults.
 using Android.App;
 using Android.Runtime;
 using pub.devrel.easypermissions.helper;
@@ -45,7 +45,7 @@ namespace pub.devrel.easypermissions
             string mRationale;
             string mPositiveButtonText;
             string mNegativeButtonText;
-            int mTheme = -1;
+            readonly int mTheme = -1;
 
             [Register(".ctor", "(Landroid/app/Activity;I[Ljava/lang/String;)V", "")]
             public Builder(Activity activity, int requestCode, string[] perms)
@@ -72,14 +72,11 @@ namespace pub.devrel.easypermissions
             [Register("setNegativeButtonText", "(Ljava/lang/String;)Lpub/devrel/easypermissions/PermissionRequest$Builder;", "")]
             public Builder setNegativeButtonText(string negativeButtonText) { mNegativeButtonText = negativeButtonText; return this; }
 
-            [Register("setTheme", "(I)Lpub/devrel/easypermissions/PermissionRequest$Builder;", "")]
-            public Builder setTheme(int theme) { mTheme = theme; return this; }
-
-            /// <summary>Fills what was not set with the library's R.string.rationale_ask and the system's OK and Cancel.</summary>
+            /// <summary>Fills what was not set with a plain Korean rationale and 확인 / 취소, as the app's dialogs read.</summary>
             [Register("build", "()Lpub/devrel/easypermissions/PermissionRequest;", "")]
             public PermissionRequest build()
             {
-                mRationale ??= "This app may not work correctly without the requested permissions.";
+                mRationale ??= "이 기능을 사용하려면 권한을 허용해 주세요.";
                 mPositiveButtonText ??= "확인";
                 mNegativeButtonText ??= "취소";
                 return new PermissionRequest(mHelper, mPerms, mRequestCode, mRationale, mPositiveButtonText, mNegativeButtonText, mTheme);

@@ -283,9 +283,10 @@ namespace RemoteShop
             h["Group/SetGroupUnitList"] = (d, b) =>
             {
                 var list = List(b);
+                int n = 0;
                 for (int i = 0; i < list.Count; i++)
-                    d.Update("units", u => SameUnit(u, list[i]), Fields(("position", i)));
-                return true;
+                    n += d.Update("units", u => SameUnit(u, list[i]), Fields(("position", i)));
+                return n > 0;
             };
             #endregion
 

@@ -165,17 +165,6 @@ namespace Pub.DevRel.EasyPermissionsLib
                     JNIEnv.DeleteLocalRef(native_rationale);
                 }
             }
-
-            // Metadata.xml XPath method reference: path="/api/package[@name='pub.devrel.easypermissions']/class[@name='PermissionRequest.Builder']/method[@name='setTheme' and count(parameter)=1 and parameter[1][@type='int']]"
-            [Register("setTheme", "(I)Lpub/devrel/easypermissions/PermissionRequest$Builder;", "")]
-            public unsafe global::Pub.DevRel.EasyPermissionsLib.PermissionRequest.Builder SetTheme(int theme)
-            {
-                const string __id = "setTheme.(I)Lpub/devrel/easypermissions/PermissionRequest$Builder;";
-                JniArgumentValue* __args = stackalloc JniArgumentValue[1];
-                __args[0] = new JniArgumentValue(theme);
-                var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod(__id, this, __args);
-                return global::Java.Lang.Object.GetObject<global::Pub.DevRel.EasyPermissionsLib.PermissionRequest.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
-            }
         }
 
         static readonly JniPeerMembers _members = new XAPeerMembers("pub/devrel/easypermissions/PermissionRequest", typeof(PermissionRequest));
