@@ -20,7 +20,6 @@ namespace Firebase.Messaging
         }
 
         public virtual void OnMessageReceived(RemoteMessage message) { }
-        public virtual void OnNewToken(string token) { }
     }
 
     /// <summary>A received message: its data are the key/value pairs the sender put in it.</summary>

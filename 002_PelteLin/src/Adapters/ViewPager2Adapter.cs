@@ -12,7 +12,6 @@ namespace PelteLin.Adapters
     public class ViewPager2Adapter : FragmentStateAdapter
     {
         private List<Fragment> mFragmentList = new List<Fragment>();
-        private List<string> mFragmentTitleList = new List<string>();
 
         public ViewPager2Adapter(FragmentActivity activity) : base(activity)
         {
@@ -51,7 +50,6 @@ namespace PelteLin.Adapters
             try
             {
                 mFragmentList.Add(fragment);
-                mFragmentTitleList.Add(title);
                 NotifyDataSetChanged();
             }
             catch (Exception ex)
@@ -65,7 +63,6 @@ namespace PelteLin.Adapters
             try
             {
                 mFragmentList.Clear();
-                mFragmentTitleList.Clear();
                 NotifyDataSetChanged();
             }
             catch (Exception ex)

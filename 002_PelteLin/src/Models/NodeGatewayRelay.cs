@@ -15,7 +15,6 @@ namespace PelteLin.Models
         public int addr { get; set; }
         public int position { get; set; }
         public string unit_name { get; set; } = "";
-        public string useFlag { get; set; } = "";
         public string relayType { get; set; } = "";
 
         public override string ToString()

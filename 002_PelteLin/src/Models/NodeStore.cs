@@ -11,6 +11,5 @@ namespace PelteLin.Models
     public class NodeStore
     {
         public string store_id { get; set; } = "";
-        public string store_name { get; set; } = "";
     }
 }

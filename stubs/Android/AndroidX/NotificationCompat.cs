@@ -21,7 +21,6 @@ namespace AndroidX.Core.App
             public Builder SetSmallIcon(int icon) { n.SmallIcon = icon; return this; }
             public Builder SetTicker(string ticker) { n.Ticker = ticker; return this; }
             public Builder SetVisibility(int visibility) { n.Visibility = visibility; return this; }
-            public Builder SetAutoCancel(bool autoCancel) { n.AutoCancel = autoCancel; return this; }
             public Notification Build() => n;
         }
 
@@ -51,6 +50,5 @@ namespace AndroidX.Core.App
     {
         public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
         public void Notify(int id, Notification notification) => Host.Phone.Current?.Notify(id, notification);
-        public void Cancel(int id) => Host.Phone.Current?.CancelNotification(id);
     }
 }

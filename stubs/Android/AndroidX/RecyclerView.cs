@@ -12,20 +12,13 @@ namespace AndroidX.RecyclerView.Widget
     public partial class RecyclerView : ViewGroup, Host.IRows
     {
         public RecyclerView(Context context) : base(context) { }
-        public RecyclerView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         Adapter adapter;
         readonly List<ViewHolder> holders = new List<ViewHolder>();
         bool dirty;
-        public LayoutManager GetLayoutManager() => layoutManager;
         LayoutManager layoutManager;
         public void SetLayoutManager(LayoutManager lm) => layoutManager = lm;
         public bool HasFixedSize { get; set; }
-        public void SetHasFixedSize(bool b) => HasFixedSize = b;
         public void AddItemDecoration(ItemDecoration d) { }
-        public void RemoveItemDecoration(ItemDecoration d) { }
-        public void ScrollToPosition(int p) { }
-        public void SmoothScrollToPosition(int p) { }
-        public Adapter GetAdapter() => adapter;
         public void SetAdapter(Adapter a)
         {
             if (adapter != null) adapter.owners.Remove(this);
@@ -37,9 +30,6 @@ namespace AndroidX.RecyclerView.Widget
         }
         public int RowCount { get { Sync(); return holders.Count; } }
         public View RowView(int row) { Sync(); return holders[row].ItemView; }
-        public ViewHolder FindViewHolderForAdapterPosition(int p) { Sync(); return p >= 0 && p < holders.Count ? holders[p] : null; }
-        public ViewHolder FindViewHolderForLayoutPosition(int p) => FindViewHolderForAdapterPosition(p);
-        public int GetChildAdapterPosition(View child) { Sync(); return holders.FindIndex(h => h.ItemView == child); }
         public void ClickRow(int row) => RowView(row).PerformClick();
         public void LongClickRow(int row) => RowView(row).PerformLongClick();
         public override IEnumerable<View> Children { get { Sync(); return holders.Select(h => h.ItemView); } }
@@ -119,15 +109,9 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => position;
-            public bool HasStableIds { get; set; }
             public void NotifyDataSetChanged() { foreach (var o in owners) o.AllChanged(); }
             public void NotifyItemChanged(int position) { foreach (var o in owners) o.Changed(position, 1); }
-            public void NotifyItemChanged(int position, Java.Lang.Object payload) => NotifyItemChanged(position);
-            public void NotifyItemRangeChanged(int start, int count) { foreach (var o in owners) o.Changed(start, count); }
-            public void NotifyItemInserted(int position) { foreach (var o in owners) o.Inserted(position, 1); }
-            public void NotifyItemRangeInserted(int start, int count) { foreach (var o in owners) o.Inserted(start, count); }
             public void NotifyItemRemoved(int position) { foreach (var o in owners) o.Removed(position, 1); }
-            public void NotifyItemRangeRemoved(int start, int count) { foreach (var o in owners) o.Removed(start, count); }
             public void NotifyItemMoved(int from, int to) { foreach (var o in owners) o.Moved(from, to); }
         }
 
@@ -141,9 +125,6 @@ namespace AndroidX.RecyclerView.Widget
             public int ItemViewType { get; internal set; }
             public int AdapterPosition => owner == null ? -1 : position;
             public int LayoutPosition => AdapterPosition;
-            public int BindingAdapterPosition => AdapterPosition;
-            public int AbsoluteAdapterPosition => AdapterPosition;
-            public long ItemId => position;
         }
 
         public abstract partial class LayoutManager : Java.Lang.Object { }
@@ -152,7 +133,6 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void GetItemOffsets(Android.Graphics.Rect outRect, View view, RecyclerView parent, State state) { }
         }
         public partial class State : Java.Lang.Object { }
-        public abstract partial class OnScrollListener : Java.Lang.Object { }
     }
 
     public partial class LinearLayoutManager : RecyclerView.LayoutManager
@@ -165,7 +145,6 @@ namespace AndroidX.RecyclerView.Widget
     public partial class GridLayoutManager : LinearLayoutManager
     {
         public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
-        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverse) : base(context) { SpanCount = spanCount; }
         public int SpanCount { get; set; }
     }
     public partial class DividerItemDecoration : RecyclerView.ItemDecoration
@@ -218,18 +197,12 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) { }
             public static int MakeMovementFlags(int dragFlags, int swipeFlags) => dragFlags << 16 | swipeFlags;
         }
-        public abstract partial class SimpleCallback : Callback
-        {
-            readonly int drag, swipe;
-            protected SimpleCallback(int dragDirs, int swipeDirs) { drag = dragDirs; swipe = swipeDirs; }
-            public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => MakeMovementFlags(drag, swipe);
-        }
     }
 }
 
 namespace Android.Graphics
 {
-    public partial class Rect : Java.Lang.Object { public int Left, Top, Right, Bottom; public void Set(int l, int t, int r, int b) { Left = l; Top = t; Right = r; Bottom = b; } }
+    public partial class Rect : Java.Lang.Object { public int Left, Top, Right, Bottom; }
 }
 
 namespace AndroidX.SwipeRefreshLayout.Widget
@@ -237,11 +210,8 @@ namespace AndroidX.SwipeRefreshLayout.Widget
     public partial class SwipeRefreshLayout : ViewGroup
     {
         public SwipeRefreshLayout(Context context) : base(context) { }
-        public SwipeRefreshLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public bool Refreshing { get; set; }
         public event EventHandler Refresh;
-        public void SetColorSchemeResources(params int[] ids) { }
-        public void SetColorSchemeColors(params int[] colors) { }
         public void Pull() { Refreshing = true; Refresh?.Invoke(this, EventArgs.Empty); }
         public override string Describe() => Refreshing ? "(refreshing)" : null;
         static SwipeRefreshLayout()
@@ -262,12 +232,7 @@ namespace AndroidX.Fragment.App
     {
         public Fragment() { }
         public Android.App.Activity Activity { get; internal set; }
-        public Context Context => Activity;
         public View View { get; internal set; }
-        public Android.OS.Bundle Arguments { get; set; }
-        public bool IsAdded => Activity != null;
-        public Context RequireContext() => Activity;
-        public Android.App.Activity RequireActivity() => Activity;
         public virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Android.OS.Bundle savedInstanceState) { }
@@ -275,13 +240,9 @@ namespace AndroidX.Fragment.App
         public virtual void OnResume() { }
         public virtual void OnPause() { }
         public virtual void OnStop() { }
-        public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Android.Content.Intent data) { }
         public void StartActivity(Android.Content.Intent intent) => Activity.StartActivity(intent);
-        public void StartActivityForResult(Android.Content.Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
-        public string GetString(int id) => Activity.GetString(id);
-        public Android.Content.Res.Resources Resources => Activity.Resources;
 
         /// <summary>Attach, create the view and resume, as a host does when the fragment is first shown.</summary>
         public View Attach(Android.App.Activity activity, ViewGroup container)
@@ -296,7 +257,6 @@ namespace AndroidX.Fragment.App
             return View;
         }
     }
-    public partial class FragmentManager : Java.Lang.Object { }
 }
 
 namespace AndroidX.ViewPager2.Adapter
@@ -304,8 +264,6 @@ namespace AndroidX.ViewPager2.Adapter
     public abstract partial class FragmentStateAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter
     {
         protected FragmentStateAdapter(AndroidX.Fragment.App.FragmentActivity activity) { Activity = activity; }
-        protected FragmentStateAdapter(AndroidX.Fragment.App.Fragment fragment) { Activity = fragment.Activity; }
-        protected FragmentStateAdapter(AndroidX.Fragment.App.FragmentManager fm, AndroidX.Lifecycle.Lifecycle lc) { }
         public Android.App.Activity Activity { get; }
         public abstract AndroidX.Fragment.App.Fragment CreateFragment(int position);
         public override AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType) => null;
@@ -321,14 +279,10 @@ namespace AndroidX.ViewPager2.Widget
     public partial class ViewPager2 : ViewGroup
     {
         public ViewPager2(Context context) : base(context) { }
-        public ViewPager2(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         AndroidX.RecyclerView.Widget.RecyclerView.Adapter adapter;
         readonly Dictionary<int, AndroidX.Fragment.App.Fragment> fragments = new Dictionary<int, AndroidX.Fragment.App.Fragment>();
         readonly List<OnPageChangeCallback> callbacks = new List<OnPageChangeCallback>();
         int current;
-        public int OffscreenPageLimit { get; set; }
-        public bool UserInputEnabled { get; set; } = true;
-        public int Orientation { get; set; }
         public AndroidX.RecyclerView.Widget.RecyclerView.Adapter Adapter
         {
             get => adapter;
@@ -346,8 +300,6 @@ namespace AndroidX.ViewPager2.Widget
         public void RegisterOnPageChangeCallback(OnPageChangeCallback cb) => callbacks.Add(cb);
         public void UnregisterOnPageChangeCallback(OnPageChangeCallback cb) => callbacks.Remove(cb);
         void Fire() { foreach (var cb in callbacks.ToList()) cb.OnPageSelected(current); }
-        /// <summary>Forget created fragments (the adapter's data changed).</summary>
-        public void Reset() { fragments.Clear(); RemoveAllViews(); if (adapter != null && adapter.ItemCount > 0) { current = Math.Min(current, adapter.ItemCount - 1); Show(); } }
         void Show()
         {
             RemoveAllViews();
@@ -360,8 +312,6 @@ namespace AndroidX.ViewPager2.Widget
         public abstract partial class OnPageChangeCallback : Java.Lang.Object
         {
             public virtual void OnPageSelected(int position) { }
-            public virtual void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) { }
-            public virtual void OnPageScrollStateChanged(int state) { }
         }
         static ViewPager2()
         {

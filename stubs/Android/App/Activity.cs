@@ -17,29 +17,20 @@ namespace Android.Content
         public const string ConnectivityService = "connectivity";
         public const string WifiService = "wifi";
         public const string TelephonyService = "phone";
-        public const string AudioService = "audio";
-        public const string ClipboardService = "clipboard";
-        public const string LayoutInflaterService = "layout_inflater";
 
         public virtual Context ApplicationContext => Android.App.Application.Context;
         public virtual string PackageName => Host.Phone.PackageName;
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.System;
-        public virtual Android.Content.Res.Resources.Theme Theme => null;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
 
         public virtual Java.Lang.Object GetSystemService(string name) => Host.Phone.Current?.SystemService(name);
-        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
         public virtual void StartActivity(Intent intent) => Host.Phone.Current.StartActivity(this, intent, -1);
-        public virtual ComponentName StartService(Intent intent) => null;
         public virtual void SendBroadcast(Intent intent) { }
         public virtual string GetString(int resId) => Host.Phone.Current.ResourceString(resId);
-        public virtual Java.IO.File FilesDir => new Java.IO.File(System.IO.Path.GetTempPath());
-        public virtual Java.IO.File CacheDir => new Java.IO.File(System.IO.Path.GetTempPath());
     }
 
     public partial class ContextWrapper : Context { }
     public partial class ComponentName : Java.Lang.Object { }
-    public enum FileCreationMode { Private = 0, Append = 0x8000 }
 
     public partial class ContentResolver : Java.Lang.Object
     {
@@ -48,8 +39,6 @@ namespace Android.Content
 
     public interface IDialogInterface
     {
-        void Dismiss();
-        void Cancel();
     }
 }
 
@@ -61,16 +50,10 @@ namespace Android.App
     public sealed partial class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
-        public string Theme { get; set; }
         public bool MainLauncher { get; set; }
         public bool Exported { get; set; }
         public string Name { get; set; }
-        public string Icon { get; set; }
-        public bool NoHistory { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
-        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
-        public Android.Content.PM.LaunchMode LaunchMode { get; set; }
-        public Android.Views.SoftInput WindowSoftInputMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -78,11 +61,8 @@ namespace Android.App
     {
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
-        public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPrefix { get; set; }
     }
 
     public partial class Application : ContextWrapper
@@ -108,8 +88,6 @@ namespace Android.App
         public Application Application => (Application)Application.Context;
         public View ContentView => content;
         public virtual LayoutInflater LayoutInflater => new LayoutInflater(this);
-        public virtual Window Window => window ??= new Window(this);
-        Window window;
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -142,14 +120,9 @@ namespace Android.App
         public override void StartActivity(Intent intent) => Host.Phone.Current.StartActivity(this, intent, -1);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Host.Phone.Current.StartActivity(this, intent, requestCode);
         public virtual void Finish() => Host.Phone.Current.Finish(this);
-        public virtual void FinishAffinity() => Host.Phone.Current.FinishAll();
         public virtual bool MoveTaskToBack(bool nonRoot) { Host.Phone.Current.Log("(앱이 백그라운드로 이동)"); return true; }
         public void SetResult(Result resultCode) { this.resultCode = resultCode; resultData = null; }
         public void SetResult(Result resultCode, Intent data) { this.resultCode = resultCode; resultData = data; }
-        public void RunOnUiThread(Action action) => Looper.MainLooper.Post(action);
-        public void Recreate() => Host.Phone.Current.Log("(화면 다시 만들기)");
-        public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public virtual MenuInflater MenuInflater => new MenuInflater(this);
     }
 }
 
@@ -171,8 +144,6 @@ namespace AndroidX.AppCompat.App
 namespace Android.Content.PM
 {
     public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4, Nosensor = 5 }
-    [Flags] public enum ConfigChanges { Orientation = 0x80, ScreenSize = 0x400, KeyboardHidden = 0x20, Keyboard = 0x10, Locale = 0x4, UiMode = 0x200, ScreenLayout = 0x100, SmallestScreenSize = 0x800, Density = 0x1000 }
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
     public enum Permission { Granted = 0, Denied = -1 }
 }
 
@@ -182,8 +153,6 @@ namespace Android.Content.Res
     {
         public static Resources System { get; } = new Resources();
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
-        public string GetString(int id) => Host.Phone.Current.ResourceString(id);
-        public partial class Theme : Java.Lang.Object { }
     }
 
 }
@@ -194,18 +163,9 @@ namespace Android.Util
     {
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 2280;
-        public float Density { get; set; } = 2.625f;
     }
 }
 
 namespace Java.IO
 {
-    public partial class File : Java.Lang.Object
-    {
-        public File(string path) { AbsolutePath = path; }
-        public File(File dir, string name) { AbsolutePath = global::System.IO.Path.Combine(dir.AbsolutePath, name); }
-        public string AbsolutePath { get; }
-        public string Path => AbsolutePath;
-        public bool Exists() => global::System.IO.File.Exists(AbsolutePath) || global::System.IO.Directory.Exists(AbsolutePath);
-    }
 }

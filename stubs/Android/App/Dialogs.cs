@@ -19,7 +19,6 @@ namespace Android.App
     public partial class Dialog : Java.Lang.Object, IDialogInterface
     {
         public Dialog(Context context) { Context = context; }
-        public Dialog(Context context, int theme) : this(context) { }
         public Context Context { get; }
         public string TitleText { get; set; }
         public string MessageText { get; set; }
@@ -32,23 +31,13 @@ namespace Android.App
         public Action<int> ItemAction;
         public bool[] CheckedItems;
         public int ChoiceItem = -1;
-        public event EventHandler DismissEvent;
-        public event EventHandler CancelEvent;
-        public event EventHandler ShowEvent;
-        public Window Window => window ??= new Window(Context);
-        Window window;
 
-        public virtual void SetTitle(string title) => TitleText = title;
         public virtual void SetMessage(string message) => MessageText = message;
-        public virtual void SetContentView(View view) => View = view;
-        public virtual void SetContentView(int layout) => View = Host.Inflater.Inflate(Context, layout, null);
-        public T FindViewById<T>(int id) where T : View => View?.FindViewById<T>(id);
         public void SetCancelable(bool flag) => Cancelable = flag;
         public void SetCanceledOnTouchOutside(bool flag) { }
-        public virtual void Show() { if (IsShowing) return; IsShowing = true; Host.Phone.Current?.ShowDialog(this); ShowEvent?.Invoke(this, EventArgs.Empty); }
-        public virtual void Dismiss() { if (!IsShowing) return; IsShowing = false; Host.Phone.Current?.CloseDialog(this); DismissEvent?.Invoke(this, EventArgs.Empty); }
-        public virtual void Cancel() { CancelEvent?.Invoke(this, EventArgs.Empty); Dismiss(); }
-        public void Hide() => Dismiss();
+        public virtual void Show() { if (IsShowing) return; IsShowing = true; Host.Phone.Current?.ShowDialog(this); }
+        public virtual void Dismiss() { if (!IsShowing) return; IsShowing = false; Host.Phone.Current?.CloseDialog(this); }
+        public virtual void Cancel() => Dismiss();
         public void Press(int index)
         {
             var b = Buttons[index];
@@ -63,7 +52,6 @@ namespace Android.App
             ItemAction?.Invoke(index);
         }
         internal bool singleChoice;
-        public Android.Widget.Button GetButton(int which) => null;
     }
 
     public partial class AlertDialog : Dialog
@@ -83,44 +71,22 @@ namespace Android.App
             protected readonly AlertDialog dialog;
             public Builder(Context context) { dialog = new AlertDialog(context); }
             public Builder(Context context, int theme) : this(context) { }
-            public Context Context => dialog.Context;
             public Builder SetTitle(string title) { dialog.TitleText = title; return this; }
-            public Builder SetTitle(int resId) { dialog.TitleText = dialog.Context.GetString(resId); return this; }
             public Builder SetMessage(string message) { dialog.MessageText = message; return this; }
-            public Builder SetIcon(int resId) => this;
             public Builder SetView(View view) { dialog.View = view; return this; }
-            public Builder SetView(int layout) { dialog.View = Host.Inflater.Inflate(dialog.Context, layout, null); return this; }
             public Builder SetCancelable(bool flag) { dialog.Cancelable = flag; return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(text, -1, handler); return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(text, -2, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(text, -3, handler); return this; }
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.ItemAction = i => handler?.Invoke(dialog, new DialogClickEventArgs(i)); return this; }
-            public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.ChoiceItem = checkedItem; dialog.singleChoice = true; dialog.ItemAction = i => handler?.Invoke(dialog, new DialogClickEventArgs(i)); return this; }
-            public Builder SetMultiChoiceItems(string[] items, bool[] checkedItems, EventHandler<DialogMultiChoiceClickEventArgs> handler) { dialog.Items = items; dialog.CheckedItems = checkedItems ?? new bool[items.Length]; dialog.ItemAction = i => handler?.Invoke(dialog, new DialogMultiChoiceClickEventArgs(i, dialog.CheckedItems[i])); return this; }
-            public Builder SetOnDismissListener(IDialogInterfaceOnDismissListener l) { dialog.DismissEvent += (s, e) => l.OnDismiss(dialog); return this; }
             public AlertDialog Create() => dialog;
             public AlertDialog Show() { dialog.Show(); return dialog; }
         }
     }
 
-    public partial class DialogMultiChoiceClickEventArgs : EventArgs
-    {
-        public DialogMultiChoiceClickEventArgs(int which, bool isChecked) { Which = which; IsChecked = isChecked; }
-        public int Which { get; } public bool IsChecked { get; }
-    }
-    public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
-
     public partial class ProgressDialog : AlertDialog
     {
         public ProgressDialog(Context context) : base(context) { }
         public bool Indeterminate { get; set; }
-        public int Progress { get; set; }
-        public int Max { get; set; } = 100;
-        public void SetProgressStyle(ProgressDialogStyle style) { }
-        public static ProgressDialog Show(Context context, string title, string message) { var d = new ProgressDialog(context) { TitleText = title, MessageText = message }; d.Show(); return d; }
-        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate) => Show(context, title, message);
     }
-    public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
 }
 
 namespace AndroidX.AppCompat.App
@@ -131,16 +97,11 @@ namespace AndroidX.AppCompat.App
         public new partial class Builder : Android.App.AlertDialog.Builder
         {
             public Builder(Android.Content.Context context) : base(context) { }
-            public Builder(Android.Content.Context context, int theme) : base(context) { }
             public new Builder SetTitle(string title) { base.SetTitle(title); return this; }
             public new Builder SetMessage(string message) { base.SetMessage(message); return this; }
             public new Builder SetView(View view) { base.SetView(view); return this; }
-            public new Builder SetCancelable(bool flag) { base.SetCancelable(flag); return this; }
             public new Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { base.SetPositiveButton(text, handler); return this; }
             public new Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { base.SetNegativeButton(text, handler); return this; }
-            public new Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { base.SetNeutralButton(text, handler); return this; }
-            public new Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { base.SetItems(items, handler); return this; }
-            public new Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { base.SetSingleChoiceItems(items, checkedItem, handler); return this; }
             public new AlertDialog Create() => Wrap();
             public new AlertDialog Show() { var d = Wrap(); d.Show(); return d; }
             AlertDialog Wrap()

@@ -12,9 +12,7 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ServiceAttribute : Attribute
     {
-        public string Name { get; set; }
         public bool Exported { get; set; }
-        public bool Enabled { get; set; } = true;
     }
 
     public abstract partial class Service : ContextWrapper

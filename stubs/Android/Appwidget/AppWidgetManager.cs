@@ -12,7 +12,6 @@ namespace Android.Appwidget
     public partial class AppWidgetManager : Java.Lang.Object
     {
         public const string ExtraAppwidgetId = "appWidgetId";
-        public const string ExtraAppwidgetIds = "appWidgetIds";
         public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
 
         static readonly AppWidgetManager instance = new AppWidgetManager();

@@ -22,8 +22,6 @@ namespace Host
         static Dictionary<string, Type> viewTypes;
         static Dictionary<string, string> strings;
 
-        public static Assembly AppAssembly => app;
-
         public static void Load(Assembly appAssembly)
         {
             app = appAssembly;

@@ -25,8 +25,6 @@ namespace Host
                 + (n.Picture != null ? " (사진)" : "") + (sound != null ? " (소리 " + sound + ")" : "") + (vibrate != null ? " (진동 " + vibrate.Length / 2 + "회)" : ""));
         }
 
-        public void CancelNotification(int id) => Notifications.Remove(id);
-
         public void OpenNotification(int id)
         {
             if (!Notifications.TryGetValue(id, out var n)) { Log("(알림이 없습니다: " + id + ")"); return; }

@@ -14,7 +14,7 @@ using Android.Widget;
 
 namespace Host
 {
-    /// <summary>A view that shows rows (RecyclerView, ListView): the console reaches row N through it.</summary>
+    /// <summary>A view that shows rows (RecyclerView): the console reaches row N through it.</summary>
     public interface IRows
     {
         int RowCount { get; }

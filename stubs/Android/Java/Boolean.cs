@@ -4,7 +4,6 @@ namespace Java.Lang
     public sealed partial class Boolean : Object
     {
         public static readonly Boolean True = new Boolean(true);
-        public static readonly Boolean False = new Boolean(false);
         public Boolean(bool value) : base(value) { }
         public bool BooleanValue() => (bool)Value;
     }

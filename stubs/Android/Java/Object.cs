@@ -24,13 +24,7 @@ namespace Java.Lang
 
         public static implicit operator Object(string s) => s == null ? null : new Object(s);
         public static implicit operator Object(int i) => new Object(i);
-        public static implicit operator Object(long i) => new Object(i);
-        public static implicit operator Object(bool b) => new Object(b);
-        public static implicit operator Object(double d) => new Object(d);
         public static explicit operator string(Object o) => o == null ? null : (o.Value != null ? o.Value.ToString() : o.ToString());
-        public static explicit operator int(Object o) => Convert.ToInt32(o.Value);
-        public static explicit operator long(Object o) => Convert.ToInt64(o.Value);
-        public static explicit operator bool(Object o) => Convert.ToBoolean(o.Value);
 
         public override string ToString() => Value != null ? Value.ToString() : base.ToString();
         public override bool Equals(object obj)

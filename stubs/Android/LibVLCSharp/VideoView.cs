@@ -19,7 +19,6 @@ namespace LibVLCSharp.Platforms.Android
         int frames;
 
         public VideoView(Context context) : base(context) { displayCb = (opaque, picture) => Interlocked.Increment(ref frames); }
-        public VideoView(Context context, global::Android.Util.IAttributeSet attrs) : this(context) { }
 
         /// <summary>Frames the player has drawn into this view.</summary>
         public int Frames => Volatile.Read(ref frames);

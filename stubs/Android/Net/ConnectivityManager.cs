@@ -29,7 +29,6 @@ namespace Android.Net
     {
         public NetworkInfo(ConnectivityType type) { Type = type; }
         public ConnectivityType Type { get; }
-        public bool IsConnected => true;
     }
 }
 

@@ -9,7 +9,6 @@ namespace Android.OS
     {
         static readonly Looper main = new Looper();
         public static Looper MainLooper => main;
-        public static Looper MyLooper() => main;
 
         readonly object gate = new object();
         readonly List<(DateTime due, long seq, Action action)> queue = new List<(DateTime, long, Action)>();
@@ -62,11 +61,8 @@ namespace Android.OS
     public partial class Handler : Java.Lang.Object
     {
         readonly Looper looper;
-        public Handler() : this(Looper.MainLooper) { }
         public Handler(Looper looper) { this.looper = looper ?? Looper.MainLooper; }
-        public bool Post(Action action) { looper.Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { looper.Post(action, delayMillis); return true; }
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
     }
 
     /// <summary>The UI thread's SynchronizationContext: posts go to the main looper, async void handlers are counted.</summary>

@@ -12,9 +12,7 @@ namespace Android.Runtime
         [FieldOffset(0)] internal long j;
         [FieldOffset(0)] internal IntPtr l;
 
-        public JValue(bool value) { this = default; z = value; }
         public JValue(int value) { this = default; i = value; }
-        public JValue(long value) { this = default; j = value; }
         public JValue(IntPtr value) { this = default; l = value; }
     }
 }

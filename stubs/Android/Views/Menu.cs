@@ -9,23 +9,12 @@ namespace Android.Views
     public interface IMenuItem
     {
         int ItemId { get; }
-        string TitleFormatted { get; }
-        bool IsVisible { get; }
         IMenuItem SetVisible(bool visible);
         IMenuItem SetTitle(string title);
-        IMenuItem SetEnabled(bool enabled);
-        IMenuItem SetIcon(int resId);
-        IMenuItem SetChecked(bool isChecked);
     }
     public interface IMenu
     {
         IMenuItem FindItem(int id);
-        IMenuItem GetItem(int index);
-        int Size();
-        IMenuItem Add(string title);
-        IMenuItem Add(int groupId, int itemId, int order, string title);
-        void RemoveItem(int id);
-        void Clear();
     }
 
     public partial class MenuItem : Java.Lang.Object, IMenuItem
@@ -33,17 +22,11 @@ namespace Android.Views
         public MenuItem(int id, string title) { ItemId = id; Title = title; }
         public int ItemId { get; }
         public string Title { get; set; }
-        public string TitleFormatted => Title;
         public bool IsVisible { get; set; } = true;
-        public bool IsEnabled { get; set; } = true;
-        public bool IsChecked { get; set; }
         /// <summary>The item whose submenu holds this one: shown only while that item is.</summary>
         public MenuItem ParentItem { get; set; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public IMenuItem SetTitle(string title) { Title = title; return this; }
-        public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
-        public IMenuItem SetIcon(int resId) => this;
-        public IMenuItem SetChecked(bool isChecked) { IsChecked = isChecked; return this; }
         public override string ToString() => Title;
     }
 
@@ -52,11 +35,7 @@ namespace Android.Views
         public readonly List<MenuItem> Items = new List<MenuItem>();
         public IMenuItem FindItem(int id) => Items.FirstOrDefault(i => i.ItemId == id);
         public IMenuItem GetItem(int index) => Items[index];
-        public int Size() => Items.Count;
-        public IMenuItem Add(string title) => Add(0, 0, 0, title);
         public IMenuItem Add(int groupId, int itemId, int order, string title) { var m = new MenuItem(itemId, title); Items.Add(m); return m; }
-        public void RemoveItem(int id) => Items.RemoveAll(i => i.ItemId == id);
-        public void Clear() => Items.Clear();
         public IEnumerable<MenuItem> Visible => Items.Where(i => i.IsVisible && (i.ParentItem == null || i.ParentItem.IsVisible));
     }
 
@@ -73,7 +52,6 @@ namespace Android.Widget
     public partial class PopupMenu : Java.Lang.Object
     {
         public PopupMenu(Context context, Android.Views.View anchor) { Context = context; Anchor = anchor; }
-        public PopupMenu(Context context, Android.Views.View anchor, Android.Views.GravityFlags gravity) : this(context, anchor) { }
         public Context Context { get; }
         public Android.Views.View Anchor { get; }
         readonly Android.Views.Menu menu = new Android.Views.Menu();
@@ -81,7 +59,6 @@ namespace Android.Widget
         public Android.Views.MenuInflater MenuInflater => new Android.Views.MenuInflater(Context);
         public void Inflate(int menuRes) => Host.Inflater.InflateMenu(menuRes, menu);
         public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
-        public event EventHandler<DismissEventArgs> DismissEvent;
         public void SetOnMenuItemClickListener(IOnMenuItemClickListener l) => listener = l;
         IOnMenuItemClickListener listener;
         public void Show() => Host.Phone.Current?.ShowMenu(this);
@@ -92,10 +69,8 @@ namespace Android.Widget
             Dismiss();
             listener?.OnMenuItemClick(item);
             MenuItemClick?.Invoke(this, new MenuItemClickEventArgs(true, item));
-            DismissEvent?.Invoke(this, new DismissEventArgs());
         }
         public partial class MenuItemClickEventArgs : EventArgs { public MenuItemClickEventArgs(bool handled, Android.Views.IMenuItem item) { Handled = handled; Item = item; } public bool Handled { get; set; } public Android.Views.IMenuItem Item { get; } }
-        public partial class DismissEventArgs : EventArgs { }
         public interface IOnMenuItemClickListener { bool OnMenuItemClick(Android.Views.IMenuItem item); }
     }
 }
@@ -105,6 +80,5 @@ namespace AndroidX.AppCompat.Widget
     public partial class PopupMenu : Android.Widget.PopupMenu
     {
         public PopupMenu(Context context, Android.Views.View anchor) : base(context, anchor) { }
-        public PopupMenu(Context context, Android.Views.View anchor, Android.Views.GravityFlags gravity) : base(context, anchor) { }
     }
 }

@@ -7,7 +7,6 @@ namespace Android.Webkit
     public partial class WebView : Android.Views.View
     {
         public WebView(Context context) : base(context) { }
-        public WebView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public WebSettings Settings { get; } = new WebSettings();
         public string Url { get; private set; }
         public WebViewClient Client { get; private set; }

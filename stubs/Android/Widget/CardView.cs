@@ -6,6 +6,5 @@ namespace AndroidX.CardView.Widget
     public partial class CardView : Android.Widget.FrameLayout
     {
         public CardView(Context context) : base(context) { }
-        public CardView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
     }
 }

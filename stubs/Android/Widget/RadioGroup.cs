@@ -9,7 +9,6 @@ namespace Android.Widget
     public partial class RadioGroup
     {
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public int CheckedRadioButtonId => Children.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
 
         internal void OnChildChecked(RadioButton checkedButton)
         {

@@ -19,7 +19,6 @@ namespace Android.Widget
         }
 
         public TimePicker(Context context) : base(context) { }
-        public TimePicker(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
 
         int hour, minute;
         public int Hour

@@ -23,7 +23,6 @@ namespace PelteLin.SubActivity.Fragments
         private View mView;
 
         public string mGroupID = string.Empty;
-        private int mIndex = 0;
 
         private RecyclerView mRecyclerView;
         private RecyclerView mRecyclerViewCCTV;
@@ -41,7 +40,6 @@ namespace PelteLin.SubActivity.Fragments
         public ListMainGroup(string groupID, int index) : base()
         {
             mGroupID = groupID;
-            mIndex = index;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

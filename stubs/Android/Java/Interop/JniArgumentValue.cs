@@ -12,9 +12,7 @@ namespace Java.Interop
         [FieldOffset(0)] internal long j;
         [FieldOffset(0)] internal IntPtr l;
 
-        public JniArgumentValue(bool value) { this = default; z = value; }
         public JniArgumentValue(int value) { this = default; i = value; }
-        public JniArgumentValue(long value) { this = default; j = value; }
         public JniArgumentValue(IntPtr value) { this = default; l = value; }
     }
 }

@@ -7,6 +7,5 @@ namespace Java.Interop
     {
         public JniObjectReference(IntPtr handle) { Handle = handle; }
         public IntPtr Handle { get; }
-        public bool IsValid => Handle != IntPtr.Zero;
     }
 }
