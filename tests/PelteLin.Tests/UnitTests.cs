@@ -78,7 +78,7 @@ namespace PelteLin.Tests
         [Fact]
         public void SortByAddressNameAndRegistrationUpAndDown()
         {
-            Row("units", "unit_name", "보온등")["create_time"] = "20260301090000";
+            Row("units", "unit_name", "양액기 1번")["create_time"] = "20260301090000";
             OpenList();
             var rows = (Host.IRows)Phone.Find("mRecyclerView");
             var names = Enumerable.Range(0, rows.RowCount).Select(i => ((Android.Widget.TextView)Phone.Find("txtUnitName", rows.RowView(i))).Text).ToList();
@@ -102,7 +102,7 @@ namespace PelteLin.Tests
             Run("tap laySort");
             Run("menu 등록순 ↓");
             Assert.Equal("등록순 ↓", Text("btnSortMenu"));
-            Assert.Equal(0, RowOf("보온등"));
+            Assert.Equal(0, RowOf("양액기 1번"));
         }
 
         [Fact]
