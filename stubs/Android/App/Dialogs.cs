@@ -1,5 +1,5 @@
 // Stand-in for Android.App.Dialog/AlertDialog/ProgressDialog and AndroidX's AlertDialog: an open dialog
-// is shown on the console, which presses its buttons, picks its items and types into its fields.
+// is shown on the console, which presses its buttons, picks in its spinner and types into its fields.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -27,10 +27,6 @@ namespace Android.App
         public bool IsShowing { get; private set; }
         /// <summary>Buttons in the order the console numbers them: positive, negative, neutral.</summary>
         public readonly List<(string text, int which, Action<int> action)> Buttons = new List<(string, int, Action<int>)>();
-        public string[] Items;
-        public Action<int> ItemAction;
-        public bool[] CheckedItems;
-        public int ChoiceItem = -1;
 
         public virtual void SetMessage(string message) => MessageText = message;
         public void SetCancelable(bool flag) => Cancelable = flag;
@@ -44,14 +40,6 @@ namespace Android.App
             Dismiss();
             b.action?.Invoke(b.which);
         }
-        public void PickItem(int index)
-        {
-            if (CheckedItems != null) { CheckedItems[index] = !CheckedItems[index]; ItemAction?.Invoke(index); return; }
-            if (ChoiceItem >= 0 || Buttons.Count > 0 && ItemAction != null && Items != null && singleChoice) { ChoiceItem = index; ItemAction?.Invoke(index); return; }
-            Dismiss();
-            ItemAction?.Invoke(index);
-        }
-        internal bool singleChoice;
     }
 
     public partial class AlertDialog : Dialog
@@ -106,7 +94,7 @@ namespace AndroidX.AppCompat.App
             public new AlertDialog Show() { var d = Wrap(); d.Show(); return d; }
             AlertDialog Wrap()
             {
-                var d = new AlertDialog(dialog.Context) { TitleText = dialog.TitleText, MessageText = dialog.MessageText, View = dialog.View, Cancelable = dialog.Cancelable, Items = dialog.Items, ItemAction = dialog.ItemAction, CheckedItems = dialog.CheckedItems, ChoiceItem = dialog.ChoiceItem, singleChoice = dialog.singleChoice };
+                var d = new AlertDialog(dialog.Context) { TitleText = dialog.TitleText, MessageText = dialog.MessageText, View = dialog.View, Cancelable = dialog.Cancelable };
                 d.Buttons.AddRange(dialog.Buttons);
                 return d;
             }

@@ -64,9 +64,8 @@ namespace Host
                         Do(() =>
                         {
                             var d = TopDialog ?? throw new InvalidOperationException("no dialog is open");
-                            // a dialog without a list: its spinner
-                            var spinner = d.Items == null ? All(d.View).OfType<AbsSpinner>().FirstOrDefault() : null;
-                            if (spinner != null) spinner.Pick(int.Parse(parts[1])); else d.PickItem(int.Parse(parts[1]));
+                            var spinner = All(d.View).OfType<AbsSpinner>().FirstOrDefault() ?? throw new InvalidOperationException("the dialog has no list");
+                            spinner.Pick(int.Parse(parts[1]));
                         });
                         break;
                     case "dtype": Do(() => DialogType(parts, rest)); break;
@@ -212,9 +211,6 @@ namespace Host
                 sb.AppendLine("-- dialog" + (string.IsNullOrEmpty(d.TitleText) ? "" : ": " + d.TitleText) + " --");
                 if (!string.IsNullOrEmpty(d.MessageText)) sb.AppendLine("  " + d.MessageText.Replace("\n", "\n  "));
                 if (d.View != null) Print(sb, d.View, "  ");
-                if (d.Items != null)
-                    for (int i = 0; i < d.Items.Length; i++)
-                        sb.AppendLine("  item " + i + ": " + (d.CheckedItems != null ? (d.CheckedItems[i] ? "[x] " : "[ ] ") : d.singleChoiceMark(i)) + d.Items[i]);
                 if (d.Buttons.Count > 0) sb.AppendLine("  buttons: " + string.Join("  ", d.Buttons.Select((b, i) => "[" + i + "] " + b.text)));
             }
             foreach (var m in Menus)
@@ -240,13 +236,5 @@ namespace Host
             Print(sb, row, "");
             return string.Join(" | ", sb.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
         }
-    }
-}
-
-namespace Android.App
-{
-    public partial class Dialog
-    {
-        internal string singleChoiceMark(int i) => singleChoice ? (ChoiceItem == i ? "(o) " : "( ) ") : "";
     }
 }

@@ -122,8 +122,8 @@ namespace Host
 
         /// <summary>Parts that wait for the person (a scanner screen) say so here.</summary>
         public static readonly List<Func<bool>> AwaitingInput = new List<Func<bool>>();
-        bool Busy => Dialogs.Any(d => d.Buttons.Count == 0 && d.Items == null && d.View == null);
-        bool AwaitingPerson => Dialogs.Any(d => d.Buttons.Count > 0 || d.Items != null || d.View != null) || Menus.Count > 0 || AwaitingInput.Any(f => f());
+        bool Busy => Dialogs.Any(d => d.Buttons.Count == 0 && d.View == null);
+        bool AwaitingPerson => Dialogs.Any(d => d.Buttons.Count > 0 || d.View != null) || Menus.Count > 0 || AwaitingInput.Any(f => f());
 
         // ---- activities ----
         public Activity Start(Type type, Intent intent = null)
