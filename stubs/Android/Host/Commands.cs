@@ -72,14 +72,7 @@ namespace Host
                     case "back": Do(Back); break;
                     case "start": StartByName(parts); break;
                     case "set": Settings[parts[1]] = rest.Substring(parts[1].Length).Trim(); Log(parts[1] + " = " + Settings[parts[1]]); Do(() => { }); break;
-                    case "wait":
-                        {
-                            double secs = parts.Length > 1 ? double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1;
-                            var old = System.Threading.SynchronizationContext.Current;
-                            System.Threading.SynchronizationContext.SetSynchronizationContext(Android.OS.UiSynchronizationContext.Instance);
-                            try { RunUntilIdle(TimeSpan.FromSeconds(secs)); } finally { System.Threading.SynchronizationContext.SetSynchronizationContext(old); }
-                            break;
-                        }
+                    case "wait": Do(() => { }, TimeSpan.FromSeconds(parts.Length > 1 ? double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1)); break;
                     default:
                         if (ExtraCommands.TryGetValue(cmd, out var extra)) { Do(() => extra(this, parts, rest)); break; }
                         Log("알 수 없는 명령: " + cmd + "\n" + Help);

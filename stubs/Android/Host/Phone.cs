@@ -71,24 +71,25 @@ namespace Host
         public IEnumerable<Type> ActivityTypes => App.GetTypes().Where(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract);
         public Type Launcher => ActivityTypes.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 
-        /// <summary>Runs an action on the UI thread as the console's command, then the queue until idle.</summary>
-        public void Do(Action action)
+        /// <summary>Runs an action on the UI thread as the console's command, lets 'pass' go by, then runs the queue until idle.</summary>
+        public void Do(Action action, TimeSpan? pass = null)
         {
             var old = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(UiSynchronizationContext.Instance);
             try
             {
+                UiSynchronizationContext.Instance.BeginCommand();
                 try { action(); } catch (Exception ex) { Log("오류: " + ex.GetType().Name + ": " + ex.Message); }
-                RunUntilIdle();
+                RunUntilIdle(pass ?? TimeSpan.Zero);
             }
             finally { SynchronizationContext.SetSynchronizationContext(old); }
         }
 
-        public void RunUntilIdle(TimeSpan? extra = null)
+        void RunUntilIdle(TimeSpan pass)
         {
-            var started = DateTime.UtcNow;
+            var started = DateTime.UtcNow + pass;
             var skipped = TimeSpan.Zero;
-            var skipBound = extra ?? TimeSpan.FromSeconds(15);
+            var skipBound = TimeSpan.FromSeconds(15);
             int quiet = 0;
             while (true)
             {
@@ -99,6 +100,8 @@ namespace Host
                     try { a(); } catch (Exception ex) { Log("오류: " + ex.GetType().Name + ": " + ex.Message); }
                     continue;
                 }
+                // `wait N`: the time passes for real, so the app's own timers (Task.Delay) come due too.
+                if (DateTime.UtcNow < started) { Looper.MainLooper.WaitForPost(40); continue; }
                 if (DateTime.UtcNow - started > Bound) { Log("(시간 초과: 아직 진행 중인 작업이 있습니다)"); return; }
                 if (UiSynchronizationContext.Instance.Running > 0)
                 {

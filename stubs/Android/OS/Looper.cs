@@ -1,6 +1,7 @@
 // Stand-in for Android.OS.Looper/Handler: one UI thread, a queue of (due time, action) run by the host.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 namespace Android.OS
@@ -65,19 +66,44 @@ namespace Android.OS
         public bool PostDelayed(Action action, long delayMillis) { looper.Post(action, delayMillis); return true; }
     }
 
-    /// <summary>The UI thread's SynchronizationContext: posts go to the main looper, async void handlers are counted.</summary>
+    /// <summary>The UI thread's SynchronizationContext: posts go to the main looper, async void handlers are counted
+    /// by the console command that started them (the command flows with their awaits).</summary>
     public class UiSynchronizationContext : SynchronizationContext
     {
         public static readonly UiSynchronizationContext Instance = new UiSynchronizationContext();
-        int running;
-        public int Running => Volatile.Read(ref running);
+        static readonly AsyncLocal<object> command = new AsyncLocal<object>(Resumed);
+        readonly Dictionary<object, int> running = new Dictionary<object, int>();
+        readonly HashSet<object> resumed = new HashSet<object>();
+        object current;
+
+        /// <summary>The handlers still at work: those of this command, and older ones that went on in it. An older
+        /// handler that has not gone on since waits on a task only the person could finish (a dialog's), or on none.</summary>
+        public int Running { get { lock (running) return running.Where(r => r.Key == current || resumed.Contains(r.Key)).Sum(r => r.Value); } }
+
+        /// <summary>A console command begins: the handlers it starts are its own.</summary>
+        public void BeginCommand()
+        {
+            lock (running) { current = new object(); resumed.Clear(); }
+            command.Value = current;
+        }
+
+        /// <summary>An await of an older command's handler went on on the UI thread.</summary>
+        static void Resumed(AsyncLocalValueChangedArgs<object> e)
+        {
+            if (e.ThreadContextChanged && e.CurrentValue != null && Current == Instance) lock (Instance.running) Instance.resumed.Add(e.CurrentValue);
+        }
+
         public override void Post(SendOrPostCallback d, object state) => Looper.MainLooper.Post(() => d(state));
         public override void Send(SendOrPostCallback d, object state) => d(state);
-        public override void OperationStarted() => Interlocked.Increment(ref running);
-        public override void OperationCompleted() { Interlocked.Decrement(ref running); Looper.MainLooper.Post(() => { }); }
+        public override void OperationStarted() { lock (running) { var c = command.Value ?? current; running[c] = running.GetValueOrDefault(c) + 1; } }
+        public override void OperationCompleted()
+        {
+            lock (running) { var c = command.Value ?? current; if (running.ContainsKey(c) && --running[c] == 0) running.Remove(c); }
+            Looper.MainLooper.Post(() => { });
+        }
         public override SynchronizationContext CreateCopy() => this;
         /// <summary>A new phone is a new process: no handler of the last one is running.</summary>
-        internal void Reset() => Volatile.Write(ref running, 0);
+        internal void Reset() { lock (running) { running.Clear(); resumed.Clear(); } }
     }
 
     public static partial class Process
