@@ -1494,6 +1494,7 @@ namespace PelteLin
                             case Const.eUnitType.RS_CO2_N01_2:
                             case Const.eUnitType.SM7870B:
                             case Const.eUnitType.ZTS_300AL_RA_N01:
+                            case Const.eUnitType.XKC_Y25_RS485:
                                 intent = new Intent(this, typeof(PelteLin.SubActivity.Unit485.SettingAddress));
                                 break;
                             case Const.eUnitType.FND_4DIGIT:
@@ -1664,7 +1665,7 @@ namespace PelteLin
                 }
 
 
-                if (BeanFactory.Current.listGroup != null && BeanFactory.Current.nodeGroup != null)
+                if (BeanFactory.Current.listGroup != null && BeanFactory.Current.listGroup.Count > 0 && BeanFactory.Current.nodeGroup != null)
                 {
                     FuncControl.Spinner<NodeGroup>.ListValue(BeanFactory.Current.listGroup, ref mCboGroup, this);
 
@@ -1746,6 +1747,7 @@ namespace PelteLin
 
                     mMainPagerAdapter.AddFragment(new PelteLin.SubActivity.Fragments.ListMainGroup("", 0), "");
                     mViewPager = FindViewById<ViewPager2>(Resource.Id.pagerMain);
+                    mViewPager.Adapter = mMainPagerAdapter;
 
                     mGetGroupList = false;
 
@@ -1833,7 +1835,7 @@ namespace PelteLin
                     progressBar.Visibility = ViewStates.Visible;
                     
                     // The saved layout is the adapter's current list, in the order left by
-                    // dragging. The result is not checked before leaving edit mode.
+                    // dragging. A failed save keeps edit mode, so the user can retry.
                     Task<bool> task = Task.Run(() =>
                     {
                         bool pRtnValue = DMLGroup.SetGroupUnitList(BeanFactory.Current.listMainGroup.mListGroupUnitAdapter.mListGroupUnit);
@@ -1841,6 +1843,13 @@ namespace PelteLin
                     });
 
                     bool result = await task;
+
+                    if (result == false)
+                    {
+                        PelteLin.Common.FuncLog.Alert(this, $"UNIT 정보를 저장하는데 실패하였습니다.");
+                        progressBar.Visibility = ViewStates.Gone;
+                        return;
+                    }
 
                     await ActionMode();
 

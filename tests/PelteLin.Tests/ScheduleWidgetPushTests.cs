@@ -144,6 +144,19 @@ namespace PelteLin.Tests
             Assert.Single(Data.Requests, r => r.Path == "Schedule/Unit485UpdateFlagListAsync");
             Assert.Contains("저녁 양액 공급", Rows("recyclerview")[0]);
         }
+
+        [Fact]
+        public void ReturningAfterAFailedReorderSaveKeepsTheScreen()
+        {
+            OpenSchedule();
+            Run("drag recyclerview 0 1");
+            Server.Stop();
+            Assert.Contains("485기기 스케줄 설정을 등록하는데 실패하였습니다.", Run("tap menuRight"));
+            Run("press 확인");
+            string shown = Run("back");
+            Assert.DoesNotContain("오류", shown);
+            Assert.IsType<Schedule>(Phone.Top);
+        }
         #endregion
 
         #region Widget
@@ -202,6 +215,13 @@ namespace PelteLin.Tests
             Assert.Contains("위젯 설정 결과: Ok (appWidgetId=7)", shown);
             Assert.IsNotType<ActionConfigure2>(Phone.Top);
             Assert.Equal(("RELAY", "1", "AA:BB:CC:00:00:04", UserID), (Pref("widget_unit_type_7"), Pref("widget_key_7"), Pref("widget_mac_address_7"), Pref("widget_configure_user_id")));
+        }
+
+        [Fact]
+        public void LongPressAsksTheAppsProviderToRedrawTheWidget()
+        {
+            Configure();
+            Assert.Contains("위젯 갱신: 7", Run("hold recyclerView 0"));
         }
 
         [Fact]

@@ -463,10 +463,12 @@ namespace PelteLin.Widget
                 var updateIntent = new Intent(AppWidgetManager.ActionAppwidgetUpdate);
                 var ids = AppWidgetManager.GetInstance(this).GetAppWidgetIds(new ComponentName(this, this.Class.Name));
                 updateIntent.SetAction(AppWidgetManager.ActionAppwidgetUpdate);
+                updateIntent.SetPackage(this.PackageName);
                 updateIntent.PutExtra(AppWidgetManager.ExtraAppwidgetId, mAppWidgetId);
-                // The update broadcast carries only this widget's id so its provider can redraw it
-                // using the preferences saved above. It is sent before the result is set and the
-                // screen closes.
+                updateIntent.PutExtra(AppWidgetManager.ExtraAppwidgetIds, new int[] { mAppWidgetId });
+                // The update broadcast goes to this app's provider and carries only this widget's
+                // id so the provider can redraw it using the preferences saved above. It is sent
+                // before the result is set and the screen closes.
                 this.SendBroadcast(updateIntent);
                 // Result.Ok is set only after every preference is written. If any write throws,
                 // the catch block logs it and the earlier Canceled result remains.

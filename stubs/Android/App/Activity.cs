@@ -25,7 +25,7 @@ namespace Android.Content
 
         public virtual Java.Lang.Object GetSystemService(string name) => Host.Phone.Current?.SystemService(name);
         public virtual void StartActivity(Intent intent) => Host.Phone.Current.StartActivity(this, intent, -1);
-        public virtual void SendBroadcast(Intent intent) { }
+        public virtual void SendBroadcast(Intent intent) { foreach (var h in Host.Phone.Broadcasting) h(intent); }
         public virtual string GetString(int resId) => Host.Phone.Current.ResourceString(resId);
     }
 
@@ -92,7 +92,7 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
-        protected virtual void OnResume() { }
+        protected virtual void OnResume() { calledResume = true; }
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnRestart() { }
@@ -105,7 +105,14 @@ namespace Android.App
         // The host calls the lifecycle through these.
         internal void DoCreate(Bundle b) => OnCreate(b);
         internal void DoStart() => OnStart();
-        internal void DoResume() => OnResume();
+        // As Android's performResume: an OnResume that has not called base.OnResume when it returns fails.
+        bool calledResume;
+        internal void DoResume()
+        {
+            calledResume = false;
+            OnResume();
+            if (!calledResume) throw new Android.Util.SuperNotCalledException("Activity " + GetType().Name + " did not call through to super.onResume()");
+        }
         internal void DoPause() => OnPause();
         internal void DoStop() => OnStop();
         internal void DoRestart() => OnRestart();
@@ -164,6 +171,14 @@ namespace Android.Util
     {
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 2280;
+    }
+}
+
+namespace Android.Util
+{
+    public partial class SuperNotCalledException : System.Exception
+    {
+        public SuperNotCalledException(string message) : base(message) { }
     }
 }
 

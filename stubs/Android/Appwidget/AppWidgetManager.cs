@@ -1,7 +1,8 @@
 // Stand-in for Android.Appwidget.AppWidgetManager, RemoteViews and the launcher's widget host. The console
 // plays the launcher: `start NAME appWidgetId=N` starts a widget's configure activity as a launcher does
 // when the widget is placed (the id as an int extra), and when that activity closes its result and the
-// preferences saved for the widget are shown; an Ok result places the widget.
+// preferences saved for the widget are shown; an Ok result places the widget. An update broadcast to the
+// app's provider is shown with the ids it redraws.
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
@@ -12,6 +13,7 @@ namespace Android.Appwidget
     public partial class AppWidgetManager : Java.Lang.Object
     {
         public const string ExtraAppwidgetId = "appWidgetId";
+        public const string ExtraAppwidgetIds = "appWidgetIds";
         public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
 
         static readonly AppWidgetManager instance = new AppWidgetManager();
@@ -43,6 +45,21 @@ namespace Android.Appwidget
                     log.Log("  " + kv.Key + " = " + kv.Value);
                 if (ok && !Placed.Contains(id)) { Placed.Add(id); log.Log("위젯 " + id + " 배치됨"); }
                 else if (!ok) log.Log("위젯 " + id + " 배치 취소");
+            });
+        }
+        /// <summary>
+        /// An update broadcast reaches the app's widget provider only when it names the app (Android 8+ keeps
+        /// implicit broadcasts from manifest receivers); AppWidgetProvider redraws the ids in EXTRA_APPWIDGET_IDS.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void RegisterUpdate()
+        {
+            Host.Phone.Broadcasting.Add(i =>
+            {
+                if (i.Action != ActionAppwidgetUpdate) return;
+                int[] ids = i.Extras?.GetIntArray(ExtraAppwidgetIds);
+                bool toApp = i.Component != null || i.Package == Host.Phone.PackageName;
+                Host.Phone.Current.Log(toApp && ids != null ? "위젯 갱신: " + string.Join(", ", ids) : "위젯 갱신 방송: 위젯 제공자에 전달되지 않음");
             });
         }
         static readonly Dictionary<Activity, int> configuring = new Dictionary<Activity, int>();

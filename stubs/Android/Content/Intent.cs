@@ -15,6 +15,8 @@ namespace Android.OS
         public void PutInt(string key, int value) => map[key] = value;
         public string GetString(string key) => map.TryGetValue(key, out var v) ? v?.ToString() : null;
         public int GetInt(string key, int defaultValue = 0) => map.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+        public void PutIntArray(string key, int[] value) => map[key] = value;
+        public int[] GetIntArray(string key) => map.TryGetValue(key, out var v) ? v as int[] : null;
         public bool IsEmpty => map.Count == 0;
     }
 }
@@ -34,7 +36,7 @@ namespace Android.Content
         public Intent(Intent other)
         {
             if (other == null) return;
-            Action = other.Action; Component = other.Component; Data = other.Data; Flags = other.Flags;
+            Action = other.Action; Component = other.Component; Data = other.Data; Flags = other.Flags; Package = other.Package;
             if (other.Extras != null) extras = new Android.OS.Bundle(other.Extras);
         }
 
@@ -42,17 +44,20 @@ namespace Android.Content
         public Type Component { get; set; }
         public Android.Net.Uri Data { get; set; }
         public ActivityFlags Flags { get; set; }
+        public string Package { get; set; }
         Android.OS.Bundle extras;
         public Android.OS.Bundle Extras => extras;
 
         Android.OS.Bundle E => extras ??= new Android.OS.Bundle();
         public Intent PutExtra(string key, string value) { E.PutString(key, value); return this; }
         public Intent PutExtra(string key, int value) { E.PutInt(key, value); return this; }
+        public Intent PutExtra(string key, int[] value) { E.PutIntArray(key, value); return this; }
         public int GetIntExtra(string key, int defaultValue) => extras == null ? defaultValue : extras.GetInt(key, defaultValue);
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent SetData(Android.Net.Uri uri) { Data = uri; return this; }
         public Intent SetAction(string action) { Action = action; return this; }
+        public Intent SetPackage(string packageName) { Package = packageName; return this; }
         public override string ToString() => Component != null ? Component.Name : (Action + (Data != null ? " " + Data : ""));
     }
 }

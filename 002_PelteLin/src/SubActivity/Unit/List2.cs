@@ -548,10 +548,9 @@ namespace PelteLin.SubActivity.Unit
             {
                 FuncSystem.Vibrator(this);
 
-                // SetResult comes after Finish and still takes effect, because the result is
-                // delivered when the activity actually finishes, not at the Finish call.
-                Finish();
+                // SetResult comes before Finish, which hands the result to the caller.
                 SetResult(Result.Ok);
+                Finish();
             }
             catch (Exception ex)
             {
@@ -842,6 +841,7 @@ namespace PelteLin.SubActivity.Unit
                                 case Const.eUnitType.RS_CO2_N01_2:
                                 case Const.eUnitType.SM7870B:
                                 case Const.eUnitType.ZTS_300AL_RA_N01:
+                                case Const.eUnitType.XKC_Y25_RS485:
                                     myIntent = new Intent(myList, typeof(SettingAddress));
                                     break;
                                 case Const.eUnitType.FND_4DIGIT:

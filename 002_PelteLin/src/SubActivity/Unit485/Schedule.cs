@@ -219,10 +219,12 @@ namespace PelteLin.SubActivity.Unit485
         }
 
         /// <summary>
-        /// base.OnResume runs after the awaited refresh. The catch covers only the refresh.
+        /// base.OnResume runs first, before the refresh is awaited. The catch covers only the refresh.
         /// </summary>
         protected override async void OnResume()
         {
+            base.OnResume();
+
             try
             {
 
@@ -239,8 +241,6 @@ namespace PelteLin.SubActivity.Unit485
             {
                 FuncLog.LogWrite(e);
             }
-
-            base.OnResume();
         }
 
 
@@ -261,13 +261,11 @@ namespace PelteLin.SubActivity.Unit485
 
 
         /// <summary>
-        /// SetResult is called after Finish. The result is still delivered because the activity
-        /// finishes only after this handler returns.
+        /// SetResult is called before Finish, which hands the result to the caller.
         /// </summary>
         private void BtnMenuLeft_Click(object sender, EventArgs e)
         {
             FuncSystem.Vibrator(this, 30);
-            this.Finish();
 
             try
             {
@@ -277,6 +275,8 @@ namespace PelteLin.SubActivity.Unit485
             {
                 FuncLog.LogWrite(ex);
             }
+
+            this.Finish();
         }
 
         #region PopupMenu
