@@ -353,6 +353,38 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void Sm420RequestActionShowsOnlyItsOwnRows()
+        {
+            OpenList();
+            Run("tap menuRight");
+            Run("pick cboUnitLocation 1");
+            var screen = Run("pick cboUnitType 6");
+            Assert.Contains("cboRequestAction [Spinner] \"4-20mA\"", screen);
+            Assert.Contains("cboDecimalPoint [Spinner]", screen);
+            Assert.Contains("cboUnitStateDesc [Spinner]", screen);
+
+            screen = Run("pick cboRequestAction 1");
+            Assert.DoesNotContain("cboDecimalPoint [Spinner]", screen);
+            Assert.DoesNotContain("cboUnitStateDesc [Spinner]", screen);
+
+            Assert.Contains("cboDecimalPoint [Spinner]", Run("pick cboRequestAction 0"));
+        }
+
+        [Fact]
+        public void AddWithoutInternetClosesWithoutSaving()
+        {
+            OpenList();
+            Run("pick cboGateway 1");
+            Run("tap menuRight");
+            Run("type edtUnitName 오프라인 릴레이");
+            Run("set network off");
+            var screen = Run("tap BtnApply");
+            Assert.Contains("화면 닫힘: Add", screen);
+            Assert.DoesNotContain("\"오프라인 릴레이\"", screen);
+            Assert.Null(Row("units", "unit_name", "오프라인 릴레이"));
+        }
+
+        [Fact]
         public void AddRefusesWhileTheServerCanNotBeReached()
         {
             OpenList();

@@ -349,15 +349,19 @@ namespace PelteLin.SubActivity.Unit
                                 case Const.eSubKeyActionSM_420.DCA:
                                     {
                                         // For plain current and voltage inputs, the min and max
-                                        // rows are hidden.
+                                        // rows are hidden, and so are the 4-20mA rows.
                                         layDataMin.Visibility = Android.Views.ViewStates.Gone;
                                         layDataMax.Visibility = Android.Views.ViewStates.Gone;
+                                        layUnitStateDesc.Visibility = Android.Views.ViewStates.Gone;
+                                        layDecimalPoint.Visibility = Android.Views.ViewStates.Gone;
                                     }
                                     break;
                                 case Const.eSubKeyActionSM_420.DCV:
                                     {
                                         layDataMin.Visibility = Android.Views.ViewStates.Gone;
                                         layDataMax.Visibility = Android.Views.ViewStates.Gone;
+                                        layUnitStateDesc.Visibility = Android.Views.ViewStates.Gone;
+                                        layDecimalPoint.Visibility = Android.Views.ViewStates.Gone;
                                     }
                                     break;
                             }

@@ -388,12 +388,11 @@ namespace PelteLin.SubActivity.Unit
                 if (mNodeUnit != null)
                 {
                     // This looks up the stored ir_num among the channels filtered above. If there
-                    // is no match, irTest is null, and the exception is caught and logged, so the
-                    // rest of the edit setup is skipped.
+                    // is no match, irTest is null and the first channel is selected.
                     Models.NodeCode irTest = mListOpc.Find(n => n.codeValue == mNodeUnit.ir_num.ToString());
                     // This refills cboUnitSeq from the full IR_LIST dictionary and replaces the
                     // filtered list set just above.
-                    FuncControl.SpinnerCode(Const.eCodeType.IR_LIST, ref cboUnitSeq, this, irTest.Key, false, Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(Const.eCodeType.IR_LIST, ref cboUnitSeq, this, irTest?.Key, false, Const.eAlignH.Left);
 
                     // The product spinner is preselected from the IR record fetched for this
                     // unit's MAC address and unit_id. The result is stored in mNodeIR for later

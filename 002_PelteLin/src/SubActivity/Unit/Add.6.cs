@@ -105,11 +105,12 @@ namespace PelteLin.SubActivity.Unit
                         int nNext = nodeRelay.relaySeq - 90;
                         string strFront = mNodeGateway.tempHumiType.Substring(0, nNext);
                         string strNext = mNodeGateway.tempHumiType.Substring(nNext + 1);
-                        // tempHumiType on mNodeGateway changes in memory before the server call,
-                        // so it stays changed even when that call returns false.
-                        mNodeGateway.tempHumiType = strFront + unitStateCode.codeValue2 + strNext;
-
-                        return DMLGateway.UpdateContollerTempHumiType(mNodeGateway.mac_address, mNodeGateway.tempHumiType);
+                        // tempHumiType on mNodeGateway changes in memory only once the server
+                        // has taken it.
+                        string strTempHumiType = strFront + unitStateCode.codeValue2 + strNext;
+                        bool bTempHumi = DMLGateway.UpdateContollerTempHumiType(mNodeGateway.mac_address, strTempHumiType);
+                        if (bTempHumi) mNodeGateway.tempHumiType = strTempHumiType;
+                        return bTempHumi;
                     }
 
                     return true;

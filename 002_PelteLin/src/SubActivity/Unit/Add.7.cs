@@ -349,9 +349,9 @@ namespace PelteLin.SubActivity.Unit
                 // Back closes this screen and reports Result.Ok.
                 FuncSystem.Vibrator(this, 30);
 
-                Finish();
-
                 SetResult(Result.Ok);
+
+                Finish();
 
             }
             catch (Exception ex) 

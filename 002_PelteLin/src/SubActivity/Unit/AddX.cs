@@ -361,7 +361,7 @@ namespace PelteLin.SubActivity.Unit
 					NodeCode node = (NodeCode)cboMotorDirection.Adapter.GetItem(i);
 					// The motor direction is stored in unit_correction_value and matched by its
 					// string form against codeValue.
-					if (node.codeValue == mNodeUnit.unit_correction_value.ToString())
+					if (mNodeUnit != null && node.codeValue == mNodeUnit.unit_correction_value.ToString())
 					{
 						cboMotorDirection.SetSelection(i);
 						break;
@@ -409,9 +409,12 @@ namespace PelteLin.SubActivity.Unit
 				NodeUnit485 nodeUnit485 = DMLUnit485.GetInformationUnitID(mMacAddress, mUnitID);
 
 				//북향설정 값 세팅
-				BtnSettingNorth.Tag = mNodeUnit.unit_correction_value;
-				BtnSettingNorth.Text = "북향설정 - " + FuncStateString.UnitWindDirection(
-					nodeUnit485.unitTypeKey, nodeUnit485.unitValue, mNodeUnit.unit_correction_value);
+				if (mNodeUnit != null)
+				{
+					BtnSettingNorth.Tag = mNodeUnit.unit_correction_value;
+					BtnSettingNorth.Text = "북향설정 - " + FuncStateString.UnitWindDirection(
+						nodeUnit485.unitTypeKey, nodeUnit485.unitValue, mNodeUnit.unit_correction_value);
+				}
 
 
 			}
@@ -588,6 +591,7 @@ namespace PelteLin.SubActivity.Unit
 				if (networkAccess != NetworkAccess.Internet)
 				{
 					Finish();
+					return;
 				}
 
 				FuncLog.AlertProgress(this, string.Format("설정을 등록 중입니다."));
