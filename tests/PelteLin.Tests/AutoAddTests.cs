@@ -117,6 +117,8 @@ namespace PelteLin.Tests
             Assert.Equal("초", Text("txt_unit_action_how"));
             Assert.Contains("토스트: 1 - 250 사이의 값만 입력 가능합니다.", Run("type edt_unit_action_how_keep 300"));
             Assert.Equal("", Text("edt_unit_action_how_keep"));
+            Assert.Contains("토스트: 1 - 250 사이의 값만 입력 가능합니다.", Run("type edt_unit_action_how_keep 0"));
+            Assert.Equal("", Text("edt_unit_action_how_keep"));
         }
 
         [Fact]
@@ -145,11 +147,26 @@ namespace PelteLin.Tests
             Assert.Equal("30", Text("edt_cycle_minute"));
             Assert.Contains("토스트: 0 - 360 사이의 값만 입력 가능합니다.", Run("type edt_cycle_minute 400"));
             Assert.Equal("", Text("edt_cycle_minute"));
+            Assert.Equal("최초 조건 충족 시간 부터 30분 마다 비교합니다.", Text("txt_cycle_comment"));
 
             // This board's firmware (LORA_GW 8.75) holds up to 32400 seconds.
             Assert.Contains("토스트: 0 - 32400 사이의 값만 입력 가능합니다.", Run("type edt_keep_second 40000"));
             Run("type edt_keep_second 120");
             Assert.Equal("120", Text("edt_keep_second"));
+        }
+
+        [Fact]
+        public void WithoutAnEligibleBoardTheHoldSecondsStillHaveTheirLimit()
+        {
+            foreach (var gateway in Data.Table("gateways"))
+            {
+                gateway["firm_ver_type"] = "MB_10A";
+                gateway["eFirmwareVersionType"] = "MB_10A";
+            }
+            Assert.Contains("등록 할 수 있는 보드가 존재하지 않습니다.", Open("mode=ADD"));
+            Run("back");
+            Assert.Contains("토스트: 0 - 32400 사이의 값만 입력 가능합니다.", Run("type edt_keep_second 40000"));
+            Assert.Equal("", Text("edt_keep_second"));
         }
 
         [Fact]
@@ -335,6 +352,42 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void ARuleWhoseDaysLostTheLeadingZeroReopensWithItsDays()
+        {
+            // Sunday off: "0111110" read back as a number.
+            Rule("1001")["dayOfWeekBin"] = "111110";
+            Open("mode=UPDATE mac_address=" + RuleMac + " schedule_key=1001", manager: true);
+            Assert.True(Checked("toggleDayOfWeek"));
+            Assert.False(Checked("toggleWeek_0"));
+            Assert.True(Checked("toggleWeek_1"));
+            Assert.False(Checked("toggleWeek_6"));
+            Assert.True(Checked("sw_manager"));
+        }
+
+        [Fact]
+        public void AnIrRuleReopensOnItsOwnRemoteKey()
+        {
+            // A second IR key whose unit number is the first key's IR code, listed before it.
+            var key = (JObject)Row("units", "unit_id", "12").DeepClone();
+            key["unit_id"] = "1002"; key["iUnit_id"] = 1002; key["ir_code"] = 1001;
+            key["unit_name"] = "TV 채널"; key["ir_action_name"] = "채널";
+            Data.Table("units").Add(key);
+
+            Open("mode=ADD");
+            Pick("cbo_unit_condition", "CO2 센서(CO2)");
+            Run("type edt_unit_condition_how 1500");
+            Pick("cbo_unit_action", "TV 전원 - 전원(IR)");
+            Run("type edt_action_name TV 끄기");
+            Run("tap menu_right");
+            Run("press 확인");
+            var rule = Data.Table("rules").Last();
+            Assert.Equal(1002, (int)rule["actionNum"]);
+
+            Open("mode=UPDATE mac_address=" + Mac + " schedule_key=" + (string)rule["eventKey"]);
+            Assert.Equal("TV 전원 - 전원(IR)", Picked("cbo_unit_action"));
+        }
+
+        [Fact]
         public void ASpecificTimeRuleSwitchedToAlwaysIsSavedAsAlways()
         {
             Open("mode=UPDATE mac_address=" + Mac + " schedule_key=1003", manager: true);
@@ -356,6 +409,18 @@ namespace PelteLin.Tests
             var screen = Run("start AutoAdd2 mode=UPDATE mac_address=" + RuleMac + " schedule_key=1004");
             Assert.Contains("환풍기\" | cbo_unit_state [Spinner] \"켜짐\" (3/3)", screen);
             Assert.Contains("보온등\" | cbo_unit_state [Spinner] \"\" (1/3)", screen);
+        }
+
+        [Fact]
+        public void AutoAdd2PreselectsASingleSavedIrAction()
+        {
+            SignIn();
+            BeanFactory.Info.listCode = DMLInfo.CodeDictionary("", false);
+            Data.Table("rules").Add(JObject.Parse("{\"macAddress\": \"AA:BB:CC:00:00:03\", \"eventKey\": \"1005\", \"actionName\": \"에어컨 켜기\", " +
+                "\"startTime\": \"0\", \"endTime\": \"0\", \"dayOfWeekBin\": \"1111111\", \"eConditionType\": \"None\", \"eActionType\": \"IR\", " +
+                "\"actionNum\": 1001, \"actionValue\": 1001, \"actionKey\": \"1001\", \"alarmTarget\": \"\", \"groupID\": \"G0001\"}"));
+            var screen = Run("start AutoAdd2 mode=UPDATE mac_address=AA:BB:CC:00:00:03 schedule_key=1005");
+            Assert.Contains("에어컨 켜기 - 전원(IR)\" | cbo_unit_state [Spinner] \"동작\" (4/4)", screen);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace PelteLin.SubActivity.Mode
                     edtActionName.Text = mNodeAutoModeUnit.actionName;
                     swAlarmUse.Checked = mNodeAutoModeUnit.isAlarm;
 
-                    string DayOfWeek = mNodeAutoModeUnit.dayOfWeekBin.ToString();
+                    string DayOfWeek = mNodeAutoModeUnit.dayOfWeekBin.ToString().PadLeft(7, '0');
                     string StartTime = mNodeAutoModeUnit.startTime.ToString().PadLeft(4, '0');
                     string EndTime = mNodeAutoModeUnit.endTime.ToString().PadLeft(4, '0');
 
@@ -183,8 +183,8 @@ namespace PelteLin.SubActivity.Mode
             try
             {
                 FuncSystem.Vibrator(this, 30);
-                Finish();
                 SetResult(Result.Ok);
+                Finish();
             }
             catch (Exception ex)
             {

@@ -26,13 +26,13 @@ namespace PelteLin.SubActivity.Mode
                     {
                         mNodeUnitAction.io_toggle_time = 0;
                     }
-                    else if (edtUnitActionHowKeep.Text.ToInt() < 0 || edtUnitActionHowKeep.Text.ToInt() > 250)
+                    else if (edtUnitActionHowKeep.Text.ToInt() < 1 || edtUnitActionHowKeep.Text.ToInt() > 250)
                     {
                         PelteLin.Common.FuncLog.ToastShort(this, "1 - 250 사이의 값만 입력 가능합니다.");
                         edtUnitActionHowKeep.Text = "";
                         // Clearing the text raises this handler again before this line runs, and
                         // that nested call stores 0. The 1 assigned here is the value that
-                        // remains. The toast says 1 - 250, but the check accepts 0.
+                        // remains.
                         mNodeUnitAction.io_toggle_time = 1;
                     }
                     else
@@ -62,7 +62,7 @@ namespace PelteLin.SubActivity.Mode
                     {
                         mNodeUnitAction.unit_collection_value = 0;
                     }
-                    else if (edtUnitActionHowKeep2.Text.ToInt() < 0 || edtUnitActionHowKeep2.Text.ToInt() > 250)
+                    else if (edtUnitActionHowKeep2.Text.ToInt() < 1 || edtUnitActionHowKeep2.Text.ToInt() > 250)
                     {
                         PelteLin.Common.FuncLog.ToastShort(this, "1 - 250 사이의 값만 입력 가능합니다.");
                         edtUnitActionHowKeep2.Text = "";
@@ -191,10 +191,11 @@ namespace PelteLin.SubActivity.Mode
                 //      - 적용대상, ENV/USN/CNT,
                 //      - 59초 Available.
 
-                if (mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.LORA_GW && mNodeGateway.firm_verF >= 8.3 ||
+                if (mNodeGateway != null &&
+                (mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.LORA_GW && mNodeGateway.firm_verF >= 8.3 ||
                 mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.GW_485_AI && mNodeGateway.firm_verF >= 7.49 ||
                 mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.GW_PC ||
-                mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.NONE)
+                mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.NONE))
                 {
                     // The && clauses bind tighter than ||, so 8.3 applies only to LORA_GW and 7.49
                     // only to GW_485_AI. GW_PC and NONE take the wide limit at any version. The
@@ -207,8 +208,8 @@ namespace PelteLin.SubActivity.Mode
                 }
                 else
                 {
-                    // On other firmware the ceiling depends on the comparison cycle: 59 seconds
-                    // when the cycle is above 0, 32400 when it is 0.
+                    // On other firmware, or with no board, the ceiling depends on the comparison
+                    // cycle: 59 seconds when the cycle is above 0, 32400 when it is 0.
                     if(edtCycleMinute.Text.ToInt() > 0)
                     {
                         if (edtKeepSecond.Text.ToInt() > 59)
@@ -273,7 +274,7 @@ namespace PelteLin.SubActivity.Mode
         {
             try
             {
-                if (e.ToString() == "")
+                if (e.Text.ToString() == "")
                 {
                     return;
                 }

@@ -203,10 +203,11 @@ namespace PelteLin.SubActivity.Mode
                 else if (radTimeInterval.Checked == true)
                 {
                     // Only the hours are compared. For example, 08:10 start and 08:50 end becomes
-                    // 08:10 to 09:50, while 08:00 to 09:00 is left alone.
+                    // 08:10 to 09:50, while 08:00 to 09:00 is left alone. A 23 o'clock start ends
+                    // at 00.
                     if (tpStartTime.Hour == tpEndTime.Hour)
                     {
-                        tpEndTime.Hour = tpStartTime.Hour + 1;
+                        tpEndTime.Hour = (tpStartTime.Hour + 1) % 24;
                     }
                     tpEndTime.Visibility = ViewStates.Visible;
                     txtFromTo.Visibility = ViewStates.Visible;

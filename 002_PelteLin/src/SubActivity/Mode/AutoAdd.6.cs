@@ -196,7 +196,7 @@ namespace PelteLin.SubActivity.Mode
                                     switch (mNodeUnitCondition.actionValue)
                                     {
                                         case 1: edtUnitConditionHow.Hint = "0~100"; edtUnitConditionHow.Tag = "0,100"; break;
-                                        case 2: edtUnitConditionHow.Hint = "0~10,000"; edtUnitConditionHow.Tag = "0,100000"; break; 
+                                        case 2: edtUnitConditionHow.Hint = "0~10,000"; edtUnitConditionHow.Tag = "0,10000"; break; 
                                     }
                                     txtUnitConditionHowUnit.Text = tx_supply;
                                     break;

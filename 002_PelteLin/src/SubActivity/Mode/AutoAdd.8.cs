@@ -115,13 +115,16 @@ namespace PelteLin.SubActivity.Mode
                                 break;
                             }
                         }
-                        else if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.IR_485 &&
-                                 tmpNodeAutoModeUnit.unitNum == mNodeAutoModeUnit.actionValue &&
-                                 tmpNodeAutoModeUnit.actionNum == mNodeAutoModeUnit.actionNum)
+                        else if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.IR_485)
                         {
-                            // No break here, so when several entries match, the last one stays
-                            // selected.
-                            cboUnitAction.SetSelection(n);
+                            // An IR action matches only by its unit (actionValue) and IR code
+                            // (actionNum). No break here, so when several entries match, the last
+                            // one stays selected.
+                            if (tmpNodeAutoModeUnit.unitNum == mNodeAutoModeUnit.actionValue &&
+                                tmpNodeAutoModeUnit.actionNum == mNodeAutoModeUnit.actionNum)
+                            {
+                                cboUnitAction.SetSelection(n);
+                            }
                         }
                         else
                         {

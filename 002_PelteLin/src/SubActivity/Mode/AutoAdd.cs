@@ -576,15 +576,16 @@ namespace PelteLin.SubActivity.Mode
         //---------------------------------------------------------------------------------------
         private void TpStartTime_TimeChanged(object sender, TimePicker.TimeChangedEventArgs e)
         {
-            // The comment is refreshed only while "minutes" (key "1") is selected. In the always
-            // mode the start time plays no part in the comparison.
+            // The comment is refreshed only while "minutes" (key "1") is selected and the division
+            // is Always. In the always mode, or from the first match, the start time plays no part
+            // in the comparison.
             try
             {
                 // SelectedItem is null before the spinner has an adapter, for example during Init.
                 // The cast still succeeds, and the Key access then throws. The exception is logged
                 // and ignored.
                 mNodeCycleMinute = (NodeCode)cboCycleMinute.SelectedItem;
-                if (mNodeCycleMinute.Key == "1")
+                if (mNodeCycleMinute.Key == "1" && ((NodeCode)cboUnitConditionDivision.SelectedItem).Key == Const.eUnitDivision.Always.ToString())
                 {
                     txtCycleComment.Text = string.Format("{0:00}:{1:00} 부터 {2}분 마다 비교합니다.", tpStartTime.Hour, tpStartTime.Minute, edtCycleMinute.Text);
                 }

@@ -547,9 +547,9 @@ namespace PelteLin.SubActivity.Mode
                 {
                     if (mNodeAutoModeUnit != null)
                     {
-                        // The single fallback setting is matched only on actionNum and
-                        // actionRegAddr2, with no IR-specific rule as in the group match above.
-                        var Item = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == mNodeAutoModeUnit.actionNum && n.actionRegAddr2 == mNodeAutoModeUnit.actionRegAddr2);
+                        // The single fallback setting is matched like the group entries above,
+                        // an IR node by its IR code.
+                        var Item = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == mNodeAutoModeUnit.actionNum && n.actionRegAddr2 == mNodeAutoModeUnit.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == mNodeAutoModeUnit.actionNum));
                         if (Item != null)
                         {
                             Item.eventKey = mNodeAutoModeUnit.eventKey;
