@@ -434,6 +434,18 @@ namespace PelteLin.Tests
             Run("touch recyclerViewGroupCCTV up 0 buttonCameraMinimize");
             Assert.DoesNotContain("recyclerViewGroupCCTV", Run("screen"));
         }
+
+        [Fact]
+        public void CameraWithoutAnAddressShowsNoStreamAndNoError()
+        {
+            var camera = Row("cctvs", "cctvName", "하우스 입구");
+            camera["cctvAddressMain"] = "";
+            camera["cctvAddressSub"] = "";
+            string screen = Open();
+            Assert.DoesNotContain("오류:", screen);
+            Assert.Contains("txtCCTVTitle [TextView] \"하우스 입구\"", screen);
+            Assert.DoesNotContain("progressBar", screen.Split('\n').Single(l => l.Contains("txtCCTVTitle")));
+        }
         #endregion
     }
 }

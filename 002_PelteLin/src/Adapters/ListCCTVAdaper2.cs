@@ -244,6 +244,7 @@ namespace PelteLin.Adapters
             {
                 foreach (DeviceViewHolder vh in mListViewHolder)
                 {
+                    CCTVStopSub(vh);
                     CCTVPlaySub(vh);
                 }
             }
@@ -269,6 +270,7 @@ namespace PelteLin.Adapters
         {
             try
             {
+                CCTVStopSub(mListViewHolder[pos]);
                 CCTVPlaySub(mListViewHolder[pos]);
             }
             catch (Exception ex)
@@ -381,7 +383,8 @@ namespace PelteLin.Adapters
                         vh.videoView.MediaPlayer = vh.mMediaPlayer;
 
                         // The main address is preferred and the sub address is used only when the
-                        // main one is empty.
+                        // main one is empty. A camera with neither has nothing to play: the page
+                        // stays without a stream and its loading indicator goes.
                         if (node.cctvAddressMain != string.Empty)
                         {
                             vh.media = new Media(vh.mLibVLC, node.cctvAddressMain, FromType.FromLocation);
@@ -390,12 +393,17 @@ namespace PelteLin.Adapters
                         {
                             vh.media = new Media(vh.mLibVLC, node.cctvAddressSub, FromType.FromLocation);
                         }
+                        else
+                        {
+                            vh.progressBar.Visibility = ViewStates.Gone;
+                            return;
+                        }
 
                         MediaConfiguration mc = new MediaConfiguration();
                         mc.EnableHardwareDecoding = true;
                         mc.NetworkCaching = 333;
 
-                        if (node.cctvTypeNode.groupKey != "NOAUDIO")
+                        if (node.cctvTypeNode.groupKey == "NOAUDIO")
                         {
                             vh.media.AddOption(":no-audio");
                         }
@@ -598,9 +606,9 @@ namespace PelteLin.Adapters
         public class DeviceViewHolder : RecyclerView.ViewHolder
         {
             /// <summary>
-            /// This instance exists from construction, before any play. CCTVPlaySub replaces it.
+            /// Null until CCTVPlaySub creates it; CCTVStopSub disposes it.
             /// </summary>
-            public LibVLC mLibVLC = new LibVLC();
+            public LibVLC mLibVLC;
             public MediaPlayer mMediaPlayer;
 
             public CardView cardView { get; private set; }

@@ -259,8 +259,9 @@ namespace PelteLin.Common
                 builder.SetGroup(group_Key);
                 builder.SetVisibility((int)NotificationVisibility.Public);
 
-                // The group summary always uses the default channel and fixed ID 0, so each push
-                // refreshes the single summary for group_Key.
+                // The group summary always uses the default channel and fixed ID -1, so each push
+                // refreshes the single summary for group_Key; a push whose kind ID parses to 0
+                // keeps its own notification.
                 Notification summaryNotification =
                         new NotificationCompat.Builder(context, channel_id_def)
                         .SetContentTitle(context.GetString(Resource.String.str_app_name))
@@ -273,7 +274,7 @@ namespace PelteLin.Common
                 // The item is posted before its summary so the group has a child when the summary
                 // appears.
                 notificationManagerCompat.Notify(nNotifyID, builder.Build());
-                notificationManagerCompat.Notify(0, summaryNotification);
+                notificationManagerCompat.Notify(-1, summaryNotification);
             }
             catch (System.Exception ex)
             {
@@ -789,10 +790,10 @@ namespace PelteLin.Common
             if (viewCurrent != null)
             {
                 Android.Views.InputMethods.InputMethodManager image_InputMethodManager4 = (Android.Views.InputMethods.InputMethodManager)activity.GetSystemService(Context.InputMethodService);
-                image_InputMethodManager4.HideSoftInputFromWindow(viewCurrent.WindowToken, 0);
-                // The toggle follows the hide call, so if the keyboard was already hidden it can
-                // open it again.
+                // The toggle comes before the hide call, so a keyboard the toggle opens (one that
+                // was already hidden) is hidden again.
                 image_InputMethodManager4.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
+                image_InputMethodManager4.HideSoftInputFromWindow(viewCurrent.WindowToken, 0);
             }
         }
         public static void hideSoftKeyboard(Android.Views.View pRoot, Android.Views.View view)
@@ -800,8 +801,8 @@ namespace PelteLin.Common
             if (pRoot != null)
             {
                 Android.Views.InputMethods.InputMethodManager image_InputMethodManager4 = (Android.Views.InputMethods.InputMethodManager)pRoot.Context.GetSystemService(Context.InputMethodService);
-                image_InputMethodManager4.HideSoftInputFromWindow(pRoot.WindowToken, 0);
                 image_InputMethodManager4.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
+                image_InputMethodManager4.HideSoftInputFromWindow(pRoot.WindowToken, 0);
             }
         }
         public static void hideSoftKeyboard(Android.Content.Context pContext, Android.Views.View view)
@@ -809,8 +810,8 @@ namespace PelteLin.Common
             if (pContext != null)
             {
                 Android.Views.InputMethods.InputMethodManager image_InputMethodManager4 = (Android.Views.InputMethods.InputMethodManager)pContext.GetSystemService(Context.InputMethodService);
-                image_InputMethodManager4.HideSoftInputFromWindow(view.WindowToken, 0);
                 image_InputMethodManager4.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
+                image_InputMethodManager4.HideSoftInputFromWindow(view.WindowToken, 0);
             }
 
         }

@@ -355,9 +355,9 @@ namespace PelteLin.Common
         {
             EditText edtManualInput;
 
-            // The task completes only when the confirm button is pressed; pressing cancel, or
-            // dismissing the dialog any other way, leaves it pending, so a caller that awaits it
-            // never resumes.
+            // The task completes with the typed number on confirm, and with int.MinValue on
+            // cancel, back or a tap outside: below every range the callers accept, so they send
+            // nothing.
             var tcs = new TaskCompletionSource<int>();
             try
             {
@@ -368,10 +368,10 @@ namespace PelteLin.Common
                 {
 
                     edtManualInput = new EditText(pContext);
-                    // The class bits are not set, only the decimal flag; the value is still parsed
-                    // as an integer on confirm, so a typed fraction depends on how ToInt handles
-                    // it.
-                    edtManualInput.InputType = InputTypes.NumberFlagDecimal;
+                    // A signed number field, as the ranges go below zero; the value is still
+                    // parsed as an integer on confirm, so a typed fraction depends on how ToInt
+                    // handles it.
+                    edtManualInput.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
                     edtManualInput.Gravity = GravityFlags.Center;
                     edtManualInput.Hint = $"{minValue}~{maxValue}";
                     edtManualInput.Text = value.ToString();
@@ -393,13 +393,14 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(int.MinValue);
                         FuncSystem.hideSoftKeyboard(pContext, edtManualInput);
                     });
 
                     // The dialog returned by Create is discarded; Show builds and shows a second
                     // dialog from the same builder, and that second one is the one the user sees.
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(int.MinValue);
                     // The keyboard is requested right after Show, while the dialog may still be
                     // laying out; it is hidden again inside both button handlers.
                     FuncSystem.showSoftKeyboard(pContext, edtManualInput);
@@ -431,8 +432,8 @@ namespace PelteLin.Common
             EditText edtManualInput2;
             LinearLayout linearLayout;
 
-            // Same rule as the single value dialog: the task finishes only on confirm, with both
-            // values in input order, index 0 for the first field and index 1 for the second.
+            // Same rule as the single value dialog: on confirm both values in input order, index 0
+            // for the first field and index 1 for the second; on cancel int.MinValue for both.
             var tcs = new TaskCompletionSource<int[]>();
             try
             {
@@ -462,8 +463,8 @@ namespace PelteLin.Common
                     edtManualInput2 = new EditText(pContext);
                     
 
-                    edtManualInput.InputType = InputTypes.NumberFlagDecimal;
-                    edtManualInput2.InputType = InputTypes.NumberFlagDecimal;
+                    edtManualInput.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
+                    edtManualInput2.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
 
                     edtManualInput.Gravity = GravityFlags.Center;
                     edtManualInput.Hint = $"{minValue}~{maxValue}";
@@ -498,11 +499,12 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(new int[] { int.MinValue, int.MinValue });
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
 
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(new int[] { int.MinValue, int.MinValue });
                     FuncSystem.showSoftKeyboard(pContext, linearLayout);
                 }               
             }
@@ -526,8 +528,7 @@ namespace PelteLin.Common
         {
             EditText edtManualInput;
 
-            // Like the integer version, the task stays pending unless the confirm button is
-            // pressed.
+            // Like the integer version: the typed number on confirm, double.MinValue on cancel.
             var tcs = new TaskCompletionSource<double>();
             try
             {
@@ -535,7 +536,7 @@ namespace PelteLin.Common
                 {
 
                     edtManualInput = new EditText(pContext);
-                    edtManualInput.InputType = InputTypes.NumberFlagDecimal;
+                    edtManualInput.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
                     edtManualInput.Gravity = GravityFlags.Center;
                     edtManualInput.Hint = $"{minValue}~{maxValue}";
                     edtManualInput.Text = value.ToString();
@@ -554,11 +555,12 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(double.MinValue);
                         FuncSystem.hideSoftKeyboard(pContext, edtManualInput);
                     });
 
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(double.MinValue);
                     FuncSystem.showSoftKeyboard(pContext, edtManualInput);
                 }
             }
@@ -604,8 +606,8 @@ namespace PelteLin.Common
 
                     edtManualInput = new EditText(pContext);
                     edtManualInput2 = new EditText(pContext);
-                    edtManualInput.InputType = InputTypes.NumberFlagDecimal;
-                    edtManualInput2.InputType = InputTypes.NumberFlagDecimal;
+                    edtManualInput.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
+                    edtManualInput2.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
                    
 
                     edtManualInput.Gravity = GravityFlags.Center;
@@ -640,11 +642,12 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(new double[] { double.MinValue, double.MinValue });
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
 
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(new double[] { double.MinValue, double.MinValue });
                     FuncSystem.showSoftKeyboard(pContext, linearLayout);
                 }
             }
@@ -697,8 +700,8 @@ namespace PelteLin.Common
 
                     edtManualInput = new EditText(pContext);
                     edtManualInput2 = new EditText(pContext);
-                    edtManualInput.InputType = InputTypes.NumberFlagDecimal;
-                    edtManualInput2.InputType = InputTypes.NumberFlagDecimal;
+                    edtManualInput.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
+                    edtManualInput2.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
 
 
                     edtManualInput.Gravity = GravityFlags.Center;
@@ -731,11 +734,12 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(new double[] { double.MinValue, double.MinValue });
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
 
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(new double[] { double.MinValue, double.MinValue });
                     FuncSystem.showSoftKeyboard(pContext, linearLayout);
                 }
             }
@@ -759,8 +763,8 @@ namespace PelteLin.Common
         {
             EditText edtManualInput;
 
-            // The task completes only on confirm; the raw text is returned without trimming or
-            // checks, so an empty field gives an empty string, not a cancel signal.
+            // On confirm the raw text is returned without trimming or checks; a cancel gives an
+            // empty string, as FuncLog.AlertStringAsync does, and so does an empty field.
             var tcs = new TaskCompletionSource<string>();
             try
             {
@@ -789,11 +793,12 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(string.Empty);
                         FuncSystem.hideSoftKeyboard(pContext, edtManualInput);
                     });
 
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(string.Empty);
                     FuncSystem.showSoftKeyboard(pContext, edtManualInput);
                 }
             }
@@ -807,7 +812,7 @@ namespace PelteLin.Common
         public static Task<NodeCode> AlertListNodeCodeAsync(Context pContext, string pTitle, string pMessage, List<NodeCode> lstNode, string value)
         {
             // Shows a spinner filled with the given codes; the task completes with the selected
-            // item on confirm and stays pending on cancel.
+            // item on confirm and with null on cancel.
             var tcs = new TaskCompletionSource<NodeCode>();
             try
             {
@@ -851,11 +856,12 @@ namespace PelteLin.Common
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
                     {
+                        tcs.TrySetResult(null);
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
 
                     builder.Create();
-                    builder.Show();
+                    builder.Show().CancelEvent += (sender, args) => tcs.TrySetResult(null);
                     FuncSystem.showSoftKeyboard(pContext, linearLayout);
                 }
             }

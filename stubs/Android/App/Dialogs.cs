@@ -33,7 +33,9 @@ namespace Android.App
         public void SetCanceledOnTouchOutside(bool flag) { }
         public virtual void Show() { if (IsShowing) return; IsShowing = true; Host.Phone.Current?.ShowDialog(this); }
         public virtual void Dismiss() { if (!IsShowing) return; IsShowing = false; Host.Phone.Current?.CloseDialog(this); }
-        public virtual void Cancel() => Dismiss();
+        /// <summary>Raised when the dialog is cancelled (back key, a tap outside, Cancel), after it is dismissed.</summary>
+        public event EventHandler CancelEvent;
+        public virtual void Cancel() { Dismiss(); CancelEvent?.Invoke(this, EventArgs.Empty); }
         public void Press(int index)
         {
             var b = Buttons[index];

@@ -170,7 +170,15 @@ namespace Host
             if (parts.Length > 2 && int.TryParse(parts[1], out int k)) { n = k; text = rest.Substring(parts[1].Length).Trim(); }
             var fields = All(d.View).OfType<EditText>().ToList();
             if (n >= fields.Count) throw new InvalidOperationException("the dialog has no text field " + n);
-            fields[n].Text = text;
+            fields[n].Text = Keyed(fields[n].InputType, text);
+        }
+
+        /// <summary>What the keyboard lets a person type: a number field's keys are the digits, '-' when signed and '.' when decimal.</summary>
+        static string Keyed(Android.Text.InputTypes type, string text)
+        {
+            if (((int)type & 0x0F) != (int)Android.Text.InputTypes.ClassNumber) return text;
+            return new string(text.Where(c => char.IsAsciiDigit(c) || (c == '-' && type.HasFlag(Android.Text.InputTypes.NumberFlagSigned))
+                || (c == '.' && type.HasFlag(Android.Text.InputTypes.NumberFlagDecimal))).ToArray());
         }
 
         static IEnumerable<View> All(View v)
