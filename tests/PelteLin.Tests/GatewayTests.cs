@@ -134,6 +134,21 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void FirmwareUpdateOfABoardThatNeverAnswersEndsInFailure()
+        {
+            Open();
+            RowMenu("AA:BB:CC:00:00:01", "펌웨어 업데이트");
+            Run("dtype 5678");
+            Run("press 확인");
+            // The board never takes the command: the server goes on reporting it ready.
+            Gateway("AA:BB:CC:00:00:01")["eUpdate_flag"] = "Ready";
+
+            string screen = Until(s => s.Contains("펌웨어 업데이트에 실패 하였습니다."), 90);
+            Assert.Contains("펌웨어 업데이트에 실패 하였습니다.", screen);
+            Assert.DoesNotContain("보드의 펌웨어 업데이트 대기 중입니다.", screen);
+        }
+
+        [Fact]
         public void BoardCommandsReachTheServerBehindThePhoneCheck()
         {
             Open();
@@ -195,6 +210,17 @@ namespace PelteLin.Tests
             Assert.Equal("AA:BB:CC:00:00:01", (string)code["src_mac"]);
             Assert.Equal("G0001", (string)code["reg_group_id"]);
         }
+
+        [Fact]
+        public void QrCodeRegistrationOpensForAStoreWithoutGroups()
+        {
+            Data.Delete("groups", g => true);
+            Open();
+            Assert.Contains("QR코드를 등록 하시겠습니까?", RowMenu("AA:BB:CC:00:00:01", "QR 코드 등록"));
+            Run("dtype 0 QR20268888");
+            Assert.Contains("토스트: QRCode 등록 성공", Run("press 확인"));
+            Assert.Equal("AA:BB:CC:00:00:01", (string)Row("qrcodes", "reg_code", "QR20268888")["src_mac"]);
+        }
         #endregion
 
         #region add-controller wizard
@@ -231,6 +257,17 @@ namespace PelteLin.Tests
         public void InternetSetupConfirmsABoardThatIsOnline()
         {
             string screen = Open("제어기 네트워크 설정");
+            Assert.Contains("인터넷 정보가 정상적으로 등록 되었습니다.", screen);
+            Run("press 확인");
+            Assert.IsType<MainActivity>(Phone.Top);
+        }
+
+        [Fact]
+        public void InternetSetupOutlivesTurningThePhone()
+        {
+            Open("제어기 네트워크 설정");
+            string screen = Run("rotate");
+            Assert.IsType<PelteLin.SubActivity.Gateway.NetworkSetting>(Phone.Top);
             Assert.Contains("인터넷 정보가 정상적으로 등록 되었습니다.", screen);
             Run("press 확인");
             Assert.IsType<MainActivity>(Phone.Top);

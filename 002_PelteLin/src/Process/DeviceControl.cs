@@ -743,8 +743,8 @@ public class DeviceControl
     }
 
     /// <summary>
-    /// Switches an automatic rule on or off. It always returns true, even when the update threw,
-    /// and it always waits with refresh and dialog for pRefreshWait ms.
+    /// Switches an automatic rule on or off. It returns false when the update threw, and otherwise
+    /// waits with refresh and dialog for pRefreshWait ms.
     /// </summary>
     public bool ProcessEventUseFlag(Models.NodeModeSetting pNode, int pRefreshWait = 2500)
     {
@@ -775,6 +775,7 @@ public class DeviceControl
         catch (Exception ex)
         {
             FuncLog.LogWrite(ex);
+            return false;
         }
 
         return true;
@@ -807,6 +808,7 @@ public class DeviceControl
         catch (Exception ex)
         {
             FuncLog.LogWrite(ex);
+            return false;
         }
 
         return true;

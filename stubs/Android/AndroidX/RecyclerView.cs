@@ -251,6 +251,7 @@ namespace AndroidX.Fragment.App
         {
             if (View != null) return View;
             Activity = activity;
+            activity?.fragments.Add(this);
             OnCreate(null);
             View = OnCreateView(new LayoutInflater(activity), container, null);
             if (View != null) OnViewCreated(View, null);

@@ -84,6 +84,8 @@ namespace Android.App
         internal Intent resultData;
         internal int requestCode = -1;
         internal Activity caller;
+        /// <summary>The fragments attached to it (its fragment manager's).</summary>
+        internal readonly List<AndroidX.Fragment.App.Fragment> fragments = new List<AndroidX.Fragment.App.Fragment>();
 
         public Application Application => (Application)Application.Context;
         public View ContentView => content;

@@ -15,7 +15,7 @@ namespace Host
         /// <summary>Extra commands later parts of the stand-in add (scan, push, allow, ...).</summary>
         public static readonly Dictionary<string, Action<Phone, string[], string>> ExtraCommands = new Dictionary<string, Action<Phone, string[], string>>();
 
-        public const string Help = "commands: screen | tap ID [ROW [ID2]] | hold ID [ROW [ID2]] | touch ID down|up [ROW [ID2]] | type ID TEXT | pick ID N | check ID | swipe ID N | drag ID FROM TO | refresh ID | menu TEXT|N | press TEXT|N | item N | dtype [N] TEXT | back | scan TEXT | push key=value ... | open N | allow | deny | start NAME [key=value ...] | set NAME VALUE | wait [SECONDS] | quit";
+        public const string Help = "commands: screen | tap ID [ROW [ID2]] | hold ID [ROW [ID2]] | touch ID down|up [ROW [ID2]] | type ID TEXT | pick ID N | check ID | swipe ID N | drag ID FROM TO | refresh ID | menu TEXT|N | press TEXT|N | item N | dtype [N] TEXT | back | scan TEXT | push key=value ... | open N | allow | deny | start NAME [key=value ...] | set NAME VALUE | rotate | wait [SECONDS] | quit";
 
         /// <summary>Runs one console line and returns what happened followed by the screen.</summary>
         public string Execute(string line)

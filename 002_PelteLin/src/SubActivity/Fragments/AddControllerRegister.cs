@@ -30,9 +30,13 @@ namespace PelteLin.SubActivity.Fragments
         private Spinner mCboMac;
         private EditText edtControllerName;
 
-        private static AddControllerRegister mThisActivity;
+        private AddControllerRegister mThisActivity;
         private string mURL = string.Empty;
         private int mCurrentPage = 1;
+
+        public AddControllerRegister () : base()
+        {
+        }
 
         public AddControllerRegister (string pURL, int pPage) : base()
         {
@@ -57,7 +61,6 @@ namespace PelteLin.SubActivity.Fragments
 
             View view = inflater.Inflate(Resource.Layout.pager_page_register_board, container, false);
             mView = view;
-            // Static reference to the latest instance; each new OnCreateView overwrites it.
             mThisActivity = this;
             try
             {

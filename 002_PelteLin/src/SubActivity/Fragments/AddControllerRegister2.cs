@@ -37,10 +37,14 @@ namespace PelteLin.SubActivity.Fragments
         private Spinner mCboSSID;
         private EditText edtControllerName;
 
-        private static AddControllerRegister2 mThisActivity;
+        private AddControllerRegister2 mThisActivity;
         private string mURL = string.Empty;
         private int mCurrentPage = 1;
         private bool isSetupBoard = false;
+
+        public AddControllerRegister2 () : base()
+        {
+        }
 
         public AddControllerRegister2 (string pURL, int pPage) : base()
         {

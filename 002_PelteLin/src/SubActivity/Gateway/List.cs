@@ -33,7 +33,7 @@ namespace PelteLin.SubActivity.Gateway
 
         private AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout swipeRefreshLayout;
         private ImageView mMenuLeft;
-        private static ImageView mMenuRight;
+        private ImageView mMenuRight;
         private RecyclerView mRecyclerView;
         private TextView mTxtTitle;
 
@@ -234,11 +234,11 @@ namespace PelteLin.SubActivity.Gateway
 
             try
             {
-                // A restarted app process closes this screen. The delayed refresh below is still
-                // scheduled.
+                // A restarted app process closes this screen without scheduling the refresh below.
                 if (FuncSystem.IsRestartApp(this) == true)
                 {
                     Finish();
+                    return;
                 }
 
                 // The refresh is posted 100 ms later on the main looper, so it runs after OnResume
@@ -328,8 +328,8 @@ namespace PelteLin.SubActivity.Gateway
             try
             {
                 FuncSystem.Vibrator(this, 30);
-                Finish();
                 SetResult(Result.Ok);
+                Finish();
             }
             catch (Exception ex)
             {
@@ -440,9 +440,11 @@ namespace PelteLin.SubActivity.Gateway
                 // 업데이트 중인지 체크
                 // -------------------
                 bool updateState = false;
+                int retry = 0;
+                int percent = 0;
                 // Polling every two seconds continues while the flag is Ready or WorkInProgress
-                // and ends on any other flag. Nothing else stops the loop, so it keeps going until
-                // the board reports a flag other than those two.
+                // and ends on any other flag. A board whose progress does not change for 30 polls
+                // (about a minute) ends the loop too, and that counts as a failure below.
                 while (!updateState)
                 {
                     await Task.Delay(2000);
@@ -459,6 +461,16 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             updateState = true;
                         }
+                    }
+
+                    if (info.update_percent != percent)
+                    {
+                        percent = info.update_percent;
+                        retry = 0;
+                    }
+                    else if (++retry >= 30)
+                    {
+                        updateState = true;
                     }
                 }
 
@@ -505,9 +517,7 @@ namespace PelteLin.SubActivity.Gateway
                 layProgressBar.Visibility = ViewStates.Gone;
                 txtProgressBar.Text = "";
             }
-            // The exception path also returns true, so a caller cannot tell a thrown error apart
-            // from a completed update by the return value alone.
-            return true;
+            return false;
         }
 
         public bool CheckCurrent(string pMacAddress)
@@ -728,6 +738,7 @@ namespace PelteLin.SubActivity.Gateway
                 dialog.Show();
 
                 FuncSystem.showSoftKeyboard(this, layout, 100);
+                return true;
             }
             catch (Exception ex)
             {
@@ -867,11 +878,10 @@ namespace PelteLin.SubActivity.Gateway
                     // 다중 삭제 모드
                     case Resource.Id.btnMultiRemove:
                         {
-                            // mMenuRight is static, so this nested listener can change the toolbar
-                            // icon without a reference to the activity. Entering delete mode turns
-                            // off swipe, and the other paths turn it back on when delete mode
-                            // ends.
-                            mMenuRight.SetBackgroundResource(Resource.Drawable.ic_baseline_delete_24);
+                            // The toolbar icon is changed through the activity the listener holds.
+                            // Entering delete mode turns off swipe, and the other paths turn it
+                            // back on when delete mode ends.
+                            myList.mMenuRight.SetBackgroundResource(Resource.Drawable.ic_baseline_delete_24);
                             myAdapter.eWorkMode = Const.eWorkMode.DELETE;
                             myTouchHelperCallback.swipeEnabled = false;
 
@@ -1219,12 +1229,11 @@ namespace PelteLin.SubActivity.Gateway
                             // can be edited before saving.
                             edtSerial.Text = DateTime.Now.ToString("yyMMdd") + "01";
                             edtMacAddress.Text = DateTime.Now.ToString("yyMMdd") + "01";
-                            // This reads the first group directly and assumes
-                            // BeanFactory.Current.listGroup has at least one entry. An empty list
-                            // throws here, before the dialog is shown.
-                            edtGroupID.Text = BeanFactory.Current.listGroup[0].groupID;
+                            // The first group's ID and name are the defaults; a store without
+                            // groups leaves both fields empty.
+                            edtGroupID.Text = BeanFactory.Current.listGroup.FirstOrDefault()?.groupID;
                             edtCtrlName.Text = myItemTag.controllerName;
-                            edtGroupName.Text = BeanFactory.Current.listGroup[0].groupName;
+                            edtGroupName.Text = BeanFactory.Current.listGroup.FirstOrDefault()?.groupName;
                             edtCheckValue.Text = myItemTag.mac_address;
 
                             // The handler is attached before the spinner is filled, so the first

@@ -179,10 +179,9 @@ namespace PelteLin.SubActivity.Gateway
             try
             {
                 FuncSystem.Vibrator(this, 30);
-                // Finish is called before SetResult. The result is still set while the activity is
-                // finishing.
-                Finish();
+                // The result is set before Finish, which hands it to the caller.
                 SetResult(Result.Ok);
+                Finish();
             }
             catch (Exception ex)
             {
@@ -330,11 +329,11 @@ namespace PelteLin.SubActivity.Gateway
         {
             try
             {
-                // Finish does not return from this method, so the load below still runs after the
-                // activity is told to close.
+                // A restarted app closes this screen and skips the load below.
                 if (FuncSystem.IsRestartApp(this))
                 {
                     Finish();
+                    return;
                 }
 
                 FuncLog.LogWrite("ListUnit RefreshList");
