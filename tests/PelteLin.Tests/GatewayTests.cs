@@ -239,6 +239,20 @@ namespace PelteLin.Tests
         }
 
         [Fact]
+        public void DoneRegistersABoardThatCameOnlineWhileThePageWaits()
+        {
+            var board = Data.Table("searchControllers")[0];
+            Data.Delete("searchControllers", x => x == board);
+            Open();
+            Run("tap btnMenuRight");
+
+            // The board reaches the server while the page still waits for it, and "완료" is tapped.
+            lock (Data.Lock) Data.Table("searchControllers").Add(board);
+            Assert.Contains("기기 등록이 완료 되었습니다.", Run("tap btn_next"));
+            Assert.Equal(StoreID, (string)Gateway("AA:BB:CC:00:00:09")["store_id"]);
+        }
+
+        [Fact]
         public void BoardThatNeverShowsUpEndsInTheConnectionError()
         {
             Open();

@@ -307,7 +307,8 @@ namespace PelteLin.SubActivity.Fragments
         {
             try
             {
-                if (mCboMac == null || mCboMac.Adapter.Count <= 0)
+                // The spinner has no adapter until the page's search has filled it once.
+                if (mCboMac == null || mCboMac.Adapter == null || mCboMac.Adapter.Count <= 0)
                 {
                     await getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
                     if (mCboMac == null || mCboMac.Adapter.Count <= 0)
