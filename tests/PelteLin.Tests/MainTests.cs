@@ -439,6 +439,8 @@ namespace PelteLin.Tests
             for (int i = 0; i < 20 && video.Frames == 0; i++) Run("wait 0.5");
             Assert.True(video.Frames > 0);
             Run("touch recyclerViewGroupCCTV down 0 buttonCameraLeft");
+            // A person holds the button a moment: the move has reached the camera before the release.
+            for (int i = 0; i < 20 && Sent("PTZ").Length == 0; i++) Run("wait 0.2");
             Run("touch recyclerViewGroupCCTV up 0 buttonCameraLeft");
             Assert.Equal(new[] { "left", "stop" }, Sent("PTZ").Select(c => (string)c["command"]).ToArray());
             Run("touch recyclerViewGroupCCTV up 0 buttonCameraMinimize");
