@@ -258,8 +258,10 @@ namespace PelteLin.Tests
             Open();
             Phone.Settings["wifi_bssid"] = "11:22:33:44:55:66";
             Run("tap btnMenuRight");
-            string screen = Until(s => s.Contains("접속 오류"), 90);
-            Assert.Contains("토스트: 기기가 접속 되지 않은 상태입니다.", Phone.TakeOutput() + screen);
+            // The toast is printed by whichever wait it falls in, so every wait's output is kept.
+            string seen = "";
+            string screen = Until(s => (seen += s).Contains("접속 오류"), 90);
+            Assert.Contains("토스트: 기기가 접속 되지 않은 상태입니다.", seen);
             Assert.Contains("게이트웨이 ICT서버 접속 실패", screen);
 
             Run("press 확인");
