@@ -262,8 +262,7 @@ namespace PelteLin.Tests
         [Fact]
         public void TileMenuDeviceSettingsOpensTheAddressScreenForTheLevelSensor()
         {
-            lock (Data.Lock)
-                Data.Add("units", JObject.Parse("{'unit_id':'41','iUnit_id':41,'unit_name':'수위 센서','unit_type':'XKC_Y25_RS485','eUnitType':'XKC_Y25_RS485','mac_address':'AA:BB:CC:00:00:01','ref_mac_address':'','board_name':'','eUnitLocation':'UNIT485','function':4,'req_start_address':0,'req_length':1,'isConnectionState':true,'isTimeOut':false,'isRelayState':false,'isUseConfirm':false,'io_toggle_time':0,'stateOnDesc':'','stateOffDesc':'','ir_action_name':'','ir_code':0,'reg_val':0,'reg_val_2word':0,'unit_value':1,'unit_correction_value':0,'nodePurpose':{'Key':'NORMAL','codeValue':'NORMAL'},'ctrl485ControlCommand':[],'unitVersion':'1.00','unitVersion_f':1.0,'expire_date':'2099-12-31','create_time':'20260101090000','group_id':'G0002','position':10,'sortType':0,'store_id':'S0001'}"));
+            AddLevelSensor();
             Open(1);
             Hold("수위 센서");
             Opened(Run("menu 장치 설정"), "SettingAddress", "mac_address=AA:BB:CC:00:00:01", "unit_type=XKC_Y25_RS485", "unit_id=41");

@@ -577,8 +577,8 @@ namespace PelteLin.SubActivity.Mode
         private void TpStartTime_TimeChanged(object sender, TimePicker.TimeChangedEventArgs e)
         {
             // The comment is refreshed only while "minutes" (key "1") is selected and the division
-            // is Always. In the always mode, or from the first match, the start time plays no part
-            // in the comparison.
+            // is Always. The other divisions count from the first match, where the start time
+            // plays no part in the comparison.
             try
             {
                 // SelectedItem is null before the spinner has an adapter, for example during Init.
