@@ -17,11 +17,7 @@ namespace Pub.DevRel.EasyPermissionsLib
         /// </summary>
         internal static readonly JniPeerMembers _members = new XAPeerMembers("pub/devrel/easypermissions/EasyPermissions", typeof(EasyPermissions));
 
-        /// <summary>
-        /// This hides the base member, so code in this class resolves class_ref to this binding's
-        /// Java class.
-        /// </summary>
-        internal static new IntPtr class_ref
+        internal static IntPtr class_ref
         {
             get { return _members.JniPeerType.PeerReference.Handle; }
         }
@@ -57,10 +53,10 @@ namespace Pub.DevRel.EasyPermissionsLib
 
             // The runtime type is passed so that a managed subclass gets its own registered Java
             // peer class instead of a plain EasyPermissions instance.
-            var __id = _members.InstanceMethods.StartCreateInstance("()V", ((object)this).GetType(), null);
+            var __r = _members.InstanceMethods.StartCreateInstance("()V", GetType(), null);
             // The wrapper takes ownership of the new local reference, so no separate
             // DeleteLocalRef is needed for it.
-            SetHandle(__id.Handle, JniHandleOwnership.TransferLocalRef);
+            SetHandle(__r.Handle, JniHandleOwnership.TransferLocalRef);
             // This completes the registration begun by StartCreateInstance, so the managed object
             // and the Java object map to each other from here on.
             _members.InstanceMethods.FinishCreateInstance("()V", this, null);
@@ -78,10 +74,9 @@ namespace Pub.DevRel.EasyPermissionsLib
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
                 // A null context is passed to Java as a null reference; what Java then does with
                 // it is up to the Java method.
-                __args[0] = new JniArgumentValue(context == null ? IntPtr.Zero : ((global::Java.Lang.Object)context).Handle);
+                __args[0] = new JniArgumentValue(context == null ? IntPtr.Zero : context.Handle);
                 __args[1] = new JniArgumentValue(native_perms);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("hasPermissions.(Landroid/content/Context;[Ljava/lang/String;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("hasPermissions.(Landroid/content/Context;[Ljava/lang/String;)Z", __args);
             }
             finally
             {
@@ -152,10 +147,9 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_deniedPermission);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("permissionPermanentlyDenied.(Landroid/app/Activity;Ljava/lang/String;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("permissionPermanentlyDenied.(Landroid/app/Activity;Ljava/lang/String;)Z", __args);
             }
             finally
             {
@@ -171,10 +165,9 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_deniedPermission);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("permissionPermanentlyDenied.(Landroidx/fragment/app/Fragment;Ljava/lang/String;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("permissionPermanentlyDenied.(Landroidx/fragment/app/Fragment;Ljava/lang/String;)Z", __args);
             }
             finally
             {
@@ -193,7 +186,7 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[4];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_rationale);
                 __args[2] = new JniArgumentValue(requestCode);
                 __args[3] = new JniArgumentValue(native_perms);
@@ -223,7 +216,7 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[4];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_rationale);
                 __args[2] = new JniArgumentValue(requestCode);
                 __args[3] = new JniArgumentValue(native_perms);
@@ -249,7 +242,7 @@ namespace Pub.DevRel.EasyPermissionsLib
             // A single-argument buffer is enough because the request object carries the host, the
             // rationale, the code and the permissions on the Java side.
             JniArgumentValue* __args = stackalloc JniArgumentValue[1];
-            __args[0] = new JniArgumentValue(request == null ? IntPtr.Zero : ((global::Java.Lang.Object)request).Handle);
+            __args[0] = new JniArgumentValue(request == null ? IntPtr.Zero : request.Handle);
             _members.StaticMethods.InvokeVoidMethod("requestPermissions.(Lpub/devrel/easypermissions/PermissionRequest;)V", __args);
             // Only the raw handle went to Java, so the request object is kept alive until the call
             // returns. Otherwise a collection during the call could release its Java peer.
@@ -264,10 +257,9 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_perms);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("somePermissionDenied.(Landroid/app/Activity;[Ljava/lang/String;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("somePermissionDenied.(Landroid/app/Activity;[Ljava/lang/String;)Z", __args);
             }
             finally
             {
@@ -287,10 +279,9 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_perms);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("somePermissionDenied.(Landroidx/fragment/app/Fragment;[Ljava/lang/String;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("somePermissionDenied.(Landroidx/fragment/app/Fragment;[Ljava/lang/String;)Z", __args);
             }
             finally
             {
@@ -312,10 +303,9 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_deniedPermissions);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("somePermissionPermanentlyDenied.(Landroid/app/Activity;Ljava/util/List;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("somePermissionPermanentlyDenied.(Landroid/app/Activity;Ljava/util/List;)Z", __args);
             }
             finally
             {
@@ -333,10 +323,9 @@ namespace Pub.DevRel.EasyPermissionsLib
             try
             {
                 JniArgumentValue* __args = stackalloc JniArgumentValue[2];
-                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : ((global::Java.Lang.Object)host).Handle);
+                __args[0] = new JniArgumentValue(host == null ? IntPtr.Zero : host.Handle);
                 __args[1] = new JniArgumentValue(native_deniedPermissions);
-                var __rm = _members.StaticMethods.InvokeBooleanMethod("somePermissionPermanentlyDenied.(Landroidx/fragment/app/Fragment;Ljava/util/List;)Z", __args);
-                return __rm;
+                return _members.StaticMethods.InvokeBooleanMethod("somePermissionPermanentlyDenied.(Landroidx/fragment/app/Fragment;Ljava/util/List;)Z", __args);
             }
             finally
             {
@@ -520,7 +509,7 @@ namespace Pub.DevRel.EasyPermissionsLib
                 // The Java int array is read as Permission enum values, so each grant result keeps
                 // its numeric value, for example Granted or Denied.
                 global::Android.Content.PM.Permission[] grantResults = (global::Android.Content.PM.Permission[]) global::Android.Runtime.JNIEnv.GetArray(native_grantResults, JniHandleOwnership.DoNotTransfer, typeof(global::Android.Content.PM.Permission));
-                ((IPermissionCallbacks)__this).OnRequestPermissionsResult(requestCode, permissions, grantResults);
+                __this.OnRequestPermissionsResult(requestCode, permissions, grantResults);
                 // Any changes the managed handler made to the arrays are written back into the
                 // Java arrays, so the Java caller sees them.
                 if (permissions != null)

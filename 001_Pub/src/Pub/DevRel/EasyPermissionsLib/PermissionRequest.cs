@@ -51,10 +51,10 @@ namespace Pub.DevRel.EasyPermissionsLib
                 try
                 {
                     JniArgumentValue* __args = stackalloc JniArgumentValue[3];
-                    __args[0] = new JniArgumentValue(activity == null ? IntPtr.Zero : ((global::Java.Lang.Object)activity).Handle);
+                    __args[0] = new JniArgumentValue(activity == null ? IntPtr.Zero : activity.Handle);
                     __args[1] = new JniArgumentValue(requestCode);
                     __args[2] = new JniArgumentValue(native_perms);
-                    var __r = _members.InstanceMethods.StartCreateInstance(__id, ((object)this).GetType(), __args);
+                    var __r = _members.InstanceMethods.StartCreateInstance(__id, GetType(), __args);
                     SetHandle(__r.Handle, JniHandleOwnership.TransferLocalRef);
                     _members.InstanceMethods.FinishCreateInstance(__id, this, __args);
                 }
@@ -82,10 +82,10 @@ namespace Pub.DevRel.EasyPermissionsLib
                 try
                 {
                     JniArgumentValue* __args = stackalloc JniArgumentValue[3];
-                    __args[0] = new JniArgumentValue(fragment == null ? IntPtr.Zero : ((global::Java.Lang.Object)fragment).Handle);
+                    __args[0] = new JniArgumentValue(fragment == null ? IntPtr.Zero : fragment.Handle);
                     __args[1] = new JniArgumentValue(requestCode);
                     __args[2] = new JniArgumentValue(native_perms);
-                    var __r = _members.InstanceMethods.StartCreateInstance(__id, ((object)this).GetType(), __args);
+                    var __r = _members.InstanceMethods.StartCreateInstance(__id, GetType(), __args);
                     SetHandle(__r.Handle, JniHandleOwnership.TransferLocalRef);
                     _members.InstanceMethods.FinishCreateInstance(__id, this, __args);
                 }

@@ -164,7 +164,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 		{
 			const string __id = "newInstance.(Landroid/app/Activity;)Lpub/devrel/easypermissions/helper/PermissionHelper;";
 			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-			__args [0] = new JniArgumentValue ((host == null) ? IntPtr.Zero : ((global::Java.Lang.Object) host).Handle);
+			__args [0] = new JniArgumentValue ((host == null) ? IntPtr.Zero : host.Handle);
 			var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 			// TransferLocalRef hands the returned local reference to the wrapper, which frees it;
 			// the concrete type comes from the mapping in __TypeRegistrations.
@@ -178,7 +178,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 		{
 			const string __id = "newInstance.(Landroidx/fragment/app/Fragment;)Lpub/devrel/easypermissions/helper/PermissionHelper;";
 			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-			__args [0] = new JniArgumentValue ((host == null) ? IntPtr.Zero : ((global::Java.Lang.Object) host).Handle);
+			__args [0] = new JniArgumentValue ((host == null) ? IntPtr.Zero : host.Handle);
 			var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 			return global::Java.Lang.Object.GetObject<global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 		}
@@ -192,31 +192,28 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 			return cb_permissionPermanentlyDenied_Ljava_lang_String_;
 		}
 
-		static bool n_PermissionPermanentlyDenied_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_perms)
+		static bool n_PermissionPermanentlyDenied_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_perm)
 		{
 			global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper __this = global::Java.Lang.Object.GetObject<global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string perms = global::Android.Runtime.JNIEnv.GetString (native_perms, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.PermissionPermanentlyDenied (perms);
-			return __ret;
+			string perm = global::Android.Runtime.JNIEnv.GetString (native_perm, JniHandleOwnership.DoNotTransfer);
+			return __this.PermissionPermanentlyDenied (perm);
 		}
 		#pragma warning restore 0169
 
-		// Despite the parameter name, this takes one permission string, not an array.
 		[Register ("permissionPermanentlyDenied", "(Ljava/lang/String;)Z", "GetPermissionPermanentlyDenied_Ljava_lang_String_Handler")]
-		public virtual unsafe bool PermissionPermanentlyDenied (string perms)
+		public virtual unsafe bool PermissionPermanentlyDenied (string perm)
 		{
 			const string __id = "permissionPermanentlyDenied.(Ljava/lang/String;)Z";
 		
 			// A Java string is created per call and deleted in the finally block, even when the
 			// Java call throws.
-			IntPtr native_perms = global::Android.Runtime.JNIEnv.NewString (perms);
+			IntPtr native_perm = global::Android.Runtime.JNIEnv.NewString (perm);
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-				__args [0] = new JniArgumentValue (native_perms);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
-				return __rm;
+				__args [0] = new JniArgumentValue (native_perm);
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
 			} finally {
-				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_perms);
+				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_perm);
 			}
 		}
 
@@ -292,8 +289,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 		{
 			global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper __this = global::Java.Lang.Object.GetObject<global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string perm = global::Android.Runtime.JNIEnv.GetString (native_perm, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.ShouldShowRequestPermissionRationale (perm);
-			return __ret;
+			return __this.ShouldShowRequestPermissionRationale (perm);
 		}
 		#pragma warning restore 0169
 
@@ -359,8 +355,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (native_perms);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
 			} finally {
 				if (perms != null) {
 					if (native_perms != IntPtr.Zero) {
@@ -386,8 +381,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 		{
 			global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper __this = global::Java.Lang.Object.GetObject<global::Pub.DevRel.EasyPermissionsLib.Helpers.PermissionHelper> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::System.Collections.Generic.IList<string> perms = global::Android.Runtime.JavaList<string>.FromJniHandle (native_perms, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.SomePermissionPermanentlyDenied (perms);
-			return __ret;
+			return __this.SomePermissionPermanentlyDenied (perms);
 		}
 		#pragma warning restore 0169
 
@@ -402,8 +396,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (native_perms);
-				var __rm = _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, __args);
 			} finally {
 				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_perms);
 			}
@@ -475,8 +468,7 @@ namespace Pub.DevRel.EasyPermissionsLib.Helpers
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (native_perm);
-				var __rm = _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeAbstractBooleanMethod (__id, this, __args);
 			} finally {
 				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_perm);
 			}
