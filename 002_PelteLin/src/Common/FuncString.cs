@@ -21,9 +21,9 @@ namespace PelteLin.Common
             // characters. Spaces and quotes other than the single quote fail, and so does an empty
             // string.
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[가-힣0-9a-zA-Z\|\'\+\~\`\!\@\#\$%\^&\*\(\)\-_\{\}\[\];\<\>\.\?/]{1,100}$");
-            bool isPageNumeric = reg.IsMatch(pData);
+            bool isMatch = reg.IsMatch(pData);
 
-            if (isPageNumeric == false)
+            if (isMatch == false)
             {
                 return false;
             }
@@ -34,9 +34,9 @@ namespace PelteLin.Common
         {
             // ASCII letters and digits only, 1 to 100 characters; an empty string returns false.
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[0-9a-zA-Z]{1,100}$");
-            bool isPageNumeric = reg.IsMatch(pData);
+            bool isMatch = reg.IsMatch(pData);
 
-            if (isPageNumeric == false)
+            if (isMatch == false)
             {
                 return false;
             }
@@ -52,9 +52,7 @@ namespace PelteLin.Common
             // The range runs from the first compatibility jamo up to the last syllable, so lone
             // jamo also count. For example "ㄱ가a" counts 2.
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex("[ㄱ-힣]");
-            System.Text.RegularExpressions.MatchCollection collection = reg.Matches(pData);
-
-            return collection.Count;
+            return reg.Matches(pData).Count;
         }
 
         /**
@@ -64,9 +62,8 @@ namespace PelteLin.Common
          */
         public static System.String getReserve(System.String pData)
         {
-            System.String szKeyword = pData;
             System.String szRevers = System.String.Empty;
-            foreach (char ch in szKeyword)
+            foreach (char ch in pData)
             {
                 // Prepends each char, so "abc" becomes "cba". Surrogate pairs come out split in
                 // reverse order, and long input builds one new string per character.
@@ -85,9 +82,7 @@ namespace PelteLin.Common
             // Next's upper bound is exclusive, so this gives 0..25 and adds it to 'a' (97), which
             // yields only lowercase 'a'..'z'.
             int next = random.Next(0, 26);
-            char result = (char)(97 + next);
-
-            return result;
+            return (char)(97 + next);
         }
         #endregion
         #region "Base64"
