@@ -29,8 +29,8 @@ namespace PelteLin.Common
         {
             try
             {
-                TelephonyManager oTM = (TelephonyManager)c.GetSystemService(Android.Content.Context.TelephonyService);
-                BeanFactory.PhoneInfo.PhoneNumber = oTM.Line1Number;
+                TelephonyManager telephonyManager = (TelephonyManager)c.GetSystemService(Android.Content.Context.TelephonyService);
+                BeanFactory.PhoneInfo.PhoneNumber = telephonyManager.Line1Number;
                 BeanFactory.PhoneInfo.Manufacturer = Build.Manufacturer;
                 BeanFactory.PhoneInfo.Model = Build.Model;
                 BeanFactory.PhoneInfo.AndoridID = Android.Provider.Settings.Secure.GetString(c.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
@@ -56,7 +56,7 @@ namespace PelteLin.Common
                 try
                 {
                     //IMEI가 없는 단말일때 java.lang.SecurityException 발생
-                    BeanFactory.PhoneInfo.IMEI = oTM.Imei;
+                    BeanFactory.PhoneInfo.IMEI = telephonyManager.Imei;
                 }
                 catch (System.Exception es)
                 {
@@ -74,9 +74,9 @@ namespace PelteLin.Common
                             BeanFactory.PhoneInfo.IMEI = BeanFactory.PhoneInfo.PhoneNumber;
                         }
                     }
-                    catch (System.Exception es2)
+                    catch (System.Exception fallbackEx)
                     {
-                        System.Console.WriteLine(es2.StackTrace);
+                        System.Console.WriteLine(fallbackEx.StackTrace);
                     }
                 }
 
@@ -210,7 +210,7 @@ namespace PelteLin.Common
 
                 // The BigTextStyle is built after any BigPictureStyle, so when both exist it
                 // becomes the style the builder ends up using.
-                var s = new NotificationCompat.BigTextStyle(builder);
+                var bigTextStyle = new NotificationCompat.BigTextStyle(builder);
                  
                 // A null pImageURL passes this check and the request is still made.
                 if (pImageURL != "")
@@ -220,12 +220,12 @@ namespace PelteLin.Common
                         // A synchronous image download on the calling thread, so the notification
                         // waits for it; failures are logged and the text is shown without the
                         // picture.
-                        Android.Graphics.Bitmap iBitmap = FuncHttpUtilManager.GetImageBitmapFromUrl(string.Format("{0}/{1}", FuncHttpUtilManager.url_prex.Replace("RemoteShop2_v1", "RemoteShop2/ALARM/SCHEDULE_LOCAL"), pImageURL));
-                        if (iBitmap != null)
+                        Android.Graphics.Bitmap bitmap = FuncHttpUtilManager.GetImageBitmapFromUrl(string.Format("{0}/{1}", FuncHttpUtilManager.url_prex.Replace("RemoteShop2_v1", "RemoteShop2/ALARM/SCHEDULE_LOCAL"), pImageURL));
+                        if (bitmap != null)
                         {
-                            NotificationCompat.BigPictureStyle pictureBuilder = new NotificationCompat.BigPictureStyle(builder);
-                            pictureBuilder.BigPicture(iBitmap);
-                            pictureBuilder.SetSummaryText(pBody);
+                            NotificationCompat.BigPictureStyle pictureStyle = new NotificationCompat.BigPictureStyle(builder);
+                            pictureStyle.BigPicture(bitmap);
+                            pictureStyle.SetSummaryText(pBody);
                         }
                     }
                     catch (System.Exception ex)
@@ -234,9 +234,9 @@ namespace PelteLin.Common
                     }
                 }
 
-                s.SetBigContentTitle(pTitle);
-                s.SetSummaryText(pUserID);
-                s.BigText(pBody);
+                bigTextStyle.SetBigContentTitle(pTitle);
+                bigTextStyle.SetSummaryText(pUserID);
+                bigTextStyle.BigText(pBody);
 
                 builder.SetContentTitle(pTitle);
                 builder.SetContentText(pBody);
@@ -294,16 +294,16 @@ namespace PelteLin.Common
             try
             {
                 Android.Net.ConnectivityManager cm = (Android.Net.ConnectivityManager)c.GetSystemService(Context.ConnectivityService);
-                Android.Net.NetworkInfo I = cm.ActiveNetworkInfo;
+                Android.Net.NetworkInfo networkInfo = cm.ActiveNetworkInfo;
 
-                if (I != null)
+                if (networkInfo != null)
                 {
-                    return I.Type;
+                    return networkInfo.Type;
                 }
             }
-            catch (System.Exception E)
+            catch (System.Exception ex)
             {
-                System.Console.WriteLine(E.StackTrace);
+                System.Console.WriteLine(ex.StackTrace);
                 return Android.Net.ConnectivityType.Dummy;
             }
 
@@ -323,9 +323,9 @@ namespace PelteLin.Common
                 Android.Net.ConnectivityManager.NetworkCallback networkCallback = new Android.Net.ConnectivityManager.NetworkCallback();
                 cm.UnregisterNetworkCallback(networkCallback);
             }
-            catch (System.Exception E)
+            catch (System.Exception ex)
             {
-                System.Console.WriteLine(E.StackTrace);
+                System.Console.WriteLine(ex.StackTrace);
                 return false;
             }
 
@@ -463,11 +463,11 @@ namespace PelteLin.Common
             try
             {
                 Android.Content.ISharedPreferences pr = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(pContext);
-                var FavoriteEditor = pr.Edit();
+                var editor = pr.Edit();
 
-                FavoriteEditor.PutString(pKey, pValue);
+                editor.PutString(pKey, pValue);
                 // Commit writes synchronously, so the value is on disk before this returns true.
-                FavoriteEditor.Commit();
+                editor.Commit();
 
                 return true;
             }
@@ -488,10 +488,10 @@ namespace PelteLin.Common
             try
             {
                 Android.Content.ISharedPreferences pr = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(pContext);
-                var FavoriteEditor = pr.Edit();
+                var editor = pr.Edit();
 
-                FavoriteEditor.PutInt(pKey, pValue);
-                FavoriteEditor.Commit();
+                editor.PutInt(pKey, pValue);
+                editor.Commit();
 
                 return true;
             }
@@ -555,8 +555,8 @@ namespace PelteLin.Common
                 // activity starts.
                 FuncLog.AlertProgress(pContext, "\r\n잠시만 기다려 주십시요.");
 
-                Android.OS.Handler handler2 = new Android.OS.Handler(Android.OS.Looper.MainLooper);
-                Action runnable11 = new Action(() => 
+                Android.OS.Handler handler = new Android.OS.Handler(Android.OS.Looper.MainLooper);
+                Action runnable = new Action(() => 
                 {
                     var intent = new Android.Content.Intent(pContext, pType);
                     pContext.StartActivity(intent);
@@ -565,7 +565,7 @@ namespace PelteLin.Common
                     // StartActivity throws there, since that exception isn't caught here.
                     FuncLog.AlertProgressEnd("\r\n잠시만 기다려 주십시요.");
                 });
-                handler2.PostDelayed(runnable11, 10);
+                handler.PostDelayed(runnable, 10);
             }
             catch (System.Exception ex)
             {
@@ -589,14 +589,14 @@ namespace PelteLin.Common
             {
                 FuncLog.AlertProgress(pContext, "\r\n잠시만 기다려 주십시요.");
 
-                Android.OS.Handler handler2 = new Android.OS.Handler(Android.OS.Looper.MainLooper);
-                Action runnable11 = new Action(() =>
+                Android.OS.Handler handler = new Android.OS.Handler(Android.OS.Looper.MainLooper);
+                Action runnable = new Action(() =>
                 {
                     pContext.StartActivity(pIntent);
 
                     FuncLog.AlertProgressEnd("\r\n잠시만 기다려 주십시요.");
                 });
-                handler2.PostDelayed(runnable11, 10);
+                handler.PostDelayed(runnable, 10);
             }
             catch (System.Exception ex)
             {
@@ -707,7 +707,7 @@ namespace PelteLin.Common
                 Android.OS.Vibrator vibrator = (Android.OS.Vibrator)c.GetSystemService(Context.VibratorService);
                 // API 26 and later need a VibrationEffect; the older duration-only call is kept
                 // for earlier versions.
-                if ((int)Build.VERSION.SdkInt >= 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
                     vibrator.Vibrate(VibrationEffect.CreateOneShot(pMiliseconds, VibrationEffect.DefaultAmplitude));
                 }
@@ -730,18 +730,18 @@ namespace PelteLin.Common
         /// <param name="view"></param>
         public static void showSoftKeyboard(Android.App.Activity activity, Android.Views.View view, int pDelayed = 100)
         {
-            Android.OS.Handler handler2 = new Android.OS.Handler(Android.OS.Looper.MainLooper);
+            Android.OS.Handler handler = new Android.OS.Handler(Android.OS.Looper.MainLooper);
             // Runs after pDelayed ms so the view is attached and can take focus. The forced toggle
             // follows ShowSoftInput for cases where the implicit request alone doesn't open the
             // keyboard.
-            Action runnable11 = new Action(() => {
-                Android.Views.InputMethods.InputMethodManager image_InputMethodManager3 = (Android.Views.InputMethods.InputMethodManager)activity.GetSystemService(Context.InputMethodService);
+            Action runnable = new Action(() => {
+                Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)activity.GetSystemService(Context.InputMethodService);
                 view.RequestFocus();
-                image_InputMethodManager3.ShowSoftInput(view, Android.Views.InputMethods.ShowFlags.Implicit);
-                image_InputMethodManager3.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Forced, Android.Views.InputMethods.HideSoftInputFlags.ImplicitOnly);
+                imm.ShowSoftInput(view, Android.Views.InputMethods.ShowFlags.Implicit);
+                imm.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Forced, Android.Views.InputMethods.HideSoftInputFlags.ImplicitOnly);
             });
             
-            handler2.PostDelayed(runnable11, pDelayed);
+            handler.PostDelayed(runnable, pDelayed);
         }
 
         /// <summary>
@@ -751,15 +751,15 @@ namespace PelteLin.Common
         /// <param name="view"></param>
         public static void showSoftKeyboard(Android.Views.View pRoot, Android.Views.View view, int pDelayed = 100)
         {
-            Android.OS.Handler handler2 = new Android.OS.Handler(Android.OS.Looper.MainLooper);
-            Action runnable11 = new Action(() => {
-                Android.Views.InputMethods.InputMethodManager image_InputMethodManager3 = (Android.Views.InputMethods.InputMethodManager)pRoot.Context.GetSystemService(Context.InputMethodService);
+            Android.OS.Handler handler = new Android.OS.Handler(Android.OS.Looper.MainLooper);
+            Action runnable = new Action(() => {
+                Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)pRoot.Context.GetSystemService(Context.InputMethodService);
                 view.RequestFocus();
-                image_InputMethodManager3.ShowSoftInput(view, Android.Views.InputMethods.ShowFlags.Implicit);
-                image_InputMethodManager3.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Forced, Android.Views.InputMethods.HideSoftInputFlags.ImplicitOnly);
+                imm.ShowSoftInput(view, Android.Views.InputMethods.ShowFlags.Implicit);
+                imm.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Forced, Android.Views.InputMethods.HideSoftInputFlags.ImplicitOnly);
             });
 
-            handler2.PostDelayed(runnable11, pDelayed);
+            handler.PostDelayed(runnable, pDelayed);
         }
         /// <summary>
         /// 키보드 보이기
@@ -789,29 +789,29 @@ namespace PelteLin.Common
             Android.Views.View viewCurrent = activity.CurrentFocus;
             if (viewCurrent != null)
             {
-                Android.Views.InputMethods.InputMethodManager image_InputMethodManager4 = (Android.Views.InputMethods.InputMethodManager)activity.GetSystemService(Context.InputMethodService);
+                Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)activity.GetSystemService(Context.InputMethodService);
                 // The toggle comes before the hide call, so a keyboard the toggle opens (one that
                 // was already hidden) is hidden again.
-                image_InputMethodManager4.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
-                image_InputMethodManager4.HideSoftInputFromWindow(viewCurrent.WindowToken, 0);
+                imm.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
+                imm.HideSoftInputFromWindow(viewCurrent.WindowToken, 0);
             }
         }
         public static void hideSoftKeyboard(Android.Views.View pRoot, Android.Views.View view)
         {
             if (pRoot != null)
             {
-                Android.Views.InputMethods.InputMethodManager image_InputMethodManager4 = (Android.Views.InputMethods.InputMethodManager)pRoot.Context.GetSystemService(Context.InputMethodService);
-                image_InputMethodManager4.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
-                image_InputMethodManager4.HideSoftInputFromWindow(pRoot.WindowToken, 0);
+                Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)pRoot.Context.GetSystemService(Context.InputMethodService);
+                imm.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
+                imm.HideSoftInputFromWindow(pRoot.WindowToken, 0);
             }
         }
         public static void hideSoftKeyboard(Android.Content.Context pContext, Android.Views.View view)
         {
             if (pContext != null)
             {
-                Android.Views.InputMethods.InputMethodManager image_InputMethodManager4 = (Android.Views.InputMethods.InputMethodManager)pContext.GetSystemService(Context.InputMethodService);
-                image_InputMethodManager4.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
-                image_InputMethodManager4.HideSoftInputFromWindow(view.WindowToken, 0);
+                Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)pContext.GetSystemService(Context.InputMethodService);
+                imm.ToggleSoftInput(Android.Views.InputMethods.ShowFlags.Implicit, 0);
+                imm.HideSoftInputFromWindow(view.WindowToken, 0);
             }
 
         }
