@@ -31,9 +31,9 @@ namespace PelteLin.Common
                 pEditText.Gravity = GravityFlags.Center;
                 pEditText.Hint = "전화번호 마지막 4자리";
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pEditText;
@@ -59,9 +59,9 @@ namespace PelteLin.Common
                 pEditText.Gravity = GravityFlags.Center;
                 pEditText.Hint = pHInt;
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pEditText;
@@ -81,9 +81,9 @@ namespace PelteLin.Common
                 pEditText.Gravity = GravityFlags.Center;
                 pEditText.Hint = pHInt;
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pEditText;
@@ -116,9 +116,9 @@ namespace PelteLin.Common
                 pSpinner.LayoutParameters = layoutParams;
                 pSpinner.SetBackgroundResource(Resource.Drawable.pink_border_background);
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
             return pSpinner;
         }
@@ -139,9 +139,9 @@ namespace PelteLin.Common
                 var layoutParams = new LinearLayout.LayoutParams(pMinWidth, pMinHeight);
                 pView.LayoutParameters = layoutParams;
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pView;
@@ -171,9 +171,9 @@ namespace PelteLin.Common
                     pTextView.SetHeight(pHeight);
                 }
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pTextView;
@@ -196,14 +196,14 @@ namespace PelteLin.Common
                 // This layout fills its parent in both directions and is centered when its parent
                 // is a LinearLayout.
                 var layoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-                ((LinearLayout.LayoutParams)layoutParams).Gravity = GravityFlags.Center;
+                layoutParams.Gravity = GravityFlags.Center;
 
                 pLinearlayout.LayoutParameters = layoutParams;
                 pLinearlayout.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pLinearlayout;
@@ -227,9 +227,9 @@ namespace PelteLin.Common
                 pLinearlayout.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
                 pLinearlayout.LayoutParameters = layoutParams;
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return pLinearlayout;
@@ -253,42 +253,42 @@ namespace PelteLin.Common
             {
                 // Builds a row with a 300 pixel wide title on the left and the input filling the
                 // rest; the row height in pixels defaults to 150.
-                LinearLayout pLinearlayout = new LinearLayout(context);
-                pLinearlayout.Orientation = Android.Widget.Orientation.Horizontal;
+                LinearLayout linearLayout = new LinearLayout(context);
+                linearLayout.Orientation = Android.Widget.Orientation.Horizontal;
                 var layoutParams = new LinearLayout.LayoutParams(
                                                          ViewGroup.LayoutParams.MatchParent,
                                                          ViewGroup.LayoutParams.MatchParent);
                 layoutParams.Height = pHeight;
-                pLinearlayout.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
-                pLinearlayout.LayoutParameters = layoutParams;
+                linearLayout.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
+                linearLayout.LayoutParameters = layoutParams;
 
-                TextView pTextView = new TextView(context);
+                TextView titleView = new TextView(context);
                 // The row padding is applied to the title as well, so the title gets it twice.
-                pTextView.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
-                pTextView.SetForegroundGravity(GravityFlags.Left);
-                pTextView.SetWidth(300);
-                pTextView.Text = pTitle;
-                pTextView.Gravity = GravityFlags.Left;
+                titleView.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
+                titleView.SetForegroundGravity(GravityFlags.Left);
+                titleView.SetWidth(300);
+                titleView.Text = pTitle;
+                titleView.Gravity = GravityFlags.Left;
 
-                pLinearlayout.AddView(pTextView);
+                linearLayout.AddView(titleView);
                 // The input field must not already have a parent, or AddView throws; that error is
                 // logged and an empty layout is returned.
-                pLinearlayout.AddView(pEditText);
+                linearLayout.AddView(pEditText);
                 
 
                 pEditText.InputType = InputTypes.ClassText;
                 pEditText.SetSelectAllOnFocus(true);
                 pEditText.Gravity = GravityFlags.Center;
-                var layoutParameee = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-                pEditText.LayoutParameters = layoutParameee;
+                var editTextParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                pEditText.LayoutParameters = editTextParams;
 
                 pEditText.Hint = pHInt;
 
-                return pLinearlayout;
+                return linearLayout;
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             // On failure a new empty layout is returned, so the caller always gets a view to add.
@@ -312,31 +312,31 @@ namespace PelteLin.Common
             try
             {
                 // Same row layout as TitleInputText, with the spinner in place of the input field.
-                LinearLayout pLinearlayout = new LinearLayout(context);
-                pLinearlayout.Orientation = Android.Widget.Orientation.Horizontal;
+                LinearLayout linearLayout = new LinearLayout(context);
+                linearLayout.Orientation = Android.Widget.Orientation.Horizontal;
                 var layoutParams = new LinearLayout.LayoutParams(
                                                          ViewGroup.LayoutParams.MatchParent,
                                                          ViewGroup.LayoutParams.MatchParent);
                 layoutParams.Height = pHeight;
-                pLinearlayout.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
-                pLinearlayout.LayoutParameters = layoutParams;
+                linearLayout.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
+                linearLayout.LayoutParameters = layoutParams;
 
-                TextView pTextView = new TextView(context);
-                pTextView.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
-                pTextView.SetForegroundGravity(GravityFlags.Left);
-                pTextView.SetWidth(300);
-                pTextView.Text = pTitle;
-                pTextView.Gravity = GravityFlags.Left;
+                TextView titleView = new TextView(context);
+                titleView.SetPadding(pLeftPadding, pTopPadding, pRightPadding, pBottomPadding);
+                titleView.SetForegroundGravity(GravityFlags.Left);
+                titleView.SetWidth(300);
+                titleView.Text = pTitle;
+                titleView.Gravity = GravityFlags.Left;
 
-                pLinearlayout.AddView(pTextView);
-                pLinearlayout.AddView(pSpinner);
-                var layoutParameee = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-                pSpinner.LayoutParameters = layoutParameee;
-                return pLinearlayout;
+                linearLayout.AddView(titleView);
+                linearLayout.AddView(pSpinner);
+                var spinnerParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                pSpinner.LayoutParameters = spinnerParams;
+                return linearLayout;
             }
-            catch (Exception Exception)
+            catch (Exception ex)
             {
-                FuncLog.LogWrite(Exception);
+                FuncLog.LogWrite(ex);
             }
 
             return new LinearLayout(context);
@@ -452,11 +452,11 @@ namespace PelteLin.Common
                     // each label sits above its own input field.
                     FuncWidgets.LinearLayoutVertical(ref linearLayout, 120, 10, 120, 10);
 
-                    TextView pTextView = new TextView(pContext);
-                    TextView pTextView2 = new TextView(pContext);
+                    TextView titleView = new TextView(pContext);
+                    TextView titleView2 = new TextView(pContext);
 
-                    pTextView.Text = pTitleInput;
-                    pTextView2.Text = pTitleInput2;
+                    titleView.Text = pTitleInput;
+                    titleView2.Text = pTitleInput2;
 
 
                     edtManualInput = new EditText(pContext);
@@ -478,9 +478,9 @@ namespace PelteLin.Common
                     edtManualInput2.SetSingleLine();
                     edtManualInput2.SelectAll();
 
-                    linearLayout.AddView(pTextView);
+                    linearLayout.AddView(titleView);
                     linearLayout.AddView(edtManualInput);
-                    linearLayout.AddView(pTextView2);
+                    linearLayout.AddView(titleView2);
                     linearLayout.AddView(edtManualInput2);
                     builder.SetView(linearLayout);
                     builder.SetTitle(pTitle);
@@ -488,12 +488,12 @@ namespace PelteLin.Common
 
                     builder.SetPositiveButton("확인", (sender, args) =>
                     {
-                        string text1 = edtManualInput.Text;
-                        string text2 = edtManualInput2.Text;
+                        string firstText = edtManualInput.Text;
+                        string secondText = edtManualInput2.Text;
 
                         // Each field is converted on its own; neither result is checked against
                         // its min and max range.
-                        tcs.TrySetResult(new int[] { text1.ToInt(), text2.ToInt() });
+                        tcs.TrySetResult(new int[] { firstText.ToInt(), secondText.ToInt() });
 
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
@@ -632,12 +632,12 @@ namespace PelteLin.Common
 
                     builder.SetPositiveButton("확인", (sender, args) =>
                     {
-                        string text1 = edtManualInput.Text;
-                        string text2 = edtManualInput2.Text;
+                        string firstText = edtManualInput.Text;
+                        string secondText = edtManualInput2.Text;
 
                         // The result array keeps field order: index 0 is the upper field and index
                         // 1 the lower one.
-                        tcs.TrySetResult(new double[] { text1.ToDouble(), text2.ToDouble() });
+                        tcs.TrySetResult(new double[] { firstText.ToDouble(), secondText.ToDouble() });
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
@@ -691,11 +691,11 @@ namespace PelteLin.Common
                     layoutParams.Height = 100;
                     FuncWidgets.LinearLayoutVertical(ref linearLayout, 120, 10, 120, 10);
 
-                    TextView pTextView = new TextView(pContext);
-                    TextView pTextView2 = new TextView(pContext);
+                    TextView titleView = new TextView(pContext);
+                    TextView titleView2 = new TextView(pContext);
 
-                    pTextView.Text= pTitleInput;
-                    pTextView2.Text = pTitleInput2;
+                    titleView.Text= pTitleInput;
+                    titleView2.Text = pTitleInput2;
 
 
                     edtManualInput = new EditText(pContext);
@@ -716,9 +716,9 @@ namespace PelteLin.Common
                     edtManualInput2.SetSingleLine();
                     edtManualInput2.SelectAll();
 
-                    linearLayout.AddView(pTextView);
+                    linearLayout.AddView(titleView);
                     linearLayout.AddView(edtManualInput);
-                    linearLayout.AddView(pTextView2);
+                    linearLayout.AddView(titleView2);
                     linearLayout.AddView(edtManualInput2);
                     builder.SetView(linearLayout);
                     builder.SetTitle(pTitle);
@@ -726,10 +726,10 @@ namespace PelteLin.Common
 
                     builder.SetPositiveButton("확인", (sender, args) =>
                     {
-                        string text1 = edtManualInput.Text;
-                        string text2 = edtManualInput2.Text;
+                        string firstText = edtManualInput.Text;
+                        string secondText = edtManualInput2.Text;
 
-                        tcs.TrySetResult(new double[] { text1.ToDouble(), text2.ToDouble() });
+                        tcs.TrySetResult(new double[] { firstText.ToDouble(), secondText.ToDouble() });
                         FuncSystem.hideSoftKeyboard(pContext, linearLayout);
                     });
                     builder.SetNegativeButton("취소", (sender, args) =>
