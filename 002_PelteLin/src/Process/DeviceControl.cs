@@ -34,9 +34,8 @@ public class DeviceControl
         mContext = context;
         // Built in the constructor so the first wait can show a dialog at once. After the first
         // dismissal a new one is built lazily.
-        ProgressDialog progressDialog = new(mContext);
-        mProgress = progressDialog;
-        progressDialog.SetMessage("처리 중입니다.");
+        mProgress = new(mContext);
+        mProgress.SetMessage("처리 중입니다.");
     }
 
     /// <summary>
@@ -757,8 +756,6 @@ public class DeviceControl
                 pNode.nodeGateway.eFirmwareVersionType == Const.eFirmwareType.GW_PC ||
                 pNode.nodeGateway.eFirmwareVersionType == Const.eFirmwareType.NONE)
             {
-                var nodeEventType = pNode.eActionType;
-
                 // Gateways with firmware 8.71 or later take the NO_RECONNECT update.
                 if (pNode.nodeGateway.firm_verF >= 8.71)
                     DMLAutoMode.UpdateFlag_New_NO_RECONNECT(pNode);
@@ -794,8 +791,6 @@ public class DeviceControl
                 pNode.nodeGateway.eFirmwareVersionType == Const.eFirmwareType.GW_PC ||
                 pNode.nodeGateway.eFirmwareVersionType == Const.eFirmwareType.NONE)
             {
-                var nodeEventType = pNode.eActionType;
-
                 DMLAutoMode.UpdateFlag_New_Group(pNode);
             }
             else
@@ -846,14 +841,13 @@ public class DeviceControl
     /// </summary>
     private void threadRefreshList(object args)
     {
-        // Only the cast from args is used. The three slots must match WaitProcess: wait ms as int,
-        // refresh flag, progress flag, in that order, or the unboxing casts below throw.
-        Array arr = new object[3];
-        arr = (Array)args;
+        // The three slots must match WaitProcess: wait ms as int, refresh flag, progress flag, in
+        // that order, or the unboxing casts below throw.
+        Array arr = (Array)args;
 
         try
         {
-            var pWaitMiliseconds = (int)arr.GetValue(0);
+            var waitMiliseconds = (int)arr.GetValue(0);
             var refresh = (bool)arr.GetValue(1);
             var progressbar = (bool)arr.GetValue(2);
 
@@ -881,7 +875,7 @@ public class DeviceControl
                 }, null);
 
             // Counts one step per pass and sleeps 1 ms in finally, so the wait lasts at least
-            // pWaitMiliseconds milliseconds. Sleep(1) can take longer than 1 ms, so 2500 usually
+            // waitMiliseconds milliseconds. Sleep(1) can take longer than 1 ms, so 2500 usually
             // means somewhat more than 2.5 s.
             while (true)
                 try
@@ -889,7 +883,7 @@ public class DeviceControl
                     cnt++;
                     // With zero or a negative wait, the first pass breaks at once, after a single
                     // 1 ms sleep.
-                    if (cnt > pWaitMiliseconds) break;
+                    if (cnt > waitMiliseconds) break;
                 }
                 catch (ThreadAbortException ex)
                 {
