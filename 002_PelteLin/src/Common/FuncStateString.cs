@@ -94,7 +94,7 @@ namespace PelteLin.Common
                         sign = "상태";
                         break;
                 }
-                int value = (pNode.eConditionType == Const.eScheduleConditionType.Unit485 || (int)pNode.eConditionType >= 70) ? pNode.orderRegValue : pNode.orderValue;
+                int value = (pNode.eConditionType == Const.eScheduleConditionType.Unit485 || pNode.eConditionType >= Const.eScheduleConditionType.v485Start) ? pNode.orderRegValue : pNode.orderValue;
                 return string.Format("{0} {1} {2}", pUnit.unit_name, value, sign);
             }
             catch (Exception ex)
