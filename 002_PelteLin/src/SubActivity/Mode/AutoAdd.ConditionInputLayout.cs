@@ -233,17 +233,17 @@ namespace PelteLin.SubActivity.Mode
                         // The code group is looked up by the enum member's name. Renaming
                         // WIND_DIRECTION, or TX_R4_16 and PR_3000_FXJT_N01 below, changes the
                         // lookup key so it no longer matches the code table.
-                        List<NodeCode> tmpList = FuncDictionary.InfoCodeGroupList(Const.eCodeType.CTRL_485_TYPE, Const.eUnitType.WIND_DIRECTION.ToString(), Const.eCodeTypeGroup.DIRECTION, false);
-                        FuncControl.SpinnerCode(tmpList, ref cboUnitConditionHow, this, false);
+                        List<NodeCode> listWindDirection = FuncDictionary.InfoCodeGroupList(Const.eCodeType.CTRL_485_TYPE, Const.eUnitType.WIND_DIRECTION.ToString(), Const.eCodeTypeGroup.DIRECTION, false);
+                        FuncControl.SpinnerCode(listWindDirection, ref cboUnitConditionHow, this, false);
                         break;
                     case Const.eUnitType.TX_R4_16:
-                        List<NodeCode> tmpList2 = FuncDictionary.InfoCodeGroupList(Const.eCodeType.CTRL_485_TYPE, Const.eUnitType.TX_R4_16.ToString(), Const.eCodeTypeGroup.DIRECTION, false);
-                        FuncControl.SpinnerCode(tmpList2, ref cboUnitConditionHow, this, false);
+                        List<NodeCode> listTxR4Direction = FuncDictionary.InfoCodeGroupList(Const.eCodeType.CTRL_485_TYPE, Const.eUnitType.TX_R4_16.ToString(), Const.eCodeTypeGroup.DIRECTION, false);
+                        FuncControl.SpinnerCode(listTxR4Direction, ref cboUnitConditionHow, this, false);
                         break;
 
                     case Const.eUnitType.PR_3000_FXJT_N01:
-                        List<NodeCode> tmpList4 = FuncDictionary.InfoCodeGroupList(Const.eCodeType.CTRL_485_TYPE, Const.eUnitType.PR_3000_FXJT_N01.ToString(), Const.eCodeTypeGroup.DIRECTION, false);
-                        FuncControl.SpinnerCode(tmpList4, ref cboUnitConditionHow, this, false);
+                        List<NodeCode> listPr3000Direction = FuncDictionary.InfoCodeGroupList(Const.eCodeType.CTRL_485_TYPE, Const.eUnitType.PR_3000_FXJT_N01.ToString(), Const.eCodeTypeGroup.DIRECTION, false);
+                        FuncControl.SpinnerCode(listPr3000Direction, ref cboUnitConditionHow, this, false);
                         break;
 
                     case Const.eUnitType.WIND_SPEED:
@@ -569,9 +569,9 @@ namespace PelteLin.SubActivity.Mode
                         // eUnitV485Action. A code that is neither makes it throw. The catch then
                         // logs it with the layout only partly set, and getUnitConditionHow is not
                         // called.
-                        var type = (Const.eUnitV485Action)Enum.Parse(typeof(Const.eUnitV485Action), mNodeUnitCondition.nodePurpose.codeValue);
+                        var eAction = (Const.eUnitV485Action)Enum.Parse(typeof(Const.eUnitV485Action), mNodeUnitCondition.nodePurpose.codeValue);
                         // 상태
-                        if (type == Const.eUnitV485Action.BUTTON)
+                        if (eAction == Const.eUnitV485Action.BUTTON)
                         {
                             // A BUTTON purpose behaves like the relay group: it gets the state
                             // list, and the hidden sign spinner is moved to code 0.

@@ -91,7 +91,7 @@ namespace PelteLin.SubActivity.Mode
                 {
                     for (int i = 0; i < cboUnitActionHow.Adapter.Count; i++)
                     {
-                        NodeCode n_ = (NodeCode)cboUnitActionHow.Adapter.GetItem(i);
+                        NodeCode nodeCode = (NodeCode)cboUnitActionHow.Adapter.GetItem(i);
                         switch (mNodeAutoModeUnit.eActionType)
                         {
                             case Const.eScheduleActionType.Unit485:
@@ -102,7 +102,7 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitType.UNIT485_3:
                                     case Const.eUnitType.LSLV_G100:
                                     case Const.eUnitType.RM_5C2:
-                                        if (n_.Key == mNodeAutoModeUnit.actionKey)
+                                        if (nodeCode.Key == mNodeAutoModeUnit.actionKey)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                             // The two register values go into crossed fields:
@@ -113,7 +113,7 @@ namespace PelteLin.SubActivity.Mode
                                         }
                                         break;
                                     case Const.eUnitType.WANGJO_RELAY8:
-                                        if (ExternalMethod.ToInt(n_.codeValue) == mNodeAutoModeUnit.actionRegValue2Byte)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.actionRegValue2Byte)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                         }
@@ -125,14 +125,14 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitType.MT_5DC:
                                     case Const.eUnitType.MT_FDC:
                                     case Const.eUnitType.MT_8DC:
-                                        if (n_.Key == mNodeAutoModeUnit.actionKey)
+                                        if (nodeCode.Key == mNodeAutoModeUnit.actionKey)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                             edtUnitActionHowKeep.Text = mNodeAutoModeUnit.actionRegValue2.ToString();
                                         }
                                         break;
                                     default:
-                                        if (ExternalMethod.ToInt(n_.codeValue) == mNodeAutoModeUnit.actionRegValue1)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.actionRegValue1)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                         }
@@ -148,9 +148,9 @@ namespace PelteLin.SubActivity.Mode
                                     // takes the first match, so the result is the same each pass.
                                     for (int j = 0; j < cboUnitActionHow.Adapter.Count; j++)
                                     {
-                                        NodeCode n_2 = (NodeCode)cboUnitActionHow.Adapter.GetItem(j);
-                                        int conValue = ExternalMethod.ToInt(n_2.codeValue);
-                                        if (conValue == mNodeAutoModeUnit.actionRegValue2Byte)
+                                        NodeCode innerCode = (NodeCode)cboUnitActionHow.Adapter.GetItem(j);
+                                        int codeValue = ExternalMethod.ToInt(innerCode.codeValue);
+                                        if (codeValue == mNodeAutoModeUnit.actionRegValue2Byte)
                                         {
                                             cboUnitActionHow.SetSelection(j);
                                             break;
@@ -159,7 +159,7 @@ namespace PelteLin.SubActivity.Mode
                                 }
                                 break;
                             default:
-                                if (ExternalMethod.ToInt(n_.codeValue) == mNodeAutoModeUnit.actionValue)
+                                if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.actionValue)
                                 {
                                     cboUnitActionHow.SetSelection(i);
                                 }
@@ -237,7 +237,7 @@ namespace PelteLin.SubActivity.Mode
         {
             try
             {
-                NodeCode n = (NodeCode)((Spinner)sender).SelectedItem;
+                NodeCode division = (NodeCode)((Spinner)sender).SelectedItem;
                 List<NodeAutoModeUnit> listNodeUnitCondition = new List<NodeAutoModeUnit>();
                 // The comment shows the raw text of edtCycleMinute. For example, "10" gives a
                 // message saying the check runs every 10 minutes.
@@ -245,7 +245,7 @@ namespace PelteLin.SubActivity.Mode
                 {
                     txtCycleComment.Text = string.Format("최초 조건 충족 시간 부터 {0}분 마다 비교합니다.", edtCycleMinute.Text);
                 }
-                if (n.Key == Const.eUnitDivision.Sensor.ToString())
+                if (division.Key == Const.eUnitDivision.Sensor.ToString())
                 {
                     List<NodeCode> listNodeCode = BeanFactory.Info.listCode.Where(i => i.codeType == Const.eCodeType.UNIT_TYPE.ToString() && i.codeValue2 == "SENSOR").ToList();
                     // A unit is kept when its unitType contains any sensor code's codeValue as a
@@ -255,7 +255,7 @@ namespace PelteLin.SubActivity.Mode
                                               n.unitType.Contains(s.codeValue)).Count() != 0).ToList();
                     cboUnitCondition.Visibility = ViewStates.Visible;
                 }
-                else if (n.Key == Const.eUnitDivision.Action.ToString())
+                else if (division.Key == Const.eUnitDivision.Action.ToString())
                 {
                     List<NodeCode> listNodeCode = BeanFactory.Info.listCode.Where(i => i.codeType == Const.eCodeType.UNIT_TYPE.ToString() && i.codeValue2 == Const.eUnitTypeGroup.ACTION.ToString()).ToList();
                     // This uses the same substring test as the sensor branch, against the action
@@ -265,7 +265,7 @@ namespace PelteLin.SubActivity.Mode
                                               n.unitType.Contains(s.codeValue)).Count() != 0).ToList();
                     cboUnitCondition.Visibility = ViewStates.Visible;
                 }
-                else if (n.Key == Const.eUnitDivision.Always.ToString())
+                else if (division.Key == Const.eUnitDivision.Always.ToString())
                 {
                     // The always condition offers only units of type NONE. cboUnitCondition
                     // visibility is not changed here, so it keeps whatever the earlier branch set.
@@ -287,16 +287,16 @@ namespace PelteLin.SubActivity.Mode
                 {
                     for (int i = 0; i < cboUnitCondition.Adapter.Count; i++)
                     {
-                        NodeAutoModeUnit n_ = (NodeAutoModeUnit)cboUnitCondition.Adapter.GetItem(i);
+                        NodeAutoModeUnit conditionItem = (NodeAutoModeUnit)cboUnitCondition.Adapter.GetItem(i);
                         // A match on condition type, unit number and register address selects the
                         // item and stops the scan. A match on type and number alone selects the
                         // item but keeps scanning, so a later exact match still wins over it.
-                        if (n_.eConditionType == mNodeAutoModeUnit.eConditionType && n_.unitNum == mNodeAutoModeUnit.orderNum && n_.actionRegAddr2Byte == mNodeAutoModeUnit.orderRegAddr2Byte)
+                        if (conditionItem.eConditionType == mNodeAutoModeUnit.eConditionType && conditionItem.unitNum == mNodeAutoModeUnit.orderNum && conditionItem.actionRegAddr2Byte == mNodeAutoModeUnit.orderRegAddr2Byte)
                         {
                             cboUnitCondition.SetSelection(i);
                             break;
                         }
-                        else if (n_.eConditionType == mNodeAutoModeUnit.eConditionType && n_.unitNum == mNodeAutoModeUnit.orderNum)
+                        else if (conditionItem.eConditionType == mNodeAutoModeUnit.eConditionType && conditionItem.unitNum == mNodeAutoModeUnit.orderNum)
                         {
                             cboUnitCondition.SetSelection(i);
                         }
