@@ -108,8 +108,8 @@ namespace PelteLin.SubActivity.Mode
                                     // Humidity condition types keep them apart.
                                     ni.nodeUnit.function = 1;
                                     ni.actionValue = 1;
-                                    NodeAutoModeUnit humi2 = new NodeAutoModeUnit(nu.mac_address, $"{nu.unit_name}(유량누적)", nu.unit_type, Const.eScheduleConditionType.Humidity, Const.eScheduleActionType.None, ExternalMethod.ToInt(nu.unit_id), 2, nu.req_start_address, nu.req_length, nu.nodePurpose, nu.io_toggle_time, nu.unit_correction_value, nu);
-                                    mListNodeUnitCondition.Add(humi2);
+                                    NodeAutoModeUnit flowTotal = new NodeAutoModeUnit(nu.mac_address, $"{nu.unit_name}(유량누적)", nu.unit_type, Const.eScheduleConditionType.Humidity, Const.eScheduleActionType.None, ExternalMethod.ToInt(nu.unit_id), 2, nu.req_start_address, nu.req_length, nu.nodePurpose, nu.io_toggle_time, nu.unit_correction_value, nu);
+                                    mListNodeUnitCondition.Add(flowTotal);
                                     break;
                             }
                             break;
@@ -642,15 +642,15 @@ namespace PelteLin.SubActivity.Mode
                                 // whose subKey is UP or STOP are used, with codeValue3 as the
                                 // value, and each match is added again if it repeats. A table with
                                 // neither key leaves the entry without states.
-                                foreach (var ii in nu.ctrl485ControlCommand)
+                                foreach (var command in nu.ctrl485ControlCommand)
                                 {
-                                    if(ii.subKey == Const.eUnitActionState.UP.ToString())
+                                    if(command.subKey == Const.eUnitActionState.UP.ToString())
                                     {
-                                        ni.StateListAdd(ii.subKey, ii.codeValue3, nu.stateOnDesc, false);                                        
+                                        ni.StateListAdd(command.subKey, command.codeValue3, nu.stateOnDesc, false);                                        
                                     }
-                                    else if (ii.subKey == Const.eUnitActionState.STOP.ToString())
+                                    else if (command.subKey == Const.eUnitActionState.STOP.ToString())
                                     {
-                                        ni.StateListAdd(ii.subKey, ii.codeValue3, nu.stateOffDesc, false);
+                                        ni.StateListAdd(command.subKey, command.codeValue3, nu.stateOffDesc, false);
                                     }
                                 }
                             }
@@ -698,12 +698,12 @@ namespace PelteLin.SubActivity.Mode
                                 // slot entries that reuse types 71 to 85.
                                 for (int i = 1; i <= 15; i++)
                                 {
-                                    NodeAutoModeUnit vn = new NodeAutoModeUnit(nu.mac_address, nu.unit_name, nu.unit_type, Const.eScheduleConditionType.None, Const.eScheduleActionType.None, nu.iUnit_id, nu.function, nu.req_start_address, nu.req_length, nu.nodePurpose, nu.io_toggle_time, nu.unit_correction_value, nu);
-                                    vn.unitName = $"{nu.unit_name}(가상){i}";
-                                    vn.eConditionType = ExternalMethod.ParseEnum<Const.eScheduleConditionType>(70 + i);
-                                    vn.StateListAdd("ON", "1", "ON", true);
-                                    vn.StateListAdd("OFF", "0", "OFF", false);
-                                    mListNodeUnitCondition.Add(vn);
+                                    NodeAutoModeUnit slot = new NodeAutoModeUnit(nu.mac_address, nu.unit_name, nu.unit_type, Const.eScheduleConditionType.None, Const.eScheduleActionType.None, nu.iUnit_id, nu.function, nu.req_start_address, nu.req_length, nu.nodePurpose, nu.io_toggle_time, nu.unit_correction_value, nu);
+                                    slot.unitName = $"{nu.unit_name}(가상){i}";
+                                    slot.eConditionType = ExternalMethod.ParseEnum<Const.eScheduleConditionType>(70 + i);
+                                    slot.StateListAdd("ON", "1", "ON", true);
+                                    slot.StateListAdd("OFF", "0", "OFF", false);
+                                    mListNodeUnitCondition.Add(slot);
                                 }
                             }
                             break;

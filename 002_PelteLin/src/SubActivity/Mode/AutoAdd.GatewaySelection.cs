@@ -42,9 +42,9 @@ namespace PelteLin.SubActivity.Mode
             try
             {
                 if (TxtTitle == null) return;
-                bool IsDateTime = await FuncNetwork.isGetDateTimeAsync();
+                bool isServerTime = await FuncNetwork.isGetDateTimeAsync();
                 // Without the server time, it stops before any device list is loaded.
-                if (IsDateTime == false) { FuncLog.Alert(this, "IoT서버와 통신이 원활하지 않습니다. 잠시 후 다시 시도해 주세요."); FuncLog.AlertProgressEnd("잠시만 기다려 주십시요."); return; }
+                if (isServerTime == false) { FuncLog.Alert(this, "IoT서버와 통신이 원활하지 않습니다. 잠시 후 다시 시도해 주세요."); FuncLog.AlertProgressEnd("잠시만 기다려 주십시요."); return; }
                 //최신데이터 확인
 
 
@@ -57,13 +57,13 @@ namespace PelteLin.SubActivity.Mode
                 Spinner<NodeAutoModeUnit>.ListValue(mListNodeUnitCondition, ref cboUnitCondition, this, 0, Const.eAlignH.Left);
                 Spinner<NodeAutoModeUnit>.ListValue(mListNodeUnitAction, ref cboUnitAction, this, 0, Const.eAlignH.Left);
 
-                NodeAutoModeUnit nodeAutoMode = new NodeAutoModeUnit();
-                nodeAutoMode.StateListAdd(Const.eUnitDivision.Sensor.ToString(), 0.ToString(), "센서", true);
-                nodeAutoMode.StateListAdd(Const.eUnitDivision.Action.ToString(), 1.ToString(), "동작", false);
-                nodeAutoMode.StateListAdd(Const.eUnitDivision.Always.ToString(), 2.ToString(), "무조건", false);
+                NodeAutoModeUnit nodeDivision = new NodeAutoModeUnit();
+                nodeDivision.StateListAdd(Const.eUnitDivision.Sensor.ToString(), 0.ToString(), "센서", true);
+                nodeDivision.StateListAdd(Const.eUnitDivision.Action.ToString(), 1.ToString(), "동작", false);
+                nodeDivision.StateListAdd(Const.eUnitDivision.Always.ToString(), 2.ToString(), "무조건", false);
                 // The entries are added in the order Sensor, Action, Always, so they sit at the
                 // positions 0, 1 and 2 that are selected below.
-                SpinnerCode(nodeAutoMode.lstState, ref cboUnitConditionDivision, this, false, "", "");
+                SpinnerCode(nodeDivision.lstState, ref cboUnitConditionDivision, this, false, "", "");
 
                 if (mNodeAutoModeUnit == null) return;
                 // A default condition type is shown as the Always entry. If a condition is set but
@@ -90,16 +90,16 @@ namespace PelteLin.SubActivity.Mode
                 {
                     for (int n = 0; n < cboUnitAction.Adapter.Count; n++)
                     {
-                        NodeAutoModeUnit tmpNodeAutoModeUnit = (NodeAutoModeUnit)cboUnitAction.Adapter.GetItem(n);
-                        int actionRegAddr2ByteTemp = mNodeAutoModeUnit.actionRegAddr2Byte;
+                        NodeAutoModeUnit actionItem = (NodeAutoModeUnit)cboUnitAction.Adapter.GetItem(n);
+                        int matchRegAddr2Byte = mNodeAutoModeUnit.actionRegAddr2Byte;
                         if (mNodeAutoModeUnit.nodeUnitAction.eUnitType != Const.eUnitType.WANGJO_RELAY8 && mNodeAutoModeUnit.nodeUnitAction.eUnitType != Const.eUnitType.LSLV_G100)
                         {
                             // Other unit types match by register block: an address of 256 or more
                             // is rounded down to a multiple of 256 (770 becomes 768), and anything
                             // below 256 becomes 1. Relay8 and G100 units keep the exact address.
                             if (mNodeAutoModeUnit.actionRegAddr2Byte >= 256)
-                                actionRegAddr2ByteTemp = (mNodeAutoModeUnit.actionRegAddr2Byte - (mNodeAutoModeUnit.actionRegAddr2Byte % 256));
-                            else actionRegAddr2ByteTemp = 1;
+                                matchRegAddr2Byte = (mNodeAutoModeUnit.actionRegAddr2Byte - (mNodeAutoModeUnit.actionRegAddr2Byte % 256));
+                            else matchRegAddr2Byte = 1;
                         }
 
                         // A Unit485 action matches only if the unit number and the adjusted
@@ -107,9 +107,9 @@ namespace PelteLin.SubActivity.Mode
                         if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.Unit485)
                         {
                             //모드에 등록된 유닛485 일때 넘버를 구함. 
-                            if (tmpNodeAutoModeUnit.eActionType == mNodeAutoModeUnit.eActionType &&
-                                tmpNodeAutoModeUnit.unitNum == mNodeAutoModeUnit.actionNum &&
-                                tmpNodeAutoModeUnit.actionRegAddr2Byte == actionRegAddr2ByteTemp)
+                            if (actionItem.eActionType == mNodeAutoModeUnit.eActionType &&
+                                actionItem.unitNum == mNodeAutoModeUnit.actionNum &&
+                                actionItem.actionRegAddr2Byte == matchRegAddr2Byte)
                             {
                                 cboUnitAction.SetSelection(n);
                                 break;
@@ -120,8 +120,8 @@ namespace PelteLin.SubActivity.Mode
                             // An IR action matches only by its unit (actionValue) and IR code
                             // (actionNum). No break here, so when several entries match, the last
                             // one stays selected.
-                            if (tmpNodeAutoModeUnit.unitNum == mNodeAutoModeUnit.actionValue &&
-                                tmpNodeAutoModeUnit.actionNum == mNodeAutoModeUnit.actionNum)
+                            if (actionItem.unitNum == mNodeAutoModeUnit.actionValue &&
+                                actionItem.actionNum == mNodeAutoModeUnit.actionNum)
                             {
                                 cboUnitAction.SetSelection(n);
                             }
@@ -129,8 +129,8 @@ namespace PelteLin.SubActivity.Mode
                         else
                         {
                             //모드에 등록된 유닛넘버 
-                            if (tmpNodeAutoModeUnit.eActionType == mNodeAutoModeUnit.eActionType &&
-                                tmpNodeAutoModeUnit.unitNum == mNodeAutoModeUnit.actionNum)
+                            if (actionItem.eActionType == mNodeAutoModeUnit.eActionType &&
+                                actionItem.unitNum == mNodeAutoModeUnit.actionNum)
                             {
                                 cboUnitAction.SetSelection(n);
                                 break;
