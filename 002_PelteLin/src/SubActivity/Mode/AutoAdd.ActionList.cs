@@ -30,37 +30,35 @@ namespace PelteLin.SubActivity.Mode
 
                 // The "동작 없음" entry is added first so that a rule can choose no action. It uses
                 // the screen's own MAC address and an empty code and unit.
-                NodeAutoModeUnit nodeAutoModeUnit = new NodeAutoModeUnit(mMacAddress, "동작 없음", "NONE", Const.eScheduleConditionType.None, Const.eScheduleActionType.None, 0, 0, 0, 0, new NodeCode(), 0, 0, new NodeUnit());
-                mListNodeUnitAction.Add(nodeAutoModeUnit);
+                NodeAutoModeUnit actionNone = new NodeAutoModeUnit(mMacAddress, "동작 없음", "NONE", Const.eScheduleConditionType.None, Const.eScheduleActionType.None, 0, 0, 0, 0, new NodeCode(), 0, 0, new NodeUnit());
+                mListNodeUnitAction.Add(actionNone);
 
-                foreach (NodeUnit n in mListNodeGroupUnit)
+                foreach (NodeUnit groupUnit in mListNodeGroupUnit)
                 {
-                    NodeAutoModeUnit unit = new NodeAutoModeUnit(n.mac_address, n.unit_name, n.unit_type, Const.eScheduleConditionType.None, Const.eScheduleActionType.Relay, ExternalMethod.ToInt(n.unit_id), n.function, n.req_start_address, n.req_length, n.nodePurpose, n.io_toggle_time, n.unit_correction_value, n);
+                    NodeAutoModeUnit unit = new NodeAutoModeUnit(groupUnit.mac_address, groupUnit.unit_name, groupUnit.unit_type, Const.eScheduleConditionType.None, Const.eScheduleActionType.Relay, ExternalMethod.ToInt(groupUnit.unit_id), groupUnit.function, groupUnit.req_start_address, groupUnit.req_length, groupUnit.nodePurpose, groupUnit.io_toggle_time, groupUnit.unit_correction_value, groupUnit);
                     // This default off/on pair is kept only by types that do not clear or replace
                     // it below.
-                    unit.StateList(n.stateOffDesc, n.stateOnDesc);
+                    unit.StateList(groupUnit.stateOffDesc, groupUnit.stateOnDesc);
 
                     // The code lists are fetched again for every unit. That lets each case below
-                    // narrow codeList1, codeList3 or codeList7 without affecting the next unit.
-                    List<NodeCode> codeList1 = new List<NodeCode>();
-                    List<NodeCode> codeList3 = new List<NodeCode>();
-                    List<NodeCode> codeList7 = new List<NodeCode>();
-                    codeList1 = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_AUTO);
-                    codeList3 = FuncDictionary.InfoCodeList(Const.eCodeType.MOTOR_ACTION_AUTO);
-                    codeList7 = FuncDictionary.InfoCodeList(Const.eCodeType.INVETER_ACTION_AUTO);
+                    // narrow relayActionCodes, motorActionCodes or inverterActionCodes without
+                    // affecting the next unit.
+                    List<NodeCode> relayActionCodes = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_AUTO);
+                    List<NodeCode> motorActionCodes = FuncDictionary.InfoCodeList(Const.eCodeType.MOTOR_ACTION_AUTO);
+                    List<NodeCode> inverterActionCodes = FuncDictionary.InfoCodeList(Const.eCodeType.INVETER_ACTION_AUTO);
 
-                    switch (n.eUnitType)
+                    switch (groupUnit.eUnitType)
                     {
                         case Const.eUnitType.RELAY:
                             {
                                 // 펄스 릴레이
-                                if (n.io_toggle_time > 0)
+                                if (groupUnit.io_toggle_time > 0)
                                 {
-                                    unit.StateListAdd(n.nodePurpose.Key, n.io_toggle_time.ToString(), "동작", true);
+                                    unit.StateListAdd(groupUnit.nodePurpose.Key, groupUnit.io_toggle_time.ToString(), "동작", true);
                                 }
                                 else
                                 {
-                                    unit.StateList(n.stateOffDesc, n.stateOnDesc);
+                                    unit.StateList(groupUnit.stateOffDesc, groupUnit.stateOnDesc);
                                 }
 
                                 unit.eActionType = Const.eScheduleActionType.Relay;
@@ -76,37 +74,37 @@ namespace PelteLin.SubActivity.Mode
                             {
                                 unit.eActionType = Const.eScheduleActionType.Unit485;
 
-                                unit.unitName = $"{n.unit_name}(모터)";
+                                unit.unitName = $"{groupUnit.unit_name}(모터)";
 
-                                switch (n.eUnitType)
+                                switch (groupUnit.eUnitType)
                                 {
                                     case Const.eUnitType.MOTOR_CONTROL:
-                                        codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                        motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         break;
                                     case Const.eUnitType.MOTOR_MTC485_DC:
                                     case Const.eUnitType.MOTOR_MTC485_AC:
-                                        codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                        motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         break;
                                     case Const.eUnitType.MT_5AC:
                                         // Strict less-than: firmware 0.08 and above gets the
                                         // second/minute stop variants, while 0.079 gets only the
                                         // five basic actions.
-                                        if (n.unitVersion_f < 0.08)
-                                            codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                        if (groupUnit.unitVersion_f < 0.08)
+                                            motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         else
-                                            codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                            motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         break;
                                     case Const.eUnitType.MT_5DC:
                                         // Same split as MT_5AC but at 0.07: firmware from 0.07
                                         // gains the _S and _M stop variants.
-                                        if (n.unitVersion_f < 0.07)
-                                            codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                        if (groupUnit.unitVersion_f < 0.07)
+                                            motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         else
-                                            codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                            motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         break;
                                     case Const.eUnitType.MT_FDC:
                                     case Const.eUnitType.MT_8DC:
-                                        codeList3 = codeList3.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
+                                        motorActionCodes = motorActionCodes.Where(n => (n.Key == Const.eUnitMotorAction.UP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.UP_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.DOWN.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_S.ToString() || n.Key == Const.eUnitMotorAction.DOWN_STOP_M.ToString() || n.Key == Const.eUnitMotorAction.STOP.ToString())).ToList();
                                         break;
                                 }
 
@@ -114,7 +112,7 @@ namespace PelteLin.SubActivity.Mode
                                 // actions remain.
                                 unit.StateListClear();
 
-                                foreach (var item in codeList3)
+                                foreach (var item in motorActionCodes)
                                 {
                                     // ParseEnum turns the code key into the motor action. Keys
                                     // that map to no case below add no state.
@@ -129,7 +127,7 @@ namespace PelteLin.SubActivity.Mode
                                             // Upward actions pass the ON label first and the OFF
                                             // label second. The Description placeholders {0}/{1}
                                             // decide which one appears where.
-                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc, n.stateOffDesc), false);
+                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc), false);
                                             break;
                                         case Const.eUnitMotorAction.DOWN:
                                         case Const.eUnitMotorAction.DOWN_STOP:
@@ -137,7 +135,7 @@ namespace PelteLin.SubActivity.Mode
                                         case Const.eUnitMotorAction.DOWN_STOP_M:
                                             // Downward actions swap the order: the OFF label goes
                                             // to {0} and the ON label to {1}.
-                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOffDesc, n.stateOnDesc), false);
+                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOnDesc), false);
                                             break;
                                         case Const.eUnitMotorAction.STOP:
                                             // STOP's description is used as-is, so any placeholder
@@ -155,10 +153,10 @@ namespace PelteLin.SubActivity.Mode
                             {
                                 unit.eActionType = Const.eScheduleActionType.Unit485;
 
-                                switch (n.eUnitType)
+                                switch (groupUnit.eUnitType)
                                 {
                                     case Const.eUnitType.RELAY_CONTROL:
-                                        codeList1 = codeList1.Where(n =>
+                                        relayActionCodes = relayActionCodes.Where(n =>
                                                     (n.Key == Const.eUnitRelayAction.ON.ToString() || n.Key == Const.eUnitRelayAction.OFF.ToString() ||
                                                     n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_OFF.ToString()
                                                     )).ToList();
@@ -169,16 +167,16 @@ namespace PelteLin.SubActivity.Mode
                                         // timed buttons and three keep actions. From 1.06 it gets
                                         // the full set, including SETTING_ACTION, the 10-second
                                         // variants and the combined keep timings.
-                                        if (n.unitVersion_f < 1.01)
+                                        if (groupUnit.unitVersion_f < 1.01)
                                         {
-                                            codeList1 = codeList1.Where(n =>
+                                            relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.ON.ToString() || n.Key == Const.eUnitRelayAction.OFF.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_OFF.ToString()
                                                             )).ToList();
                                         }
-                                        else if (n.unitVersion_f < 1.06)
+                                        else if (groupUnit.unitVersion_f < 1.06)
                                         {
-                                            codeList1 = codeList1.Where(n =>
+                                            relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_MIN.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.OFF.ToString() ||
@@ -189,7 +187,7 @@ namespace PelteLin.SubActivity.Mode
                                         }
                                         else
                                         {
-                                            codeList1 = codeList1.Where(n =>
+                                            relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.SETTING_ACTION.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_MIN.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_10SEC.ToString() ||
@@ -205,16 +203,16 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitType.MC_220:
                                         // Same three-tier split as RM_30L, with boundaries at 1
                                         // and 1.04.
-                                        if (n.unitVersion_f < 1)
+                                        if (groupUnit.unitVersion_f < 1)
                                         {
-                                            codeList1 = codeList1.Where(n =>
+                                            relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.ON.ToString() || n.Key == Const.eUnitRelayAction.OFF.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_OFF.ToString()
                                                             )).ToList();
                                         }
-                                        else if (n.unitVersion_f < 1.04)
+                                        else if (groupUnit.unitVersion_f < 1.04)
                                         {
-                                            codeList1 = codeList1.Where(n =>
+                                            relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_MIN.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.OFF.ToString() ||
@@ -224,7 +222,7 @@ namespace PelteLin.SubActivity.Mode
 
                                         }
                                         else
-                                            codeList1 = codeList1.Where(n =>
+                                            relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.SETTING_ACTION.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_MIN.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_10SEC.ToString() ||
@@ -240,12 +238,12 @@ namespace PelteLin.SubActivity.Mode
                                         // The action set depends on the register start address.
                                         // Address 0x1 gets the paired two-channel states, and
                                         // 0x0100 or 0x0200 get single-channel actions. Any other
-                                        // address leaves codeList1 unfiltered, so every
+                                        // address leaves relayActionCodes unfiltered, so every
                                         // RELAY_ACTION_AUTO code is listed.
-                                        switch (n.req_start_address)
+                                        switch (groupUnit.req_start_address)
                                         {
                                             case 0x1:
-                                                codeList1 = codeList1.Where(n =>
+                                                relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.OFFOFF.ToString() || n.Key == Const.eUnitRelayAction.ONOFF.ToString() || n.Key == Const.eUnitRelayAction.OFFON.ToString() || n.Key == Const.eUnitRelayAction.ONON.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_MIN.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_OFF.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_OFF_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_OFF_MIN.ToString()
@@ -253,7 +251,7 @@ namespace PelteLin.SubActivity.Mode
                                                 break;
                                             case 0x0100:
                                             case 0x0200:
-                                                codeList1 = codeList1.Where(n =>
+                                                relayActionCodes = relayActionCodes.Where(n =>
                                                             (n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.BUTTON_ON.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() || n.Key == Const.eUnitRelayAction.BUTTON_ON_MIN.ToString() ||
                                                             n.Key == Const.eUnitRelayAction.OFF.ToString() ||
@@ -268,7 +266,7 @@ namespace PelteLin.SubActivity.Mode
                                 // remain.
                                 unit.StateListClear();
 
-                                foreach (var item in codeList1)
+                                foreach (var item in relayActionCodes)
                                 {
                                     // Code keys are parsed into relay actions. Any action without
                                     // a case below is silently left out.
@@ -277,10 +275,10 @@ namespace PelteLin.SubActivity.Mode
                                     // "ON"/"OFF" stays on that group unit after this list is
                                     // built. It only acts when both labels are equal, including
                                     // both empty.
-                                    if (n.stateOnDesc == n.stateOffDesc)
+                                    if (groupUnit.stateOnDesc == groupUnit.stateOffDesc)
                                     {
-                                        n.stateOnDesc = "ON";
-                                        n.stateOffDesc = "OFF";
+                                        groupUnit.stateOnDesc = "ON";
+                                        groupUnit.stateOffDesc = "OFF";
                                     }
 
                                     // string.Format throws FormatException when a Description uses
@@ -292,25 +290,25 @@ namespace PelteLin.SubActivity.Mode
                                         switch (eValue)
                                         {
                                             case Const.eUnitRelayAction.ON:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.OFF:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOffDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.ONON:
                                                 // Paired actions format two labels, one per channel,
                                                 // in the order given by the action name. For
                                                 // example, ONOFF passes (ON, OFF).
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc, n.stateOnDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOnDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.ONOFF:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc, n.stateOffDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.OFFON:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOffDesc, n.stateOnDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOnDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.OFFOFF:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOffDesc, n.stateOffDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOffDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.BUTTON_OFF:
                                             case Const.eUnitRelayAction.BUTTON_OFF_SEC:
@@ -319,13 +317,13 @@ namespace PelteLin.SubActivity.Mode
                                                 // BUTTON_OFF variants pass (ON, OFF), the reverse of
                                                 // BUTTON_ON variants, so the description can name
                                                 // the state left and the state entered.
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc, n.stateOffDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.BUTTON_ON:
                                             case Const.eUnitRelayAction.BUTTON_ON_SEC:
                                             case Const.eUnitRelayAction.BUTTON_ON_MIN:
                                             case Const.eUnitRelayAction.BUTTON_ON_10SEC:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOffDesc, n.stateOnDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOnDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.ACTION_KEEP:
                                             case Const.eUnitRelayAction.ACTION_KEEP_100MS:
@@ -343,10 +341,10 @@ namespace PelteLin.SubActivity.Mode
                                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_100MS:
                                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_SEC:
                                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_MIN:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc, n.stateOffDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc), false);
                                                 break;
                                             case Const.eUnitRelayAction.SETTING_ACTION:
-                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc, n.stateOffDesc), false);
+                                                unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc), false);
                                                 break;
                                         }
                                     }
@@ -361,24 +359,23 @@ namespace PelteLin.SubActivity.Mode
                             {
                                 unit.eActionType = Const.eScheduleActionType.Unit485;
 
-                                List<NodeCode> codeList2 = new List<NodeCode>();
-                                codeList2 = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_WJ_RELAY8);
+                                List<NodeCode> relay8ActionCodes = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_WJ_RELAY8);
 
                                 unit.StateListClear();
 
-                                foreach (var item in codeList2)
+                                foreach (var item in relay8ActionCodes)
                                 {
                                     // This set matches on codeValue, not on Key. Only entries
                                     // whose codeValue is exactly "ON" or "OFF" become states, each
                                     // labelled with the unit's own on/off description.
                                     if (item.codeValue == "ON")
                                     {
-                                        unit.StateListAdd(item.codeValue, item.codeValue2, n.stateOnDesc, false);
+                                        unit.StateListAdd(item.codeValue, item.codeValue2, groupUnit.stateOnDesc, false);
                                     }
                                     else if (item.codeValue == "OFF")
 
                                     {
-                                        unit.StateListAdd(item.codeValue, item.codeValue2, n.stateOffDesc, false);
+                                        unit.StateListAdd(item.codeValue, item.codeValue2, groupUnit.stateOffDesc, false);
                                     }
                                 }
                             }
@@ -389,23 +386,23 @@ namespace PelteLin.SubActivity.Mode
 
                                 // The inverter list is filtered with relay action names, so only
                                 // ON and OFF keys from INVETER_ACTION_AUTO survive.
-                                codeList7 = codeList7.Where(n =>
+                                inverterActionCodes = inverterActionCodes.Where(n =>
                                                     (n.Key == Const.eUnitRelayAction.ON.ToString() || n.Key == Const.eUnitRelayAction.OFF.ToString()
                                                     )).ToList();
 
                                 unit.StateListClear();
 
-                                foreach (var item in codeList7)
+                                foreach (var item in inverterActionCodes)
                                 {
                                     Const.eUnitRelayAction eValue = ExternalMethod.ParseEnum<Const.eUnitRelayAction>(item.Key);
 
                                     switch (eValue)
                                     {
                                         case Const.eUnitRelayAction.OFF:
-                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOffDesc), false);
+                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc), false);
                                             break;
                                         case Const.eUnitRelayAction.ON:
-                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, n.stateOnDesc), false);
+                                            unit.StateListAdd(eValue.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc), false);
                                             break;
                                     }
                                 }
@@ -415,17 +412,17 @@ namespace PelteLin.SubActivity.Mode
                             // The IR code goes into unitNum here, while IR_1CH stores it in
                             // actionNum with the unit id as actionValue. This changes where each
                             // lands in the final sort.
-                            unit.unitName = $"{n.unit_name} - {n.ir_action_name}(IR)";
+                            unit.unitName = $"{groupUnit.unit_name} - {groupUnit.ir_action_name}(IR)";
                             unit.StateList("동작");
                             unit.eActionType = Const.eScheduleActionType.IR;
-                            unit.unitNum = n.ir_code;
+                            unit.unitNum = groupUnit.ir_code;
                             break;
                         case Const.eUnitType.IR_1CH:
-                            unit.unitName = $"{n.unit_name} - {n.ir_action_name}(IR)";
+                            unit.unitName = $"{groupUnit.unit_name} - {groupUnit.ir_action_name}(IR)";
                             unit.StateList("동작");
                             unit.eActionType = Const.eScheduleActionType.IR_485;
-                            unit.actionNum = n.ir_code;
-                            unit.actionValue = n.iUnit_id;
+                            unit.actionNum = groupUnit.ir_code;
+                            unit.actionValue = groupUnit.iUnit_id;
                             break;
                         case Const.eUnitType.V_485:
                         case Const.eUnitType.V_485_SAVE:
@@ -438,13 +435,13 @@ namespace PelteLin.SubActivity.Mode
 
                                 // Virtual units show both the unit name and the action name, with
                                 // a "(가상)" suffix.
-                                unit.unitName = $"{n.unit_name} - {n.ir_action_name}(가상)";
+                                unit.unitName = $"{groupUnit.unit_name} - {groupUnit.ir_action_name}(가상)";
 
                                 // Only the BUTTON purpose gets the plain off/on pair. Any other
                                 // purpose gets the bit list.
-                                if (n.nodePurpose.codeValue == Const.eUnitV485Action.BUTTON.ToString())
+                                if (groupUnit.nodePurpose.codeValue == Const.eUnitV485Action.BUTTON.ToString())
                                 {
-                                    unit.StateList(n.stateOffDesc, n.stateOnDesc);
+                                    unit.StateList(groupUnit.stateOffDesc, groupUnit.stateOnDesc);
                                     unit.eActionType = Const.eScheduleActionType.Virtual485;
                                 }
                                 else
@@ -469,7 +466,7 @@ namespace PelteLin.SubActivity.Mode
                         case Const.eUnitType.V_485_2:
                         case Const.eUnitType.V_485_SAVE_2:
                             {
-                                unit.unitName = $"{n.unit_name} - {n.ir_action_name}(가상)";
+                                unit.unitName = $"{groupUnit.unit_name} - {groupUnit.ir_action_name}(가상)";
                                 unit.StateListClear();
                                 // Id "0" with value 0 is the only entry here that does not come
                                 // from a power of two. It keeps its place at the top of the list.
