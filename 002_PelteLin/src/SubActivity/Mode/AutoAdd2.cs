@@ -26,54 +26,51 @@ namespace PelteLin.SubActivity.Mode
                 // duplicates.
                 mListNodeUnitAction.Clear();
 
-                foreach (var banksetting in mListNodeGroupUnit)
+                foreach (var groupUnit in mListNodeGroupUnit)
                 {
 
-                    var newnode = new NodeAutoModeUnit(banksetting.mac_address
-                                                       , banksetting.unit_name
-                                                       , banksetting.unit_type
+                    var newnode = new NodeAutoModeUnit(groupUnit.mac_address
+                                                       , groupUnit.unit_name
+                                                       , groupUnit.unit_type
                                                        , Const.eScheduleConditionType.None
                                                        , Const.eScheduleActionType.Relay
-                                                       , banksetting.unit_id.ToInt()
-                                                       , banksetting.function
-                                                       , banksetting.req_start_address
-                                                       , banksetting.req_length
-                                                       , banksetting.nodePurpose
-                                                       , banksetting.io_toggle_time
-                                                       , banksetting.unit_correction_value
-                                                       , banksetting);
+                                                       , groupUnit.unit_id.ToInt()
+                                                       , groupUnit.function
+                                                       , groupUnit.req_start_address
+                                                       , groupUnit.req_length
+                                                       , groupUnit.nodePurpose
+                                                       , groupUnit.io_toggle_time
+                                                       , groupUnit.unit_correction_value
+                                                       , groupUnit);
 
                     // This default off/on pair stays only for branches that do not clear or
                     // replace it. The motor, relay-control, inverter and virtual branches clear
                     // it.
-                    newnode.StateList(new string[] { banksetting.stateOffDesc, banksetting.stateOnDesc });
+                    newnode.StateList(new string[] { groupUnit.stateOffDesc, groupUnit.stateOnDesc });
 
 
-                    var lstRelay = new List<NodeCode>();
-                    var lstMotor = new List<NodeCode>();
-                    var lstIN = new List<NodeCode>();
-                    var lstStates = new List<NodeCode>();
+                    var lstRelay8 = new List<NodeCode>();
 
                     // The code lists are reloaded for every unit because the filters below
                     // reassign these locals. Without the reload, one unit's narrowed list would
                     // carry over to the next.
-                    lstRelay = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_AUTO, false).ToList();
-                    lstMotor = FuncDictionary.InfoCodeList(Const.eCodeType.MOTOR_ACTION_AUTO, false).ToList();
-                    lstIN = FuncDictionary.InfoCodeList(Const.eCodeType.INVETER_ACTION_AUTO, false).ToList();
+                    var lstRelay = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_AUTO, false).ToList();
+                    var lstMotor = FuncDictionary.InfoCodeList(Const.eCodeType.MOTOR_ACTION_AUTO, false).ToList();
+                    var lstInverter = FuncDictionary.InfoCodeList(Const.eCodeType.INVETER_ACTION_AUTO, false).ToList();
 
 
-                    switch (banksetting.eUnitType)
+                    switch (groupUnit.eUnitType)
                     {
                         case Common.Const.eUnitType.RELAY:
                             // A positive toggle time makes the relay a single timed "동작" action
                             // instead of an off/on pair.
-                            if (banksetting.io_toggle_time > 0)
+                            if (groupUnit.io_toggle_time > 0)
                             {
-                                newnode.StateListAdd(banksetting.nodePurpose.Key, banksetting.io_toggle_time.ToString(), "동작",true);                              
+                                newnode.StateListAdd(groupUnit.nodePurpose.Key, groupUnit.io_toggle_time.ToString(), "동작",true);                              
                             }
                             else
                             {
-                                newnode.StateList(new string[] { banksetting.stateOffDesc, banksetting.stateOnDesc });
+                                newnode.StateList(new string[] { groupUnit.stateOffDesc, groupUnit.stateOnDesc });
                             }
                             newnode.eActionType = Common.Const.eScheduleActionType.Relay;
                             break;
@@ -85,9 +82,9 @@ namespace PelteLin.SubActivity.Mode
                         case Common.Const.eUnitType.MT_FDC:
                         case Common.Const.eUnitType.MT_8DC:
                             newnode.eActionType = Common.Const.eScheduleActionType.Unit485;
-                            newnode.unitName = string.Format("{0}(모터)", banksetting.unit_name);
+                            newnode.unitName = string.Format("{0}(모터)", groupUnit.unit_name);
 
-                            switch (banksetting.eUnitType)
+                            switch (groupUnit.eUnitType)
                             {
                                 case Common.Const.eUnitType.MOTOR_CONTROL:
                                     lstMotor = lstMotor.Where(n => n.Key == Const.eUnitMotorAction.UP.ToString() ||
@@ -106,7 +103,7 @@ namespace PelteLin.SubActivity.Mode
                                     break;
                                 case Common.Const.eUnitType.MT_5AC:
                                     // MT_5AC firmware below 0.08 lacks the _S/_M stop variants.
-                                    if (banksetting.unitVersion_f < 0.08)
+                                    if (groupUnit.unitVersion_f < 0.08)
                                     {
                                         lstMotor = lstMotor.Where(n => n.Key == Const.eUnitMotorAction.UP.ToString() ||
                                                                n.Key == Const.eUnitMotorAction.UP_STOP.ToString() ||
@@ -133,7 +130,7 @@ namespace PelteLin.SubActivity.Mode
                                 case Common.Const.eUnitType.MT_5DC:
                                     // MT_5DC firmware below 0.07 lacks the _S/_M stop variants.
                                     // Its threshold differs from the one used for MT_5AC.
-                                    if (banksetting.unitVersion_f < 0.07)
+                                    if (groupUnit.unitVersion_f < 0.07)
                                     {
                                         lstMotor = lstMotor.Where(n => n.Key == Const.eUnitMotorAction.UP.ToString() ||
                                                                n.Key == Const.eUnitMotorAction.UP_STOP.ToString() ||
@@ -179,9 +176,9 @@ namespace PelteLin.SubActivity.Mode
                             {
                                 // ParseEnum needs every filtered key to be a eUnitMotorAction
                                 // name. The filters above only keep such keys.
-                                var uart_func = item.Key.ParseEnum<Const.eUnitMotorAction>();
+                                var eAction = item.Key.ParseEnum<Const.eUnitMotorAction>();
 
-                                switch (uart_func)
+                                switch (eAction)
                                 {
                                     case Const.eUnitMotorAction.UP:
                                     case Const.eUnitMotorAction.UP_STOP:
@@ -190,18 +187,18 @@ namespace PelteLin.SubActivity.Mode
                                         // For up actions, the description's {0} is the on name and
                                         // {1} is the off name. Down actions below pass them in the
                                         // opposite order.
-                                        newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOnDesc, banksetting.stateOffDesc));
+                                        newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc));
                                         break;
 
                                     case Const.eUnitMotorAction.DOWN:
                                     case Const.eUnitMotorAction.DOWN_STOP:
                                     case Const.eUnitMotorAction.DOWN_STOP_S:
                                     case Const.eUnitMotorAction.DOWN_STOP_M:
-                                        newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOffDesc, banksetting.stateOnDesc));
+                                        newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOnDesc));
                                         break;
 
                                     case Const.eUnitMotorAction.STOP:
-                                        newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, item.Description);
+                                        newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, item.Description);
                                         break;
 
 
@@ -222,26 +219,26 @@ namespace PelteLin.SubActivity.Mode
                             // correction value adds an explicit off state before the on state.
                             // Otherwise there is one action, labelled with the state name when on
                             // and off share a name, and "동작" when they differ.
-                            if (banksetting.io_toggle_time > 0)
+                            if (groupUnit.io_toggle_time > 0)
                             {
-                                if (banksetting.unit_correction_value > 0)
+                                if (groupUnit.unit_correction_value > 0)
                                 {
-                                    newnode.StateList(new string[] { banksetting.stateOffDesc});
-                                    newnode.StateListAdd(banksetting.nodePurpose.Key, banksetting.nodePurpose.codeValue2,banksetting.nodePurpose.codeValue3, banksetting.stateOnDesc);
+                                    newnode.StateList(new string[] { groupUnit.stateOffDesc});
+                                    newnode.StateListAdd(groupUnit.nodePurpose.Key, groupUnit.nodePurpose.codeValue2,groupUnit.nodePurpose.codeValue3, groupUnit.stateOnDesc);
                                 }
                                 else{
-                                    if(banksetting.stateOnDesc == banksetting.stateOffDesc){
-                                        newnode.StateListAdd(banksetting.nodePurpose.Key, banksetting.nodePurpose.codeValue2, banksetting.nodePurpose.codeValue3, banksetting.stateOnDesc,true);
+                                    if(groupUnit.stateOnDesc == groupUnit.stateOffDesc){
+                                        newnode.StateListAdd(groupUnit.nodePurpose.Key, groupUnit.nodePurpose.codeValue2, groupUnit.nodePurpose.codeValue3, groupUnit.stateOnDesc,true);
                                     }
                                     else{
-                                        newnode.StateListAdd(banksetting.nodePurpose.Key, banksetting.nodePurpose.codeValue2, banksetting.nodePurpose.codeValue3, "동작",true);
+                                        newnode.StateListAdd(groupUnit.nodePurpose.Key, groupUnit.nodePurpose.codeValue2, groupUnit.nodePurpose.codeValue3, "동작",true);
                                     }
                                     
                                 }
                             }
                             else
                             {
-                                switch (banksetting.eUnitType)
+                                switch (groupUnit.eUnitType)
                                 {
                                     case Common.Const.eUnitType.RELAY_CONTROL:
                                         lstRelay = lstRelay.Where(n => n.Key == Const.eUnitRelayAction.ON.ToString() ||
@@ -254,7 +251,7 @@ namespace PelteLin.SubActivity.Mode
                                         // RM_30L firmware below 1.01 gets only plain and button
                                         // on/off. From 1.01 it also gets the second and minute
                                         // button variants.
-                                        if(banksetting.unitVersion_f < 1.01)
+                                        if(groupUnit.unitVersion_f < 1.01)
                                         {
                                             lstRelay = lstRelay.Where(n => n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                                        n.Key == Const.eUnitRelayAction.OFF.ToString() ||
@@ -276,7 +273,7 @@ namespace PelteLin.SubActivity.Mode
                                     case Common.Const.eUnitType.MC_220:
                                         // MC_220 firmware below 1 gets only plain and button
                                         // on/off.
-                                        if(banksetting.unitVersion_f < 1)
+                                        if(groupUnit.unitVersion_f < 1)
                                         {
                                             lstRelay = lstRelay.Where(n => n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                                        n.Key == Const.eUnitRelayAction.OFF.ToString() ||
@@ -301,7 +298,7 @@ namespace PelteLin.SubActivity.Mode
                                         // Address 1 offers the combined two-output states, and
                                         // 0x0100 or 0x0200 offer the timed button actions. Any
                                         // other address leaves lstRelay unfiltered.
-                                        switch (banksetting.req_start_address)
+                                        switch (groupUnit.req_start_address)
                                         {
                                             case 1:
                                                 lstRelay = lstRelay.Where(n => n.Key == Const.eUnitRelayAction.OFFOFF.ToString() ||
@@ -331,16 +328,16 @@ namespace PelteLin.SubActivity.Mode
 
                                 foreach (var item in lstRelay)
                                 {
-                                    var uart_func = item.Key.ParseEnum<Const.eUnitRelayAction>();
+                                    var eAction = item.Key.ParseEnum<Const.eUnitRelayAction>();
 
-                                    switch (uart_func)
+                                    switch (eAction)
                                     {
                                         case Const.eUnitRelayAction.ON:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOnDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc));
                                             break;
 
                                         case Const.eUnitRelayAction.OFF:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOffDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc));
                                             break;
 
                                         case Const.eUnitRelayAction.BUTTON_OFF:
@@ -349,31 +346,31 @@ namespace PelteLin.SubActivity.Mode
                                             // Button-off descriptions get (on, off) and button-on
                                             // descriptions get (off, on), as the transition goes
                                             // from the first state to the second.
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOnDesc, banksetting.stateOffDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc));
                                             break;
 
                                         case Const.eUnitRelayAction.BUTTON_ON:
                                         case Const.eUnitRelayAction.BUTTON_ON_SEC:
                                         case Const.eUnitRelayAction.BUTTON_ON_MIN:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOffDesc, banksetting.stateOnDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOnDesc));
                                             break;
 
                                         // Two-output states fill {0} and {1} with the state names
                                         // for the first and second output respectively.
                                         case Const.eUnitRelayAction.OFFOFF:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOffDesc, banksetting.stateOffDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOffDesc));
                                             break;
 
                                         case Const.eUnitRelayAction.OFFON:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOffDesc, banksetting.stateOnDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc, groupUnit.stateOnDesc));
                                             break;
 
                                         case Const.eUnitRelayAction.ONOFF:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOnDesc, banksetting.stateOffDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOffDesc));
                                             break;
 
                                         case Const.eUnitRelayAction.ONON:
-                                            newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOnDesc, banksetting.stateOnDesc));
+                                            newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc, groupUnit.stateOnDesc));
                                             break;
 
                                     }
@@ -384,19 +381,19 @@ namespace PelteLin.SubActivity.Mode
 
                         case Common.Const.eUnitType.WANGJO_RELAY8:
                             newnode.eActionType = Common.Const.eScheduleActionType.Unit485;
-                            lstStates = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_WJ_RELAY8, false).ToList();
+                            lstRelay8 = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_WJ_RELAY8, false).ToList();
                             newnode.StateListClear();
-                            foreach (var item in lstStates)
+                            foreach (var item in lstRelay8)
                             {
                                 // Only codes whose codeValue is exactly "ON" or "OFF" become
                                 // states. Any other code in this list is skipped.
                                 if (item.codeValue == "ON")
                                 {
-                                    newnode.StateListAdd(item.codeValue, item.codeValue2, banksetting.stateOnDesc);
+                                    newnode.StateListAdd(item.codeValue, item.codeValue2, groupUnit.stateOnDesc);
                                 }
                                 else if (item.codeValue == "OFF")
                                 {
-                                    newnode.StateListAdd(item.codeValue, item.codeValue2, banksetting.stateOffDesc);
+                                    newnode.StateListAdd(item.codeValue, item.codeValue2, groupUnit.stateOffDesc);
                                 }
                             }
                             break;
@@ -405,22 +402,22 @@ namespace PelteLin.SubActivity.Mode
                             newnode.eActionType = Common.Const.eScheduleActionType.Unit485;
                             // Inverter actions are filtered by eUnitRelayAction names, so these
                             // keys must match that enum.
-                            lstIN = lstIN.Where(n => n.Key == Const.eUnitRelayAction.ON.ToString() ||
+                            lstInverter = lstInverter.Where(n => n.Key == Const.eUnitRelayAction.ON.ToString() ||
                                                            n.Key == Const.eUnitRelayAction.OFF.ToString()).ToList();
 
                             newnode.StateListClear();
-                            foreach (var item in lstIN)
+                            foreach (var item in lstInverter)
                             {
-                                var uart_func = item.Key.ParseEnum<Const.eUnitRelayAction>();
+                                var eAction = item.Key.ParseEnum<Const.eUnitRelayAction>();
 
-                                switch (uart_func)
+                                switch (eAction)
                                 {
                                     case Const.eUnitRelayAction.ON:
-                                        newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOnDesc));
+                                        newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOnDesc));
                                         break;
 
                                     case Const.eUnitRelayAction.OFF:
-                                        newnode.StateListAdd(uart_func.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, banksetting.stateOffDesc));
+                                        newnode.StateListAdd(eAction.ToString(), item.codeValue, item.codeValue2, string.Format(item.Description, groupUnit.stateOffDesc));
                                         break;
 
 
@@ -430,18 +427,18 @@ namespace PelteLin.SubActivity.Mode
                             break;
 
                         case Common.Const.eUnitType.IR:
-                            newnode.unitName = string.Format("{0} - {1}(IR)", banksetting.unit_name, banksetting.ir_action_name);
-                            newnode.StateListAdd(banksetting.ir_code.ToString(), banksetting.ir_code.ToString(), "동작", true);
+                            newnode.unitName = string.Format("{0} - {1}(IR)", groupUnit.unit_name, groupUnit.ir_action_name);
+                            newnode.StateListAdd(groupUnit.ir_code.ToString(), groupUnit.ir_code.ToString(), "동작", true);
                             newnode.eActionType = Common.Const.eScheduleActionType.IR;
                             // unitNum holds the IR code, which the restore step matches against
                             // the saved actionNum.
-                            newnode.unitNum = banksetting.ir_code;
+                            newnode.unitNum = groupUnit.ir_code;
                             break;
 
 
                         case Common.Const.eUnitType.V_485:
                         case Common.Const.eUnitType.V_485_SAVE:
-                            newnode.unitName = string.Format("{0}(가상)", banksetting.unit_name);
+                            newnode.unitName = string.Format("{0}(가상)", groupUnit.unit_name);
                             newnode.StateListClear();
                             // Offers one state per bit, keyed "1" to "15" with value 2^(key-1).
                             // For example, key "1" is 1 and key "15" is 16384. The {0,2:D2} format
@@ -455,7 +452,7 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case Common.Const.eUnitType.V_485_2:
                         case Common.Const.eUnitType.V_485_SAVE_2:
-                            newnode.unitName = string.Format("{0}(가상)",  banksetting.unit_name);
+                            newnode.unitName = string.Format("{0}(가상)",  groupUnit.unit_name);
                             newnode.StateListClear();
                             // The "0" entry clears all bits.
                             newnode.StateListAdd("0", "0", string.Format($"Set Bit Zero"));
@@ -519,27 +516,27 @@ namespace PelteLin.SubActivity.Mode
                 mAutoModeAdd2ActionAdapter.mMode = mMode;
                 recyclerViewAction.SetAdapter(mAutoModeAdd2ActionAdapter);
 
-                var lstgroup = (from itemhex in mlstAutoModeUnit where itemhex.eventGroupSection == Const.eEventGroupIDSection.ACTION.ToString() select itemhex).ToList();
+                var lstGroupAction = (from setting in mlstAutoModeUnit where setting.eventGroupSection == Const.eEventGroupIDSection.ACTION.ToString() select setting).ToList();
                 // Saved ACTION entries of the event group take priority. mNodeAutoModeUnit is used
                 // only when the group has none.
-                if (lstgroup.Count > 0)
+                if (lstGroupAction.Count > 0)
                 {
-                    foreach (var nodeModeSetting in lstgroup)
+                    foreach (var nodeModeSetting in lstGroupAction)
                     {
                         // && binds tighter than ||, so an IR node matches on unitNum alone,
                         // ignoring actionRegAddr2. This works because an IR node's unitNum was set
                         // to its ir_code, and the saved actionNum is compared against that code.
-                        var Item = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == nodeModeSetting.actionNum && n.actionRegAddr2 == nodeModeSetting.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == nodeModeSetting.actionNum));
-                        if (Item != null)
+                        var actionItem = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == nodeModeSetting.actionNum && n.actionRegAddr2 == nodeModeSetting.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == nodeModeSetting.actionNum));
+                        if (actionItem != null)
                         {
-                            Item.eventKey = nodeModeSetting.eventKey;
-                            Item.eventGroupID = nodeModeSetting.eventGroupID;
-                            Item.actionKey = nodeModeSetting.actionKey;
-                            Item.actionRegValue2Byte = nodeModeSetting.actionRegValue2Byte;
+                            actionItem.eventKey = nodeModeSetting.eventKey;
+                            actionItem.eventGroupID = nodeModeSetting.eventGroupID;
+                            actionItem.actionKey = nodeModeSetting.actionKey;
+                            actionItem.actionRegValue2Byte = nodeModeSetting.actionRegValue2Byte;
                             // The saved actionRegValue2 is restored into io_toggle_time, so the
                             // preselected item shows the stored time rather than the unit's
                             // configured one.
-                            Item.io_toggle_time = nodeModeSetting.actionRegValue2;
+                            actionItem.io_toggle_time = nodeModeSetting.actionRegValue2;
                         }
                     }
                 }
@@ -549,14 +546,14 @@ namespace PelteLin.SubActivity.Mode
                     {
                         // The single fallback setting is matched like the group entries above,
                         // an IR node by its IR code.
-                        var Item = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == mNodeAutoModeUnit.actionNum && n.actionRegAddr2 == mNodeAutoModeUnit.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == mNodeAutoModeUnit.actionNum));
-                        if (Item != null)
+                        var actionItem = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == mNodeAutoModeUnit.actionNum && n.actionRegAddr2 == mNodeAutoModeUnit.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == mNodeAutoModeUnit.actionNum));
+                        if (actionItem != null)
                         {
-                            Item.eventKey = mNodeAutoModeUnit.eventKey;
-                            Item.eventGroupID = mNodeAutoModeUnit.eventGroupID;
-                            Item.actionKey = mNodeAutoModeUnit.actionKey;
-                            Item.actionRegValue2Byte = mNodeAutoModeUnit.actionRegValue2Byte;
-                            Item.io_toggle_time = mNodeAutoModeUnit.actionRegValue2;
+                            actionItem.eventKey = mNodeAutoModeUnit.eventKey;
+                            actionItem.eventGroupID = mNodeAutoModeUnit.eventGroupID;
+                            actionItem.actionKey = mNodeAutoModeUnit.actionKey;
+                            actionItem.actionRegValue2Byte = mNodeAutoModeUnit.actionRegValue2Byte;
+                            actionItem.io_toggle_time = mNodeAutoModeUnit.actionRegValue2;
                         }
                     }
                 }
