@@ -629,7 +629,6 @@ namespace PelteLin.SubActivity.Mode
 
                 FuncSystem.Vibrator(this, 30);
                 AlertDialog.Builder builder = new AlertDialog.Builder(this);
-                EditText input = new EditText(this);
 
                 // The summary strings below are built from mNodeAutoModeUnit. This call therefore
                 // runs before them so the text matches what will be sent.

@@ -372,7 +372,7 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.JF_PRESSURE:
                             {
-                                edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.orderRegValue / (1000F)).ToString();
+                                edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / (1000F)).ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
@@ -700,11 +700,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeAutoModeUnit.orderRegAddr2Byte)
                                 {
                                     case 1:     // 신호상태
-                                        int orderValue = mNodeAutoModeUnit.orderRegValue;
                                         for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                         {
                                             NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                            if (ExternalMethod.ToInt(nodeCode.codeValue) == orderValue)
+                                            if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderRegValue)
                                             {
                                                 cboUnitConditionHow.SetSelection(i);
                                                 break;
@@ -741,10 +740,10 @@ namespace PelteLin.SubActivity.Mode
                                         edtUnitConditionHow.Text = ((mNodeAutoModeUnit.orderRegValue) / ((float)mNodeUnitCondition.unit_collection_value * 1F)).ToString();
                                         break;
                                     case 2:     // 습도
-                                        edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
                                         break;
                                     case 3:     // 기압
-                                        edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
                                         break;
                                     default:
                                         edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
@@ -861,7 +860,7 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.WIND_SPEED:
                             {
-                                edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.newOrderRegValue / 100F).ToString();
+                                edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 100F).ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 { 
@@ -877,7 +876,7 @@ namespace PelteLin.SubActivity.Mode
                         case eUnitType.FX_R4:
                         case eUnitType.PR_3000_FSJT_N01:
                             {
-                                edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {

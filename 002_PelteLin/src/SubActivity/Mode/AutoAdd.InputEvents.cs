@@ -92,11 +92,10 @@ namespace PelteLin.SubActivity.Mode
             try
             {
                 NodeGroup nodeGroup = (NodeGroup)((Spinner)sender).SelectedItem;
-                List<NodeCCTV> listCCTV = new List<NodeCCTV>();
 
                 // The handler is async void, so the surrounding catch is what keeps a failed fetch
                 // from ending the app. An empty or null list hides the camera row.
-                listCCTV = await DMLGroup.GetListCCTVAsync(nodeGroup.groupID);
+                List<NodeCCTV> listCCTV = await DMLGroup.GetListCCTVAsync(nodeGroup.groupID);
 
                 if (listCCTV != null && listCCTV.Count > 0)
                 {

@@ -57,9 +57,9 @@ namespace PelteLin.SubActivity.Mode
                     edtActionName.Text = mNodeAutoModeUnit.actionName;
                     swAlarmUse.Checked = mNodeAutoModeUnit.isAlarm;
 
-                    string DayOfWeek = mNodeAutoModeUnit.dayOfWeekBin.ToString().PadLeft(7, '0');
-                    string StartTime = mNodeAutoModeUnit.startTime.ToString().PadLeft(4, '0');
-                    string EndTime = mNodeAutoModeUnit.endTime.ToString().PadLeft(4, '0');
+                    string dayOfWeek = mNodeAutoModeUnit.dayOfWeekBin.ToString().PadLeft(7, '0');
+                    string startTime = mNodeAutoModeUnit.startTime.ToString().PadLeft(4, '0');
+                    string endTime = mNodeAutoModeUnit.endTime.ToString().PadLeft(4, '0');
 
                     // A cycleMinute of 10000 selects the specific-time schedule. The cycle field
                     // is then hidden and reset to "0".
@@ -75,7 +75,7 @@ namespace PelteLin.SubActivity.Mode
                     {
                         // Otherwise, equal start and end times mean the rule always runs, and
                         // different times mean it runs only within that interval.
-                        if (StartTime == EndTime)
+                        if (startTime == endTime)
                         {
                             // 항시
                             radAlways.Checked = true;
@@ -91,23 +91,23 @@ namespace PelteLin.SubActivity.Mode
 
                     // Times are read as HHMM text: the first two characters are the hour and the
                     // next two the minute, so "0930" gives 9:30.
-                    tpStartTime.Hour = FuncMath.Vali(StartTime.Substring(0, 2));
-                    tpStartTime.Minute = FuncMath.Vali(StartTime.Substring(2, 2));
-                    tpEndTime.Hour = FuncMath.Vali(EndTime.Substring(0, 2));
-                    tpEndTime.Minute = FuncMath.Vali(EndTime.Substring(2, 2));
+                    tpStartTime.Hour = FuncMath.Vali(startTime.Substring(0, 2));
+                    tpStartTime.Minute = FuncMath.Vali(startTime.Substring(2, 2));
+                    tpEndTime.Hour = FuncMath.Vali(endTime.Substring(0, 2));
+                    tpEndTime.Minute = FuncMath.Vali(endTime.Substring(2, 2));
 
                     // Each of the seven characters is one day, from Sunday at index 0 to Saturday
                     // at index 6. A "1" turns that day on, so "1000001" selects Sunday and
                     // Saturday.
-                    if (DayOfWeek.Length >= 7)
+                    if (dayOfWeek.Length >= 7)
                     {
-                        toggleSun.Checked = (DayOfWeek.Substring(0, 1) == "1" ? true : false);
-                        toggleMon.Checked = (DayOfWeek.Substring(1, 1) == "1" ? true : false);
-                        toggleTue.Checked = (DayOfWeek.Substring(2, 1) == "1" ? true : false);
-                        toggleWed.Checked = (DayOfWeek.Substring(3, 1) == "1" ? true : false);
-                        toggleThu.Checked = (DayOfWeek.Substring(4, 1) == "1" ? true : false);
-                        toggleFri.Checked = (DayOfWeek.Substring(5, 1) == "1" ? true : false);
-                        toggleSat.Checked = (DayOfWeek.Substring(6, 1) == "1" ? true : false);
+                        toggleSun.Checked = (dayOfWeek.Substring(0, 1) == "1");
+                        toggleMon.Checked = (dayOfWeek.Substring(1, 1) == "1");
+                        toggleTue.Checked = (dayOfWeek.Substring(2, 1) == "1");
+                        toggleWed.Checked = (dayOfWeek.Substring(3, 1) == "1");
+                        toggleThu.Checked = (dayOfWeek.Substring(4, 1) == "1");
+                        toggleFri.Checked = (dayOfWeek.Substring(5, 1) == "1");
+                        toggleSat.Checked = (dayOfWeek.Substring(6, 1) == "1");
                     }
 
                     // alarmTarget holds one letter per recipient kind. A toggle is checked when
@@ -119,7 +119,7 @@ namespace PelteLin.SubActivity.Mode
 
                     // Any day left off checks the day-of-week toggle. With all seven days on, it
                     // stays unchecked.
-                    if (DayOfWeek.Substring(0, 7).IndexOf("0") >= 0)
+                    if (dayOfWeek.Substring(0, 7).IndexOf("0") >= 0)
                     {
                         toggleDayOfWeek.Checked = true;
                     }

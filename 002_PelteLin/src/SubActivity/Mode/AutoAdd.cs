@@ -195,8 +195,7 @@ namespace PelteLin.SubActivity.Mode
                 }
 
                 // 서버 RTC_Clock
-                var isSuccess = FuncNetwork.isGetDateTimeAsync();
-                bool bSvrTime = await isSuccess;
+                bool bSvrTime = await FuncNetwork.isGetDateTimeAsync();
                 if (bSvrTime == false)
                 {
                     FuncLog.Alert(this, "IoT서버와 통신이 원활하지 않습니다. 잠시 후 다시 시도해 주세요.");
@@ -480,14 +479,14 @@ namespace PelteLin.SubActivity.Mode
                 {
                     // With no eligible board, the only way out is the OK button, which closes the
                     // screen. Init still goes on after Show, because the dialog does not block.
-                    AlertDialog.Builder a = new AlertDialog.Builder(this);
-                    a.SetMessage("등록 할 수 있는 보드가 존재하지 않습니다.");
-                    a.SetPositiveButton("확인", (senderAlert, args) =>
+                    AlertDialog.Builder builder = new AlertDialog.Builder(this);
+                    builder.SetMessage("등록 할 수 있는 보드가 존재하지 않습니다.");
+                    builder.SetPositiveButton("확인", (senderAlert, args) =>
                     {
                         Finish();
                     });
-                    a.Create();
-                    a.Show();
+                    builder.Create();
+                    builder.Show();
                 }
 
                 // Alert groups are loaded only when both the group list and the current group are
