@@ -509,20 +509,20 @@ namespace PelteLin.SubActivity.Mode
                     case Const.eScheduleConditionType.Humidity:
                         if (mNodeUnitCondition.nodeUnit.nodePurpose.codeValue == Const.eEnvironmentSensor.SUPPLY.ToString())
                         {
-                            int power = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                            int enteredValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                             switch (mNodeUnitCondition.eConditionType)
                             {
                                 case Const.eScheduleConditionType.Tempertrue:
                                     // For a SUPPLY-purpose sensor, the entered number is
                                     // multiplied by the unit's io_toggle_time. For example, 5 with
                                     // io_toggle_time 200 stores 1000.
-                                    mNodeAutoModeUnit.orderValue = power * mNodeUnitCondition.nodeUnit.io_toggle_time;
+                                    mNodeAutoModeUnit.orderValue = enteredValue * mNodeUnitCondition.nodeUnit.io_toggle_time;
                                     break;
                                 case Const.eScheduleConditionType.Humidity:
                                     // Dividing by 1000f keeps the division in floating point, so
                                     // the fraction reaches Round instead of being cut off first.
                                     // For example, 3 * 300 / 1000f is 0.9, not 0.
-                                    mNodeAutoModeUnit.orderValue = Round(power * mNodeUnitCondition.nodeUnit.io_toggle_time / 1000f);
+                                    mNodeAutoModeUnit.orderValue = Round(enteredValue * mNodeUnitCondition.nodeUnit.io_toggle_time / 1000f);
                                     break;
                             }
                         }

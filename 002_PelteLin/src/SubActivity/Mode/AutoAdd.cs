@@ -126,7 +126,7 @@ namespace PelteLin.SubActivity.Mode
         private TextView txtActionLimit;
 
         /// <summary>
-        /// Never set or read in the code shown here, so it stays false.
+        /// Nothing sets it to true, so it stays false.
         /// </summary>
         private bool mMotorManual = false;
 
