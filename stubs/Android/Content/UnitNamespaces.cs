@@ -1,5 +1,6 @@
-// Stand-in for types of Mono.Android/AndroidX whose namespaces Unit/Add.5-7.cs import but use nothing
-// from: the types only make the namespaces exist (Android.Database, Android.InputMethodServices).
+// Stand-in for types of Mono.Android/AndroidX whose namespaces Unit/Add.RelayAndIRForms.cs and
+// Unit/Add.Save.cs import but use nothing from: the types only make the namespaces exist
+// (Android.Database, Android.InputMethodServices).
 namespace Android.Database
 {
     public partial interface ICursor { }
