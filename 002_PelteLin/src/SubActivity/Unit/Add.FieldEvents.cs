@@ -46,8 +46,8 @@ namespace PelteLin.SubActivity.Unit
                                     // after what it is used for.
                                     if (layPurposeOfUse.Visibility == Android.Views.ViewStates.Visible)
                                     {
-                                        NodeCode nodeCodeUnitStateDesc = (NodeCode)cboPurposeOfUse.SelectedItem;
-                                        edtUnitName.Text = string.Format("{0} {1}", nodeGatewayRelay, nodeCodeUnitStateDesc.Description);
+                                        NodeCode nodeCodePurposeOfUse = (NodeCode)cboPurposeOfUse.SelectedItem;
+                                        edtUnitName.Text = string.Format("{0} {1}", nodeGatewayRelay, nodeCodePurposeOfUse.Description);
                                     }
                                     else
                                         edtUnitName.Text = string.Format("{0} {1}", nodeGatewayRelay, mNodeUnitType);
@@ -332,8 +332,7 @@ namespace PelteLin.SubActivity.Unit
                                             // The decimal point choices come from setting codes
                                             // for this unit type in the decimal subgroup. The
                                             // unit's stored correction value is preselected.
-                                            var listCode = new List<NodeCode>();
-                                            listCode = BeanFactory.Info.listCodeGroup.Where(i => (i.codeType == Const.eCodeType.SETTING.ToString())
+                                            var listCode = BeanFactory.Info.listCodeGroup.Where(i => (i.codeType == Const.eCodeType.SETTING.ToString())
                                                 && (i.Key == Const.eUnitType.SM_420.ToString())
                                                 && (i.subGroup == Const.eSettingHoldingMode.DCA4_20_DECIMAL.ToString())).ToList();
                                             if ((mNodeUnit == null) == false)

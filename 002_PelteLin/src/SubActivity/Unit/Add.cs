@@ -175,8 +175,7 @@ namespace PelteLin.SubActivity.Unit
                 // alert is shown, and nothing below runs: no views are looked up, no click or
                 // selection handlers are attached, and the lists stay empty.
                 bool resultGetDateTime = await taskGetDateTime;
-                bool bCheck = resultGetDateTime;
-                if(!bCheck)
+                if(!resultGetDateTime)
                 {
                     FuncLog.Alert(this, "ICT서버와 통신이 원활하지 않습니다. 잠시 후 다시 시도해 주세요.");
                     return;
@@ -310,20 +309,20 @@ namespace PelteLin.SubActivity.Unit
                 FuncControl.SpinnerGatewayList(ref cboGateway, this, false, mMacAddress);
 
                 // 구동부 위치 표시 코드 스피너
-                List<NodeCode> listCode1 = FuncDictionary.InfoCodeList(Const.eCodeType.UNIT_STATE_DESC, false);
-                FuncControl.SpinnerCode(listCode1, ref cboUnitStateDesc, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
+                List<NodeCode> listUnitStateDesc = FuncDictionary.InfoCodeList(Const.eCodeType.UNIT_STATE_DESC, false);
+                FuncControl.SpinnerCode(listUnitStateDesc, ref cboUnitStateDesc, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
 
                 // 릴레이 동작 코드 스피너
-                List<NodeCode> listCode2 = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION, false);
-                FuncControl.SpinnerCode(listCode2, ref cboRelayAction, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
+                List<NodeCode> listRelayAction = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION, false);
+                FuncControl.SpinnerCode(listRelayAction, ref cboRelayAction, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
 
                 // 장치 용도 코드 스피너
-                List<NodeCode> listCode3 = FuncDictionary.InfoCodeList(Const.eCodeType.ENVIRONMENT_SENSOR, false);
-                FuncControl.SpinnerCode(listCode3, ref cboPurposeOfUse, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
+                List<NodeCode> listPurposeOfUse = FuncDictionary.InfoCodeList(Const.eCodeType.ENVIRONMENT_SENSOR, false);
+                FuncControl.SpinnerCode(listPurposeOfUse, ref cboPurposeOfUse, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
 
                 // 모터 정방향, 역방향 코드 스피너
-                List<NodeCode> listCode8 = FuncDictionary.InfoCodeList(Const.eCodeType.MOTOR_CONTROL, false);
-                FuncControl.SpinnerCode(listCode8, ref cboMotorDirection, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
+                List<NodeCode> listMotorDirection = FuncDictionary.InfoCodeList(Const.eCodeType.MOTOR_CONTROL, false);
+                FuncControl.SpinnerCode(listMotorDirection, ref cboMotorDirection, this, true, string.Empty, string.Empty, Const.eAlignH.Left);
 
                 // 릴레이 종류 스피너
                 FuncControl.SpinnerRelayType(ref cboRelayType, this, Const.eRelayType.NO.ToString());
@@ -336,8 +335,7 @@ namespace PelteLin.SubActivity.Unit
                     return DMLGroup.GetViewListUnit2Async("", "", "", "", false);
                 });
 
-                List<NodeUnit> _list = await taskGetAllUnit;
-                listAllUnit = _list;
+                listAllUnit = await taskGetAllUnit;
 
                 List<NodeUnit> listRefMacUnit = FuncNodeUnit.GetRefMac(listAllUnit);
                 // The reference list comes from GetRefMac over all units, and starts on index 0
@@ -475,7 +473,7 @@ namespace PelteLin.SubActivity.Unit
 
                 if(iSelectedPosition <= 0)
                 {
-                    iSelectedPosition = (int)(iCount - 1);
+                    iSelectedPosition = iCount - 1;
                 }
                 else
                 {
