@@ -45,24 +45,24 @@ namespace PelteLin.SubActivity.Unit
                     case Const.eUnitType.MT_5DC:
                     case Const.eUnitType.MT_FDC:
                     case Const.eUnitType.MT_8DC:
-                        Const.eUnitRelayAction eUnitDCActionType3 = (Const.eUnitRelayAction)Enum.Parse(typeof(Const.eUnitRelayAction), mNodeRelayAction.codeValue);
+                        Const.eUnitRelayAction eUnitMotorActionType = (Const.eUnitRelayAction)Enum.Parse(typeof(Const.eUnitRelayAction), mNodeRelayAction.codeValue);
                         // The unit suffix stays empty for actions not listed below. The second
                         // switch then shows the field with no unit text.
-                        string unit3 = string.Empty;
-                        switch (eUnitDCActionType3)
+                        string stopTimeUnit = string.Empty;
+                        switch (eUnitMotorActionType)
                         {
                             case Const.eUnitRelayAction.ACTION_STOP_100MS:
-                                unit3 = " 0.1초";
+                                stopTimeUnit = " 0.1초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_STOP_SEC:
-                                unit3 = " 초";
+                                stopTimeUnit = " 초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_STOP_MIN:
-                                unit3 = " 분";
+                                stopTimeUnit = " 분";
                                 break;
                         }
 
-                        switch (eUnitDCActionType3)
+                        switch (eUnitMotorActionType)
                         {
                             case Const.eUnitRelayAction.NORMAL:
                                 edtRelayActionTime.Text = "";
@@ -83,7 +83,7 @@ namespace PelteLin.SubActivity.Unit
                                 // that no off interval from an earlier action is kept.
                                 edtRelayActionTime2.Text = "";
                                 layRelayActionMethod.Visibility = ViewStates.Visible;
-                                txtRelayActionMethodUnit.Text = unit3;
+                                txtRelayActionMethodUnit.Text = stopTimeUnit;
                                 layRelayActionMethod2.Visibility = ViewStates.Gone;
                                 break;
                         }
@@ -96,9 +96,9 @@ namespace PelteLin.SubActivity.Unit
                     case Const.eUnitType.PC_CONTROL:
                     case Const.eUnitType.LSLV_G100:
                         Const.eUnitRelayAction eUnitRelayActionType = (Const.eUnitRelayAction)Enum.Parse(typeof(Const.eUnitRelayAction), mNodeRelayAction.codeValue);
-                        string unit1 = string.Empty;
-                        string unit2 = string.Empty;
-                        // unit1 labels the first (on) field and unit2 labels the second (off)
+                        string onTimeUnit = string.Empty;
+                        string offTimeUnit = string.Empty;
+                        // onTimeUnit labels the first (on) field and offTimeUnit labels the second (off)
                         // field. The order in each action name follows this: for
                         // ACTION_KEEP_SEC_MIN, the on time is in seconds and the off time is in
                         // minutes.
@@ -106,83 +106,83 @@ namespace PelteLin.SubActivity.Unit
                         {
                             case Const.eUnitRelayAction.BUTTON_ON:
                             case Const.eUnitRelayAction.BUTTON_OFF:
-                                unit1 = " 0.1초";
+                                onTimeUnit = " 0.1초";
                                 break;
                             case Const.eUnitRelayAction.BUTTON_ON_SEC:
                             case Const.eUnitRelayAction.BUTTON_OFF_SEC:
-                                unit1 = " 초";
+                                onTimeUnit = " 초";
                                 break;
                             case Const.eUnitRelayAction.BUTTON_ON_MIN:
                             case Const.eUnitRelayAction.BUTTON_OFF_MIN:
-                                unit1 = " 분";
+                                onTimeUnit = " 분";
                                 break;
                             case Const.eUnitRelayAction.BUTTON_ON_10SEC:
                             case Const.eUnitRelayAction.BUTTON_OFF_10SEC:
-                                unit1 = " 10초";
+                                onTimeUnit = " 10초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_100MS:
-                                unit1 = " 0.1초";
-                                unit2 = " 0.1초";
+                                onTimeUnit = " 0.1초";
+                                offTimeUnit = " 0.1초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_100MS_SEC:
-                                unit1 = " 0.1초";
-                                unit2 = " 초";
+                                onTimeUnit = " 0.1초";
+                                offTimeUnit = " 초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_100MS_MIN:
-                                unit1 = " 0.1초";
-                                unit2 = " 분";
+                                onTimeUnit = " 0.1초";
+                                offTimeUnit = " 분";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_100MS_10SEC:
-                                unit1 = " 0.1초";
-                                unit2 = " 10초";
+                                onTimeUnit = " 0.1초";
+                                offTimeUnit = " 10초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP:
-                                unit1 = " 초";
-                                unit2 = " 초";
+                                onTimeUnit = " 초";
+                                offTimeUnit = " 초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_SEC_100MS:
-                                unit1 = " 초";
-                                unit2 = " 0.1초";
+                                onTimeUnit = " 초";
+                                offTimeUnit = " 0.1초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_SEC_MIN:
-                                unit1 = " 초";
-                                unit2 = " 분";
+                                onTimeUnit = " 초";
+                                offTimeUnit = " 분";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_SEC_10SEC:
-                                unit1 = " 초";
-                                unit2 = " 10초";
+                                onTimeUnit = " 초";
+                                offTimeUnit = " 10초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_MIN:
-                                unit1 = " 분";
-                                unit2 = " 분";
+                                onTimeUnit = " 분";
+                                offTimeUnit = " 분";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_MIN_SEC:
-                                unit1 = " 분";
-                                unit2 = " 초";
+                                onTimeUnit = " 분";
+                                offTimeUnit = " 초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_MIN_100MS:
-                                unit1 = " 분";
-                                unit2 = " 0.1초";
+                                onTimeUnit = " 분";
+                                offTimeUnit = " 0.1초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_MIN_10SEC:
-                                unit1 = " 분";
-                                unit2 = " 10초";
+                                onTimeUnit = " 분";
+                                offTimeUnit = " 10초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC:
-                                unit1 = " 10초";
-                                unit2 = " 10초";
+                                onTimeUnit = " 10초";
+                                offTimeUnit = " 10초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_100MS:
-                                unit1 = " 10초";
-                                unit2 = " 0.1초";
+                                onTimeUnit = " 10초";
+                                offTimeUnit = " 0.1초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_SEC:
-                                unit1 = " 10초";
-                                unit2 = " 초";
+                                onTimeUnit = " 10초";
+                                offTimeUnit = " 초";
                                 break;
                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_MIN:
-                                unit1 = " 10초";
-                                unit2 = " 분";
+                                onTimeUnit = " 10초";
+                                offTimeUnit = " 분";
                                 break;
                         }
 
@@ -219,8 +219,8 @@ namespace PelteLin.SubActivity.Unit
                             case Const.eUnitRelayAction.ACTION_KEEP_10SEC_MIN:
                                 txtRelayActionMethod.Text = "On Interval";
                                 txtRelayActionMethod2.Text = "Off Interval";
-                                txtRelayActionMethodUnit.Text = unit1;
-                                txtRelayActionMethod2Unit.Text = unit2;
+                                txtRelayActionMethodUnit.Text = onTimeUnit;
+                                txtRelayActionMethod2Unit.Text = offTimeUnit;
 
                                 // Defaults are written only into empty fields. This keeps a value
                                 // the user typed, or a value loaded for edit mode, when the action
@@ -271,7 +271,7 @@ namespace PelteLin.SubActivity.Unit
                                 // is cleared here as well.
                                 edtRelayActionTime2.Text = "";
                                 layRelayActionMethod.Visibility = ViewStates.Visible;
-                                txtRelayActionMethodUnit.Text = unit1;
+                                txtRelayActionMethodUnit.Text = onTimeUnit;
                                 layRelayActionMethod2.Visibility = ViewStates.Gone;
                                 break;
                         }
@@ -373,8 +373,7 @@ namespace PelteLin.SubActivity.Unit
             {
                 // All three keys are read from the current selections. A null product, maker or
                 // remote throws here, and the catch logs it.
-                Task<List<NodeIRInfo>> task = DMLIR.GetListIRInfoAsync(mNodeIRProduct.Key, mNodeIRMaker.Key, mNodeIRRemocon.Key);
-                mListIRInfo = await task;
+                mListIRInfo = await DMLIR.GetListIRInfoAsync(mNodeIRProduct.Key, mNodeIRMaker.Key, mNodeIRRemocon.Key);
             }
             catch (Exception ex)
             {
@@ -456,7 +455,7 @@ namespace PelteLin.SubActivity.Unit
                 // location's codeValue.
                 List<NodeCode> nodes = FuncDictionary.InfoCodeList(Const.eCodeType.UNIT_TYPE, false);
                 List<NodeCode> nodesFiltered = nodes.Where(n => { return n.groupType == mNodeUnitLocation.codeValue; }).ToList();
-                List<NodeCode> NodeCodes = new List<NodeCode>();
+                List<NodeCode> listUnitType = new List<NodeCode>();
 
                 
                 // These rows are reset on every location change, so no earlier choice leaves them
@@ -474,10 +473,10 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.EXT.ToString())
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.EXT.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -485,11 +484,11 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.IR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.IR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -497,12 +496,12 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.RELAY.ToString() ||
-                                tmp.codeValue == Const.eUnitType.SENSOR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.RELAY.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.SENSOR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -510,12 +509,12 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.RELAY.ToString() ||
-                                tmp.codeValue == Const.eUnitType.SENSOR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.RELAY.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.SENSOR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -524,13 +523,13 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.IR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.SENSOR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.RELAY.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.IR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.SENSOR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.RELAY.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -538,13 +537,13 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.IR.ToString() ||
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.IR.ToString() ||
 
-                                tmp.codeValue == Const.eUnitType.SENSOR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                                nodeUnitType.codeValue == Const.eUnitType.SENSOR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -552,14 +551,14 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.IR.ToString() ||
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.IR.ToString() ||
 
-                                tmp.codeValue == Const.eUnitType.RELAY.ToString() ||
-                                tmp.codeValue == Const.eUnitType.SENSOR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                                nodeUnitType.codeValue == Const.eUnitType.RELAY.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.SENSOR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -567,13 +566,13 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            if (tmp.codeValue == Const.eUnitType.IR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.RELAY.ToString() ||
-                                tmp.codeValue == Const.eUnitType.SENSOR.ToString() ||
-                                tmp.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            if (nodeUnitType.codeValue == Const.eUnitType.IR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.RELAY.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.SENSOR.ToString() ||
+                                nodeUnitType.codeValue == Const.eUnitType.ENVIRONMENT_SENSOR.ToString())
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                         }
                     }
@@ -582,8 +581,8 @@ namespace PelteLin.SubActivity.Unit
                     {
                         for (int i = 0; i < nodesFiltered.Count; i++)
                         {
-                            NodeCode tmp = nodesFiltered[i];
-                            NodeCodes.Add(tmp);
+                            NodeCode nodeUnitType = nodesFiltered[i];
+                            listUnitType.Add(nodeUnitType);
                         }
                     }
                 }
@@ -596,11 +595,11 @@ namespace PelteLin.SubActivity.Unit
 
                     for (int i = 0; i < nodesFiltered.Count; i++)
                     {
-                        NodeCode tmp = nodesFiltered[i];
+                        NodeCode nodeUnitType = nodesFiltered[i];
 
                         // In edit mode, ViewFlag is ignored so the unit's current type can always
                         // be chosen. A new unit sees only types whose ViewFlag is set.
-                        if (mNodeUnit != null || tmp.ViewFlag == true) // 설정값에 따라 '기타 유닛선택'
+                        if (mNodeUnit != null || nodeUnitType.ViewFlag == true) // 설정값에 따라 '기타 유닛선택'
                         {
                             // These firmwares get every outside type. Every other firmware drops
                             // the types listed in the switch below.
@@ -608,14 +607,14 @@ namespace PelteLin.SubActivity.Unit
                                 mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.GW_PC ||
                                 mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.NONE)
                             {
-                                NodeCodes.Add(tmp);
+                                listUnitType.Add(nodeUnitType);
                             }
                             else
                             {
-                                // tmp.Key is parsed here, while the checks above compare
+                                // nodeUnitType.Key is parsed here, while the checks above compare
                                 // codeValue. Both must hold enum member names for the exclusions
                                 // to work.
-                                Const.eUnitType eUnitType = ExternalMethod.ParseEnum<Const.eUnitType>(tmp.Key);
+                                Const.eUnitType eUnitType = ExternalMethod.ParseEnum<Const.eUnitType>(nodeUnitType.Key);
                                 switch (eUnitType)
                                 {
                                     case Const.eUnitType.V_485:
@@ -631,7 +630,7 @@ namespace PelteLin.SubActivity.Unit
                                         break;
 
                                     default:
-                                        NodeCodes.Add(tmp);
+                                        listUnitType.Add(nodeUnitType);
                                         break;
                                 }
                             }
@@ -644,14 +643,14 @@ namespace PelteLin.SubActivity.Unit
                 // last saved under unit_type.
                 if (mNodeUnit != null)
                 {
-                    FuncControl.SpinnerCodeValue(NodeCodes, ref cboUnitType, this, mNodeUnit.unit_type);
+                    FuncControl.SpinnerCodeValue(listUnitType, ref cboUnitType, this, mNodeUnit.unit_type);
                 }
                 else
                 {
                     // The location is saved only while adding a unit, so browsing an existing unit
                     // never changes the preset the next new unit starts from.
                     FuncSystem.setPreferences(this, Const.eSaveKey.unit_location.ToString(), mNodeUnitLocation.Key);
-                    FuncControl.SpinnerCode(NodeCodes, ref cboUnitType, this, true, preSelect);
+                    FuncControl.SpinnerCode(listUnitType, ref cboUnitType, this, true, preSelect);
                 }
             }
             catch (Exception ex)
