@@ -50,13 +50,12 @@ namespace PelteLin.SubActivity.Unit
                     layRelayAction.Visibility = Android.Views.ViewStates.Gone;
                 #endregion UI Visiblity
 
-                List<Models.NodeCode> mListOpc = new();
                 // The action list always starts from the RM_30L code set and is then narrowed by
                 // model and firmware version. A new unit with no stored model gets the basic
                 // toggle and on/off subset.
-                mListOpc = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_RM_30L, false);
+                List<Models.NodeCode> listRelayAction = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION_RM_30L, false);
                 if (mNodeUnit == null)
-                    mListOpc = mListOpc.Where(n =>
+                    listRelayAction = listRelayAction.Where(n =>
                            n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString() ||
                            n.codeValue == Const.eUnitRelayAction.BUTTON_ON.ToString() ||
                            n.codeValue == Const.eUnitRelayAction.BUTTON_OFF.ToString()
@@ -67,13 +66,13 @@ namespace PelteLin.SubActivity.Unit
                     // Firmware above 1.02 gets no filter here and keeps the full
                     // RELAY_ACTION_RM_30L list, unlike the other models.
                     if (mNodeUnit.unitVersion_f <= 0.07)
-                        mListOpc = mListOpc.Where(n =>
+                        listRelayAction = listRelayAction.Where(n =>
                                n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_OFF.ToString()
                             ).ToList();
                     else if (mNodeUnit.unitVersion_f <= 1.02)
-                        mListOpc = mListOpc.Where(n =>
+                        listRelayAction = listRelayAction.Where(n =>
                                n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() ||
@@ -91,14 +90,14 @@ namespace PelteLin.SubActivity.Unit
                     // full set.
                     if (mNodeUnit.eUnitType == Const.eUnitType.MC_220 && mNodeUnit.unitVersion_f < 1.0 ||
                         mNodeUnit.eUnitType == Const.eUnitType.RM_30L && mNodeUnit.unitVersion_f < 1.01)
-                        mListOpc = mListOpc.Where(n =>
+                        listRelayAction = listRelayAction.Where(n =>
                                n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_OFF.ToString()
                             ).ToList();
                     else if (mNodeUnit.eUnitType == Const.eUnitType.MC_220 && mNodeUnit.unitVersion_f < 1.04 ||
                         mNodeUnit.eUnitType == Const.eUnitType.RM_30L && mNodeUnit.unitVersion_f < 1.06)
-                        mListOpc = mListOpc.Where(n =>
+                        listRelayAction = listRelayAction.Where(n =>
                                n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() ||
@@ -112,7 +111,7 @@ namespace PelteLin.SubActivity.Unit
                             ).ToList();
                     else if (mNodeUnit.eUnitType == Const.eUnitType.MC_220 && mNodeUnit.unitVersion_f >= 1.04 ||
                         mNodeUnit.eUnitType == Const.eUnitType.RM_30L && mNodeUnit.unitVersion_f >= 1.06)
-                        mListOpc = mListOpc.Where(n =>
+                        listRelayAction = listRelayAction.Where(n =>
                                n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON.ToString() ||
                                n.codeValue == Const.eUnitRelayAction.BUTTON_ON_SEC.ToString() ||
@@ -142,7 +141,7 @@ namespace PelteLin.SubActivity.Unit
                             ).ToList();
                 }
                 else
-                    mListOpc = mListOpc.Where(n => n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString()).ToList();
+                    listRelayAction = listRelayAction.Where(n => n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString()).ToList();
 
                 if (mNodeUnit == null)
                 {
@@ -152,7 +151,7 @@ namespace PelteLin.SubActivity.Unit
                         FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, 0, 1, 255, true);
 
                     FuncControl.SpinnerRelayType2(ref cboRelayType, this, Const.eRelayType.NO.ToString());
-                    FuncControl.SpinnerCode(mListOpc, ref cboRelayAction, this, true, "", "", Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(listRelayAction, ref cboRelayAction, this, true, "", "", Const.eAlignH.Left);
 
                     // This preselects the state description whose codeValue3 is RELAY. If no entry
                     // matches, the spinner keeps its current selection.
@@ -172,7 +171,7 @@ namespace PelteLin.SubActivity.Unit
                     // the firmware tier, it cannot be preselected.
                     FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, ExternalMethod.ToInt(mNodeUnit.unit_id), 1, 255, true);
                     FuncControl.SpinnerRelayType2(ref cboRelayType, this, mNodeUnit.eRelayType.ToString());
-                    FuncControl.SpinnerCode(mListOpc, ref cboRelayAction, this, true, mNodeUnit.purposeKey, "", Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(listRelayAction, ref cboRelayAction, this, true, mNodeUnit.purposeKey, "", Const.eAlignH.Left);
                     edtRelayActionTime.Text = mNodeUnit.io_toggle_time.ToString();
 
                     // The second time field shows unit_correction_value, so for relays that stored
@@ -206,15 +205,14 @@ namespace PelteLin.SubActivity.Unit
                 layRelayAction.Visibility = Android.Views.ViewStates.Gone;
                 #endregion UI Visiblity
 
-                List<Models.NodeCode> mListOpc = new();
-                mListOpc = FuncDictionary.InfoCodeList(Const.eCodeType.INVETER_ACTION, false);
-                mListOpc = mListOpc.Where(n => n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString()).ToList();
+                List<Models.NodeCode> listInverterAction = FuncDictionary.InfoCodeList(Const.eCodeType.INVETER_ACTION, false);
+                listInverterAction = listInverterAction.Where(n => n.codeValue == Const.eUnitRelayAction.TOGGLE.ToString()).ToList();
 
                 if (mNodeUnit == null)
                 {
                     FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, 0, 1, 255, true);
                     FuncControl.SpinnerRelayType2(ref cboRelayType, this, Const.eRelayType.NO.ToString());
-                    FuncControl.SpinnerCode(mListOpc, ref cboRelayAction, this, true, "", "", Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(listInverterAction, ref cboRelayAction, this, true, "", "", Const.eAlignH.Left);
 
                     for (int i = 0; i < cboUnitStateDesc.Adapter.Count; i++)
                     {
@@ -229,7 +227,7 @@ namespace PelteLin.SubActivity.Unit
                 {
                     FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, ExternalMethod.ToInt(mNodeUnit.unit_id), 1, 255, true);
                     FuncControl.SpinnerRelayType2(ref cboRelayType, this, mNodeUnit.eRelayType.ToString());
-                    FuncControl.SpinnerCode(mListOpc, ref cboRelayAction, this, true, mNodeUnit.purposeKey, "", Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(listInverterAction, ref cboRelayAction, this, true, mNodeUnit.purposeKey, "", Const.eAlignH.Left);
                     edtRelayActionTime.Text = mNodeUnit.io_toggle_time.ToString();
 
                     edtRelayActionTime2.Text = mNodeUnit.unit_correction_value.ToString();
@@ -259,8 +257,7 @@ namespace PelteLin.SubActivity.Unit
                 layRelayActionMethod2.Visibility = Android.Views.ViewStates.Visible;
                 #endregion UI Visiblity
 
-                List<Models.NodeCode> mListOpc = new();
-                mListOpc = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION, false);
+                List<Models.NodeCode> listRelayAction = FuncDictionary.InfoCodeList(Const.eCodeType.RELAY_ACTION, false);
 
                 txtRelayActionMethod.Text = "On Interval";
                 txtRelayActionMethod2.Text = "Off Interval";
@@ -278,7 +275,7 @@ namespace PelteLin.SubActivity.Unit
                     // NO. This one uses SpinnerRelayType, not SpinnerRelayType2.
                     FuncControl.SpinnerRelayType(ref cboRelayType, this, Const.eRelayType.NC.ToString());
                     // "030" is the preselected action key for new PC-control units.
-                    FuncControl.SpinnerCode(mListOpc, ref cboRelayAction, this, true, "030", "", Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(listRelayAction, ref cboRelayAction, this, true, "030", "", Const.eAlignH.Left);
                     
                     edtRelayActionTime.Text="2";
                     edtRelayActionTime2.Text = "70";
@@ -288,7 +285,7 @@ namespace PelteLin.SubActivity.Unit
                     FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, ExternalMethod.ToInt(mNodeUnit.unit_id), 1, 255, true);
                     FuncControl.SpinnerRelayType(ref cboRelayType, this, mNodeUnit.eRelayType.ToString());
 
-                    FuncControl.SpinnerCode(mListOpc, ref cboRelayAction, this, true, mNodeUnit.purposeKey, "", Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(listRelayAction, ref cboRelayAction, this, true, mNodeUnit.purposeKey, "", Const.eAlignH.Left);
                     edtRelayActionTime.Text = mNodeUnit.io_toggle_time.ToString();
                     edtRelayActionTime2.Text = mNodeUnit.unit_correction_value.ToString();
                 }
@@ -314,13 +311,13 @@ namespace PelteLin.SubActivity.Unit
 
                 // The range is half-open, so 70 is included and 80 is not. If no slots fall in it,
                 // the spinner is filled from an empty list.
-                List<Models.NodeGatewayRelay> mListRelay_ext = mListRelay.Where(n => n.relaySeq >= 70 && n.relaySeq < 80).ToList();
+                List<Models.NodeGatewayRelay> listRelayExt = mListRelay.Where(n => n.relaySeq >= 70 && n.relaySeq < 80).ToList();
 
                 if (mNodeUnit != null)
                 {
                     // position is written onto the shared mListRelay items so the stored slot can
                     // be mapped to a spinner index. This numbering only happens when editing.
-                    foreach (Models.NodeGatewayRelay item in mListRelay_ext)
+                    foreach (Models.NodeGatewayRelay item in listRelayExt)
                     {
                         item.position = i;
                         i++;
@@ -329,21 +326,21 @@ namespace PelteLin.SubActivity.Unit
                     // A unit_id that matches no extension slot falls back to the first slot with
                     // relay type NC. That is a different default from NO, which is used for new
                     // units.
-                    Models.NodeGatewayRelay mNode = mListRelay_ext.Find(n => n.relaySeq == ExternalMethod.ToInt(mNodeUnit.unit_id));
-                    if (mNode != null)
+                    Models.NodeGatewayRelay nodeRelayFind = listRelayExt.Find(n => n.relaySeq == ExternalMethod.ToInt(mNodeUnit.unit_id));
+                    if (nodeRelayFind != null)
                     {
-                        FuncControl.Spinner<Models.NodeGatewayRelay>.ListValue(mListRelay_ext, ref cboUnitSeq, this, mNode.position, Const.eAlignH.Left);
+                        FuncControl.Spinner<Models.NodeGatewayRelay>.ListValue(listRelayExt, ref cboUnitSeq, this, nodeRelayFind.position, Const.eAlignH.Left);
                         FuncControl.SpinnerRelayType(ref cboRelayType, this, mNodeUnit.eRelayType.ToString());
                     }
                     else
                     {
-                        FuncControl.Spinner<Models.NodeGatewayRelay>.ListValue(mListRelay_ext, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
+                        FuncControl.Spinner<Models.NodeGatewayRelay>.ListValue(listRelayExt, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
                         FuncControl.SpinnerRelayType(ref cboRelayType, this, "NC");
                     }
                 }
                 else
                 {
-                    FuncControl.Spinner<Models.NodeGatewayRelay>.ListValue(mListRelay_ext, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
+                    FuncControl.Spinner<Models.NodeGatewayRelay>.ListValue(listRelayExt, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
                     FuncControl.SpinnerRelayType(ref cboRelayType, this, Const.eRelayType.NO.ToString());
                 }
             }
@@ -371,28 +368,28 @@ namespace PelteLin.SubActivity.Unit
                 layUseConfirm.Visibility = Android.Views.ViewStates.Visible;
                 layRelayRefMac.Visibility = Android.Views.ViewStates.Visible;
 
-                List<Models.NodeCode> mListOpc = FuncDictionary.InfoCodeList(Const.eCodeType.IR_LIST, false);
+                List<Models.NodeCode> listIRChannel = FuncDictionary.InfoCodeList(Const.eCodeType.IR_LIST, false);
                 // Only RMPW_1LAYER gateways offer every IR channel. All other gateways are limited
                 // to the entry whose Key is "1".
                 if (mNodeGateway.eFirmwareVersionType == Const.eFirmwareType.RMPW_1LAYER)
                 {
                     layUnitSeq.Visibility = Android.Views.ViewStates.Visible;
-                    FuncControl.Spinner<Models.NodeCode>.ListValue(mListOpc, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
+                    FuncControl.Spinner<Models.NodeCode>.ListValue(listIRChannel, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
                 }
                 else
                 {
-                    mListOpc = mListOpc.Where(n => n.Key == "1").ToList();
-                    FuncControl.Spinner<Models.NodeCode>.ListValue(mListOpc, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
+                    listIRChannel = listIRChannel.Where(n => n.Key == "1").ToList();
+                    FuncControl.Spinner<Models.NodeCode>.ListValue(listIRChannel, ref cboUnitSeq, this, 0, Const.eAlignH.Left);
                 }
 
                 if (mNodeUnit != null)
                 {
                     // This looks up the stored ir_num among the channels filtered above. If there
-                    // is no match, irTest is null and the first channel is selected.
-                    Models.NodeCode irTest = mListOpc.Find(n => n.codeValue == mNodeUnit.ir_num.ToString());
+                    // is no match, nodeIRChannel is null and the first channel is selected.
+                    Models.NodeCode nodeIRChannel = listIRChannel.Find(n => n.codeValue == mNodeUnit.ir_num.ToString());
                     // This refills cboUnitSeq from the full IR_LIST dictionary and replaces the
                     // filtered list set just above.
-                    FuncControl.SpinnerCode(Const.eCodeType.IR_LIST, ref cboUnitSeq, this, irTest?.Key, false, Const.eAlignH.Left);
+                    FuncControl.SpinnerCode(Const.eCodeType.IR_LIST, ref cboUnitSeq, this, nodeIRChannel?.Key, false, Const.eAlignH.Left);
 
                     // The product spinner is preselected from the IR record fetched for this
                     // unit's MAC address and unit_id. The result is stored in mNodeIR for later
@@ -432,7 +429,7 @@ namespace PelteLin.SubActivity.Unit
 
                 // The last unit address saved in preferences becomes the default address for a new
                 // unit. ToInt is applied to the stored string.
-                int tempAddress = ExternalMethod.ToInt(FuncSystem.getPreferencesString(this, Const.eSaveKey.unit_address.ToString()));
+                int iUnitAddress = ExternalMethod.ToInt(FuncSystem.getPreferencesString(this, Const.eSaveKey.unit_address.ToString()));
 
                 if (mNodeUnit != null)
                 {
@@ -442,16 +439,16 @@ namespace PelteLin.SubActivity.Unit
                     // the gateway. The product, maker, remocon and code values are then copied
                     // onto mNodeIR, which must already exist, or the assignment throws and the
                     // error is logged.
-                    Models.NodeIRInfo mNodeIRInfo = REST.DMLIR.GetInfoFromIRCode(mNodeUnit.ir_code.ToString());
-                    mNodeIR.ir_product = mNodeIRInfo.ir_product;
-                    mNodeIR.ir_maker = mNodeIRInfo.ir_maker;
-                    mNodeIR.ir_remocon = mNodeIRInfo.ir_remocon;
-                    mNodeIR.ir_code = mNodeIRInfo.ir_code;
-                    FuncControl.SpinnerCode_DefaultKey(Const.eCodeType.IR_PRODUCT, ref cboIRProduct, this, mNodeIRInfo.ir_product, Const.eAlignH.Left, false);
+                    Models.NodeIRInfo nodeIRInfo = REST.DMLIR.GetInfoFromIRCode(mNodeUnit.ir_code.ToString());
+                    mNodeIR.ir_product = nodeIRInfo.ir_product;
+                    mNodeIR.ir_maker = nodeIRInfo.ir_maker;
+                    mNodeIR.ir_remocon = nodeIRInfo.ir_remocon;
+                    mNodeIR.ir_code = nodeIRInfo.ir_code;
+                    FuncControl.SpinnerCode_DefaultKey(Const.eCodeType.IR_PRODUCT, ref cboIRProduct, this, nodeIRInfo.ir_product, Const.eAlignH.Left, false);
                 }
                 else
                 {
-                    FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, tempAddress, 1, 255, false);
+                    FuncControl.Spinner485Addr(mListUnit485, ref cboAddress, this, iUnitAddress, 1, 255, false);
                     FuncControl.SpinnerCode_DefaultKey(Const.eCodeType.IR_PRODUCT, ref cboIRProduct, this, "", Const.eAlignH.Left, false);
                 }
             }

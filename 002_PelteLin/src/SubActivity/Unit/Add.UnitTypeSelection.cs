@@ -274,9 +274,9 @@ namespace PelteLin.SubActivity.Unit
 					// relay's position can be passed as the spinner index. Without this, position
 					// would not match the shortened list.
 					int iIndex = 0;
-					foreach(NodeGatewayRelay nodit in listRelay)
+					foreach(NodeGatewayRelay nodeRelay in listRelay)
                     {
-						nodit.position = iIndex;
+						nodeRelay.position = iIndex;
 						iIndex++;
                     }
 
@@ -462,9 +462,9 @@ namespace PelteLin.SubActivity.Unit
 					int iIndex = 0;
 					// As in InitRelay, position must equal the index in this filtered list so it
 					// can select the matching spinner row.
-					foreach (NodeGatewayRelay nodit in lstGatewayRelay)
+					foreach (NodeGatewayRelay nodeRelay in lstGatewayRelay)
 					{
-						nodit.position = iIndex;
+						nodeRelay.position = iIndex;
 						iIndex++;
 					}
 
