@@ -31,15 +31,15 @@ namespace PelteLin.SubActivity.Unit
             try
             {
                 Model.NodeGatewayRelay nodeRelay = (Model.NodeGatewayRelay)cboUnitSeq.SelectedItem;
-                Model.NodeCode unitStateCode = (Model.NodeCode)cboPurposeOfUse.SelectedItem;
+                Model.NodeCode purposeOfUse = (Model.NodeCode)cboPurposeOfUse.SelectedItem;
                 Model.NodeCode stateDesc = (Model.NodeCode)cboUnitStateDesc.SelectedItem;
 
                 Model.NodeUnit nodeUnit = new Model.NodeUnit();
                 string mac = string.Empty;
                 int nRefValueaMultiple = 0;
 
-                Model.NodeCode reltype = (Model.NodeCode)(cboRelayType.SelectedItem);
-                string catialDtType = reltype.Key;
+                Model.NodeCode relayType = (Model.NodeCode)(cboRelayType.SelectedItem);
+                string relayTypeKey = relayType.Key;
                 string unitName = edtUnitName.Text;
                 string useComfirm = swUseConfirm.Checked ? "Y" : "N";
                 string useFadeIn = swUseFadeIn.Checked ? "Y" : "N";
@@ -62,24 +62,24 @@ namespace PelteLin.SubActivity.Unit
                     // switches even if the save then fails.
                     if (enRelayActionType == Const.eRelayActinoRM30L.BUTTON_ON)
                     {
-                        if (catialDtType == Const.eRelayType.NC.ToString())
+                        if (relayTypeKey == Const.eRelayType.NC.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO,
                                 nodeRelay.relaySeq, 1, "");
                         }
-                        else if (catialDtType == Const.eRelayType.NO.ToString())
+                        else if (relayTypeKey == Const.eRelayType.NO.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO, nodeRelay.relaySeq, 0, "");
                         }
                     }
                     else if (enRelayActionType == Const.eRelayActinoRM30L.BUTTON_OFF)
                     {
-                        if (catialDtType == Const.eRelayType.NC.ToString())
+                        if (relayTypeKey == Const.eRelayType.NC.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO,
                                 nodeRelay.relaySeq, 0, "");
                         }
-                        else if (catialDtType == Const.eRelayType.NO.ToString())
+                        else if (relayTypeKey == Const.eRelayType.NO.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO, nodeRelay.relaySeq, 1, "");
                         }
@@ -91,8 +91,8 @@ namespace PelteLin.SubActivity.Unit
                 // stored as 500, and save the action chosen in cboRelayAction. The use flag is
                 // always "Y" when adding.
                 bool bRes = DMLRelay.Update(mNodeGateway.mac_address, nodeRelay.relaySeq.ToString(), nodeRelay.addr.ToString(),
-                                        unitName, catialDtType, pUnitType == Const.eUnitType.RELAY ? relayActionTime * 100 : relayActionTime, 16, stateDesc.Key, mac, "Y", useComfirm, useFadeIn,
-                                        pUnitGroup.ToString(), pUnitType.ToString(), pUnitType == Const.eUnitType.RELAY ? ((Model.NodeCode)cboRelayAction.SelectedItem).Key : unitStateCode.Key, mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
+                                        unitName, relayTypeKey, pUnitType == Const.eUnitType.RELAY ? relayActionTime * 100 : relayActionTime, 16, stateDesc.Key, mac, "Y", useComfirm, useFadeIn,
+                                        pUnitGroup.ToString(), pUnitType.ToString(), pUnitType == Const.eUnitType.RELAY ? ((Model.NodeCode)cboRelayAction.SelectedItem).Key : purposeOfUse.Key, mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
                 // 온습도 구분
                 if (bRes == true)
                 {
@@ -102,12 +102,12 @@ namespace PelteLin.SubActivity.Unit
                     // string. Otherwise Substring throws and the catch returns false.
                     if (nodeRelay.relaySeq >= 90)
                     {
-                        int nNext = nodeRelay.relaySeq - 90;
-                        string strFront = mNodeGateway.tempHumiType.Substring(0, nNext);
-                        string strNext = mNodeGateway.tempHumiType.Substring(nNext + 1);
+                        int nIndex = nodeRelay.relaySeq - 90;
+                        string strFront = mNodeGateway.tempHumiType.Substring(0, nIndex);
+                        string strNext = mNodeGateway.tempHumiType.Substring(nIndex + 1);
                         // tempHumiType on mNodeGateway changes in memory only once the server
                         // has taken it.
-                        string strTempHumiType = strFront + unitStateCode.codeValue2 + strNext;
+                        string strTempHumiType = strFront + purposeOfUse.codeValue2 + strNext;
                         bool bTempHumi = DMLGateway.UpdateContollerTempHumiType(mNodeGateway.mac_address, strTempHumiType);
                         if (bTempHumi) mNodeGateway.tempHumiType = strTempHumiType;
                         return bTempHumi;
@@ -129,7 +129,7 @@ namespace PelteLin.SubActivity.Unit
             catch (Exception ex)
             {
                 // This path does not hide the progress bar.
-                FuncLog.LogWrite(ex, (Context)null);
+                FuncLog.LogWrite(ex, null);
             }
             return false;
         }
@@ -148,7 +148,7 @@ namespace PelteLin.SubActivity.Unit
 
                 Model.NodeUnit nodeUnit = new Model.NodeUnit();
                 Model.NodeCode relayType = (Model.NodeCode)cboRelayType.SelectedItem;
-                string catialDtType = relayType.Key;
+                string relayTypeKey = relayType.Key;
                 string unitName = edtUnitName.Text;
                 int unitSeq = FuncMath.Vali(cboAddress.SelectedItem.ToString());
                 string mac = string.Empty;
@@ -312,7 +312,7 @@ namespace PelteLin.SubActivity.Unit
                 // Action time is sent as entered here, without the factor of 100 used on the IO
                 // path. maxRetryCount is always 0.
                 if (DMLUnit485.Add(mNodeGateway.mac_address, unitSeq.ToString(), unitStateCode.codeValue, unitStateCode.codeValue2, unitStateCode.codeValue3,
-                                    unitName, pUnitGroup.ToString(), pUnitType, catialDtType, stateDesc.Key, relayActionTime.ToString(),
+                                    unitName, pUnitGroup.ToString(), pUnitType, relayTypeKey, stateDesc.Key, relayActionTime.ToString(),
                                     turnOnTime.ToString(), useConfirm, fadeIn, relayAction, mac, "0", "0",
                                     nodeUnit.ref_info, nodeUnit.ref_calc,
                                     maxRetryCount, ir))
@@ -333,7 +333,7 @@ namespace PelteLin.SubActivity.Unit
             }
             catch (Exception ex)
             {
-                FuncLog.LogWrite(ex, (Context)null);
+                FuncLog.LogWrite(ex, null);
             }
             if (progressBar != null)
             {
@@ -356,7 +356,7 @@ namespace PelteLin.SubActivity.Unit
                 // On the IR path cboUnitSeq holds NodeCode items whose Key is numeric, while the
                 // IO path casts the same combo to NodeGatewayRelay. The items must match the path
                 // that filled the combo.
-                Model.NodeCode unitStateCode = (Model.NodeCode)cboUnitSeq.SelectedItem;
+                Model.NodeCode irChannel = (Model.NodeCode)cboUnitSeq.SelectedItem;
 
                 Model.NodeIRInfo irInfo = (Model.NodeIRInfo)cboIRSignal.SelectedItem;
 
@@ -373,7 +373,7 @@ namespace PelteLin.SubActivity.Unit
                 string useFadeIn = swUseFadeIn.Checked ? "Y" : "N";
 
                 bool bRes = DMLIR.AddFromIRInfo(mNodeGateway.mac_address, irInfo.ir_code, string.Empty,
-                    ExternalMethod.ToInt(unitStateCode.Key), unitName, useConfirm,
+                    ExternalMethod.ToInt(irChannel.Key), unitName, useConfirm,
                      pUnitType.ToString(), pUnitGroup.ToString(), mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
 
                 if (bRes)
@@ -394,7 +394,7 @@ namespace PelteLin.SubActivity.Unit
             }
             catch (Exception ex)
             {
-                FuncLog.LogWrite(ex, (Context)null);
+                FuncLog.LogWrite(ex, null);
             }
             if (progressBar != null)
             {
@@ -412,7 +412,7 @@ namespace PelteLin.SubActivity.Unit
                 {
                     progressBar.Visibility = ViewStates.Visible;
                 }
-                Model.NodeCode unitStateCode = (Model.NodeCode)cboUnitSeq.SelectedItem;
+                Model.NodeCode irChannel = (Model.NodeCode)cboUnitSeq.SelectedItem;
 
                 Model.NodeIRInfo irInfo = (Model.NodeIRInfo)cboIRSignal.SelectedItem;
 
@@ -431,7 +431,7 @@ namespace PelteLin.SubActivity.Unit
                 // An edit is addressed by the edited unit's own mac_address and unit_id, not by
                 // the gateway.
                 bool bRes = DMLIR.Update(mNodeUnit.mac_address, mNodeUnit.unit_id, irInfo.ir_code,
-                                           ExternalMethod.ToInt(unitStateCode.Key),
+                                           ExternalMethod.ToInt(irChannel.Key),
                                            unitName, 13,
                                            useConfirm, mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
                 if (bRes)
@@ -452,7 +452,7 @@ namespace PelteLin.SubActivity.Unit
             }
             catch (Exception ex)
             {
-                FuncLog.LogWrite(ex, (Context)null);
+                FuncLog.LogWrite(ex, null);
             }
             if (progressBar != null)
             {
@@ -492,7 +492,7 @@ namespace PelteLin.SubActivity.Unit
             }
             catch (Exception ex)
             {
-                FuncLog.LogWrite(ex, (Context)null);
+                FuncLog.LogWrite(ex, null);
             }
             if (progressBar != null)
             {
@@ -516,12 +516,12 @@ namespace PelteLin.SubActivity.Unit
                 }
                 Model.NodeGatewayRelay nodeRelay = (Model.NodeGatewayRelay)cboUnitSeq.SelectedItem;
 
-                Model.NodeCode unitStateCode = (Model.NodeCode)cboPurposeOfUse.SelectedItem;
+                Model.NodeCode purposeOfUse = (Model.NodeCode)cboPurposeOfUse.SelectedItem;
                 Model.NodeCode stateDesc = (Model.NodeCode)cboUnitStateDesc.SelectedItem;
 
                 Model.NodeUnit nodeUnit = new Model.NodeUnit();
-                Model.NodeCode reltype = (Model.NodeCode)(cboRelayType.SelectedItem);
-                string catialDtType = reltype.Key;
+                Model.NodeCode relayType = (Model.NodeCode)(cboRelayType.SelectedItem);
+                string relayTypeKey = relayType.Key;
                 string unitName = edtUnitName.Text;
                 int relayActionTime = FuncMath.Vali(edtRelayActionTime.Text);
                 string useConfirm = swUseConfirm.Checked ? "Y" : "N";
@@ -552,24 +552,24 @@ namespace PelteLin.SubActivity.Unit
                     relayActionTime = relayActionTime * 100;
                     if (enRelayActionType == Const.eRelayActinoRM30L.BUTTON_ON)
                     {
-                        if (catialDtType == Const.eRelayType.NC.ToString())
+                        if (relayTypeKey == Const.eRelayType.NC.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO,
                                 nodeRelay.relaySeq, 1, "");
                         }
-                        else if (catialDtType == Const.eRelayType.NO.ToString())
+                        else if (relayTypeKey == Const.eRelayType.NO.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO, nodeRelay.relaySeq, 0, "");
                         }
                     }
                     else if (enRelayActionType == Const.eRelayActinoRM30L.BUTTON_OFF)
                     {
-                        if (catialDtType == Const.eRelayType.NC.ToString())
+                        if (relayTypeKey == Const.eRelayType.NC.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO,
                                 nodeRelay.relaySeq, 0, "");
                         }
-                        else if (catialDtType == Const.eRelayType.NO.ToString())
+                        else if (relayTypeKey == Const.eRelayType.NO.ToString())
                         {
                             DMLGateway.CommandController(nodeRelay.macAddress, Const.eCMDPowerController.SET_IO, nodeRelay.relaySeq, 1, "");
                         }
@@ -585,7 +585,7 @@ namespace PelteLin.SubActivity.Unit
                 // This saves under the relay's own macAddress, where AddIO uses the gateway's
                 // mac_address.
                 bool bRes = DMLRelay.Update(nodeRelay.macAddress, nodeRelay.relaySeq.ToString(), nodeRelay.addr.ToString(),
-                          unitName, catialDtType, relayActionTime, 16, stateDesc.Key,
+                          unitName, relayTypeKey, relayActionTime, 16, stateDesc.Key,
                           mac, pUseFlag, useConfirm, useFadeIn, pUnitGroup.ToString(), eUnitType.ToString(),
                           relayAction, mac, nodeUnit.ref_info, nodeUnit.ref_calc, nRefValueaMultiple);
 
@@ -603,7 +603,7 @@ namespace PelteLin.SubActivity.Unit
             }
             catch (Exception ex)
             {
-                FuncLog.LogWrite(ex, (Context)null);
+                FuncLog.LogWrite(ex, null);
             }
             if (progressBar != null)
             {

@@ -74,38 +74,37 @@ namespace PelteLin.SubActivity.Unit
                 
                 NodeCode nodeCtrlState = (NodeCode)cboUnitStateDesc.SelectedItem;
                 NodeCode nodeUnitType = FuncDictionary.InfoCode(Const.eCodeType.CTRL_485_TYPE, ((NodeCode)cboUnitType.SelectedItem).codeValue);
-                NodeUnit Node = new NodeUnit();
+                NodeUnit nodeRefUnit = new NodeUnit();
                 NodeCode nodeRelayType = ((NodeCode)cboRelayType.SelectedItem);
                 string strRelayType = nodeRelayType.Key;
                 string strUnitName = edtUnitName.Text;
-                int iUnitId = FuncMath.Vali(edtRelayActionTime.Text);
                 int iAddr = FuncMath.Vali(cboAddress.SelectedItem.ToString());
                 string strRefMacAddress = string.Empty;
                 int iRelayActionTime = FuncMath.Vali(edtRelayActionTime.Text);
-                double iDataMin = FuncMath.ValDouble(edtDataMin.Text);
-                double iDataMax = FuncMath.ValDouble(edtDataMax.Text);
+                double dDataMin = FuncMath.ValDouble(edtDataMin.Text);
+                double dDataMax = FuncMath.ValDouble(edtDataMax.Text);
                 int iRefValueMultiple = 0;
 
                 string strMotorDirection = string.Empty;
-                // strMotorSpeed is one numeric slot whose meaning depends on the type. It is a
+                // iMotorSpeed is one numeric slot whose meaning depends on the type. It is a
                 // second action time for relays, the decimal point for SM_420, the speed for
                 // motors, and the BtnSettingNorth tag for any other type.
-                int strMotorSpeed =0;
+                int iMotorSpeed =0;
                 int useIRSignal = 0;
-                // Node starts as the unit chosen as the reference MAC, and its ref_info and
-                // ref_calc are sent. The FND cases replace Node with the display's source unit,
+                // nodeRefUnit starts as the unit chosen as the reference MAC, and its ref_info and
+                // ref_calc are sent. The FND cases replace nodeRefUnit with the display's source unit,
                 // but strRefMacAddress and iRefValueMultiple still come from the reference MAC
                 // selection.
-                Node = ((NodeUnit)cboRelayRefMac.SelectedItem);
-                strRefMacAddress = Node.mac_address;
-                iRefValueMultiple = FuncNodeUnit.GetRefValueaMultiple(Node,edtRefValue.Text);
+                nodeRefUnit = ((NodeUnit)cboRelayRefMac.SelectedItem);
+                strRefMacAddress = nodeRefUnit.mac_address;
+                iRefValueMultiple = FuncNodeUnit.GetRefValueaMultiple(nodeRefUnit,edtRefValue.Text);
                 switch (peUnitType)
                 {
                     case Const.eUnitType.RELAY_CONTROL:
                     case Const.eUnitType.RM_30L:
                     case Const.eUnitType.MC_220:
                     case Const.eUnitType.PC_CONTROL:
-                        strMotorSpeed = ExternalMethod.ToInt(((EditText)edtRelayActionTime2).Text);
+                        iMotorSpeed = ExternalMethod.ToInt(edtRelayActionTime2.Text);
                         break;
                     case Const.eUnitType.RM_5C2:
                     case Const.eUnitType.WANGJO_RELAY8:
@@ -160,7 +159,7 @@ namespace PelteLin.SubActivity.Unit
                         }
                             // For SM_420 the decimal point setting travels in the same field as
                             // the motor speed.
-                            strMotorSpeed = ExternalMethod.ToInt(((NodeCode)cboDecimalPoint.SelectedItem).codeValue);
+                            iMotorSpeed = ExternalMethod.ToInt(((NodeCode)cboDecimalPoint.SelectedItem).codeValue);
                         break;
                     // The IR code of the chosen signal is sent as useIRSignal. This value stays 0
                     // for every other type.
@@ -181,29 +180,29 @@ namespace PelteLin.SubActivity.Unit
                         }
                         // For motors the speed comes from the codeValue of cboMotorDirection's
                         // selection.
-                        strMotorSpeed = ExternalMethod.ToInt(((NodeCode)cboMotorDirection.SelectedItem).codeValue);
+                        iMotorSpeed = ExternalMethod.ToInt(((NodeCode)cboMotorDirection.SelectedItem).codeValue);
                         break;
                     case Const.eUnitType.FND_4DIGIT:
-                        Node = (NodeUnit)cboUnitFND.SelectedItem;
+                        nodeRefUnit = (NodeUnit)cboUnitFND.SelectedItem;
 
                         #region 기준값
                         // Only IN and UNIT485 sources fill the reference fields, and other
-                        // locations keep whatever Node already holds. For example, a UNIT485
+                        // locations keep whatever nodeRefUnit already holds. For example, a UNIT485
                         // source with iUnit_id 3, function 4 and req_start_address 100 gives
                         // ref_info_address 3, ref_info_function 4 and ref_info_start_address 100.
-                        switch(Node.eUnitLocation)
+                        switch(nodeRefUnit.eUnitLocation)
                         {
                             // A built-in sensor has no bus address, so the address is 0 and the
                             // sensor is identified by its function and number instead.
                             case Const.eUnitLocation.IN:
-                                Node.ref_info_address = 0;
-                                Node.ref_info_sensorType = Node.function;
-                                Node.ref_info_sensorNum = Node.address;
+                                nodeRefUnit.ref_info_address = 0;
+                                nodeRefUnit.ref_info_sensorType = nodeRefUnit.function;
+                                nodeRefUnit.ref_info_sensorNum = nodeRefUnit.address;
                                 break;
                             case Const.eUnitLocation.UNIT485:
-                                Node.ref_info_address = Node.iUnit_id;
-                                Node.ref_info_function = Node.function;
-                                Node.ref_info_start_address = Node.req_start_address;
+                                nodeRefUnit.ref_info_address = nodeRefUnit.iUnit_id;
+                                nodeRefUnit.ref_info_function = nodeRefUnit.function;
+                                nodeRefUnit.ref_info_start_address = nodeRefUnit.req_start_address;
                                 break;
                         }
                         #endregion
@@ -212,38 +211,38 @@ namespace PelteLin.SubActivity.Unit
                         // The operand is parsed as an integer, so the stored formula carries no
                         // fractional part.
                         NodeArithmeticOperation op = (NodeArithmeticOperation)cboArithmeticOperation.SelectedItem;
-                        Node.ref_calc_arithmeticOperation = (int)op.eArithmeticOperation;
-                        Node.ref_calc_arithmeticOperationValue = ExternalMethod.ToInt(edtArithmeticOperationValue.Text);
+                        nodeRefUnit.ref_calc_arithmeticOperation = (int)op.eArithmeticOperation;
+                        nodeRefUnit.ref_calc_arithmeticOperationValue = ExternalMethod.ToInt(edtArithmeticOperationValue.Text);
                         #endregion
 
                         break;
 
                     case Const.eUnitType.FND_6DIGIT:
 
-                        Node = (NodeUnit)cboUnitFND.SelectedItem;
+                        nodeRefUnit = (NodeUnit)cboUnitFND.SelectedItem;
 
                         #region 기준값
                         // The rules here are the same as for FND_4DIGIT: only IN and UNIT485
                         // sources set the reference fields.
-                        switch (Node.eUnitLocation)
+                        switch (nodeRefUnit.eUnitLocation)
                         {
                             case Const.eUnitLocation.IN:
-                                Node.ref_info_address = 0;
-                                Node.ref_info_sensorType = Node.function;
-                                Node.ref_info_sensorNum = Node.address;
+                                nodeRefUnit.ref_info_address = 0;
+                                nodeRefUnit.ref_info_sensorType = nodeRefUnit.function;
+                                nodeRefUnit.ref_info_sensorNum = nodeRefUnit.address;
                                 break;
                             case Const.eUnitLocation.UNIT485:
-                                Node.ref_info_address = Node.iUnit_id;
-                                Node.ref_info_function = Node.function;
-                                Node.ref_info_start_address = Node.req_start_address;
+                                nodeRefUnit.ref_info_address = nodeRefUnit.iUnit_id;
+                                nodeRefUnit.ref_info_function = nodeRefUnit.function;
+                                nodeRefUnit.ref_info_start_address = nodeRefUnit.req_start_address;
                                 break;
                         }
                         #endregion
 
                         #region 계산공식
                         NodeArithmeticOperation op2 = (NodeArithmeticOperation)cboArithmeticOperation.SelectedItem;
-                        Node.ref_calc_arithmeticOperation = (int)op2.eArithmeticOperation;
-                        Node.ref_calc_arithmeticOperationValue = ExternalMethod.ToInt(edtArithmeticOperationValue.Text);
+                        nodeRefUnit.ref_calc_arithmeticOperation = (int)op2.eArithmeticOperation;
+                        nodeRefUnit.ref_calc_arithmeticOperationValue = ExternalMethod.ToInt(edtArithmeticOperationValue.Text);
                         #endregion
 
                         break;
@@ -254,7 +253,7 @@ namespace PelteLin.SubActivity.Unit
                         }
 					    // Any type not listed above reads its number from the Tag of
 					    // BtnSettingNorth.
-					    strMotorSpeed = FuncMath.Vali(((Button)BtnSettingNorth).Tag);
+					    iMotorSpeed = FuncMath.Vali(BtnSettingNorth.Tag);
 						break;
                 }
 
@@ -276,8 +275,8 @@ namespace PelteLin.SubActivity.Unit
                 // as "40.5".
                 if (PelteLin.REST.DMLUnit485.Update(mNodeUnit.unit_id, mNodeUnit.mac_address
                                                 , iAddr.ToString(), nodeUnitType.codeValue, nodeUnitType.codeValue2, nodeUnitType.codeValue3, strUnitName, pUnitGroup.ToString(), nodeUnitType.Key, strRelayType, nodeCtrlState.Key
-                                                , iRelayActionTime.ToString(), strMotorSpeed.ToString(), strUseConfirm, strUseFadeIn, strMotorDirection, strRefMacAddress
-                                                , iDataMin.ToString(), iDataMax.ToString(), Node.ref_info, Node.ref_calc, iRefValueMultiple, useIRSignal))
+                                                , iRelayActionTime.ToString(), iMotorSpeed.ToString(), strUseConfirm, strUseFadeIn, strMotorDirection, strRefMacAddress
+                                                , dDataMin.ToString(), dDataMax.ToString(), nodeRefUnit.ref_info, nodeRefUnit.ref_calc, iRefValueMultiple, useIRSignal))
                     return true;
 
                 // The bar is hidden only on failure or after an exception. On success it stays
@@ -286,7 +285,7 @@ namespace PelteLin.SubActivity.Unit
                 FuncLog.Alert(this, "실패");
                 return false;
             }
-            catch (Exception ex) { FuncLog.LogWrite(ex, (Context)null); }
+            catch (Exception ex) { FuncLog.LogWrite(ex, null); }
             if (progressBar != null) progressBar.Visibility = ViewStates.Gone;
             return false;
         }
@@ -306,7 +305,6 @@ namespace PelteLin.SubActivity.Unit
                 NodeCode nodeCtrlState = (NodeCode)cboUnitStateDesc.SelectedItem;
                 NodeCode nodeUnitType = FuncDictionary.InfoCode(Const.eCodeType.CTRL_485_TYPE, ((NodeCode)cboUnitType.SelectedItem).codeValue);
                 string strUnitName = edtUnitName.Text;
-                int iUnitId = FuncMath.Vali(edtRelayActionTime.Text);
                 int iAddr = FuncMath.Vali(cboAddress.SelectedItem.ToString());
                 int iRelayActionTime = FuncMath.Vali(edtRelayActionTime.Text);
                 string strUseConfirm = this.swUseConfirm.Checked?"Y":"N";
@@ -332,7 +330,7 @@ namespace PelteLin.SubActivity.Unit
                 if (progressBar != null) progressBar.Visibility = ViewStates.Gone;
                 return false;
             }
-            catch (Exception ex) { FuncLog.LogWrite(ex, (Context)null); }
+            catch (Exception ex) { FuncLog.LogWrite(ex, null); }
             if (progressBar != null) progressBar.Visibility = ViewStates.Gone;
             return false;
         }
@@ -356,7 +354,7 @@ namespace PelteLin.SubActivity.Unit
             }
             catch (Exception ex) 
             { 
-                FuncLog.LogWrite(ex, (Context)null); 
+                FuncLog.LogWrite(ex, null); 
             }
         }
 
