@@ -39,15 +39,12 @@ namespace PelteLin.SubActivity.Unit
 				PelteLin.Common.Const.eSaveKey.unit_address.ToString()));
 
 				//FND에 표시될 장치 리스트를 가져온다.
-				List<NodeUnit> listUnit = new List<NodeUnit>();
-
 				//FX-R4 #2 GetViewListUnit485ActionAsync()을 사용하면 제어장치가 조회되지 않음.
-				listUnit = await Task.Run(() => PelteLin.REST.DMLGroup.GetViewListUnit2Async("", mNodeGateway.mac_address, "", "", false));
+				List<NodeUnit> listUnit = await Task.Run(() => PelteLin.REST.DMLGroup.GetViewListUnit2Async("", mNodeGateway.mac_address, "", "", false));
 				// Only sensor-type RS-485 units and the four V_485 variants can be picked as the
 				// FND's data source. A new readable unit type must be added here, or it never
 				// appears in the spinner.
-				var filteredListUnit = new List<NodeUnit>();
-				filteredListUnit = listUnit.Where(n =>
+				var filteredListUnit = listUnit.Where(n =>
 				n.eUnitType == PelteLin.Common.Const.eUnitType.ENVIRONMENT_SENSOR
 				|| n.eUnitType == PelteLin.Common.Const.eUnitType.WIND_SPEED
 				|| n.eUnitType == PelteLin.Common.Const.eUnitType.FX_R4
@@ -178,9 +175,9 @@ namespace PelteLin.SubActivity.Unit
 					edtArithmeticOperationValue.Text = mNodeUnit.ref_calc_arithmeticOperationValue.ToString();
 
 					//Arithmetic Operation #1 설정
-					var ArithOperation = ExternalMethod.ParseEnum<eArithmeticOperation>(mNodeUnit.ref_calc_arithmeticOperation);
+					var arithmeticOperation = ExternalMethod.ParseEnum<eArithmeticOperation>(mNodeUnit.ref_calc_arithmeticOperation);
 					PelteLin.Common.FuncControl.SpinnerArithmeticOperationType(ref cboArithmeticOperation,
-						this, ArithOperation);
+						this, arithmeticOperation);
 				}
 				else
 				{
@@ -225,8 +222,7 @@ namespace PelteLin.SubActivity.Unit
 				}
 
 				//동작리스트
-				var list = new List<NodeCode>();
-				list = FuncDictionary.InfoCodeList(eCodeType.MOTOR_ACTION);
+				var list = FuncDictionary.InfoCodeList(eCodeType.MOTOR_ACTION);
 
 
 				layRelayActionMethod.Visibility = ViewStates.Gone;
@@ -532,8 +528,7 @@ namespace PelteLin.SubActivity.Unit
 				layUseConfirm.Visibility = ViewStates.Visible;
 
 				//동작리스트 셋팅
-				var list = new List<NodeCode>();
-				list = FuncDictionary.InfoCodeList(eCodeType.V485_ACTION);
+				var list = FuncDictionary.InfoCodeList(eCodeType.V485_ACTION);
 
 				//수정, 복사인 경우 데이타 셋팅
 				//신규인 경우에는 셋팅 하지 않고 리턴
