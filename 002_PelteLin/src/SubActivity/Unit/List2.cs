@@ -59,7 +59,7 @@ namespace PelteLin.SubActivity.Unit
 
                 mSwipeRefreshLayout = FindViewById<AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout>(Resource.Id.swipe_refresh_layout);
                 mSwipeRefreshLayout.Refresh += SwipeRefreshLayout_Refresh;
-                progressBar = (ProgressBar)FindViewById<ProgressBar>(Resource.Id.progressBar);
+                progressBar = FindViewById<ProgressBar>(Resource.Id.progressBar);
 
                 mMenuLeft = FindViewById<ImageView>(Resource.Id.menuLeft);
                 mMenuRight = FindViewById<ImageView>(Resource.Id.menuRight);
@@ -185,9 +185,7 @@ namespace PelteLin.SubActivity.Unit
                 }
                 else
                 {
-                    Intent myIntent = null;
-
-                    myIntent = new Intent(this, typeof(Add));
+                    Intent myIntent = new Intent(this, typeof(Add));
                     myIntent.PutExtra("group_id", mGroupID);
                     // This needs a gateway selected in cboGateway. If none is selected, the
                     // exception is logged and Add does not open.
@@ -580,8 +578,7 @@ namespace PelteLin.SubActivity.Unit
 
                 // The arguments are passed as fixed values, so this request is the same for every
                 // gateway. The gateway filtering happens locally in RefreshDisplaySort.
-                Task<List<NodeUnit>> remote = DMLGroup.GetViewListUnitAsync("", "", "", "", 3, 0);
-                mList = await remote;
+                mList = await DMLGroup.GetViewListUnitAsync("", "", "", "", 3, 0);
 
                 // This loop goes over the previous registerListUnit, before it is replaced below.
                 // It only writes devices with a non-empty ref_mac_address to the console.
@@ -620,12 +617,10 @@ namespace PelteLin.SubActivity.Unit
                 //메인화면에 보여지고 있는 리스트
                 List<NodeUnit> nodeUnits = BeanFactory.Current.listMainGroup.mListGroupUnitAdapter.mListGroupUnit;
 
-                List<NodeUnit> tempMlist = new List<NodeUnit>();
                 // SCHEDULE_IR, SCHEDULE_RELAY and SCHEDULE_UNIT485 entries are removed. Positions
                 // are then renumbered from 0 with no gaps. For example, [relay, SCHEDULE_IR,
                 // motor] becomes [relay=0, motor=1].
-                tempMlist = mList.Where(n => !(n.eUnitType == Const.eUnitType.SCHEDULE_IR)).Where(n => !(n.eUnitType == Const.eUnitType.SCHEDULE_RELAY)).Where(n => !(n.eUnitType == Const.eUnitType.SCHEDULE_UNIT485)).ToList();
-                mList = tempMlist;
+                mList = mList.Where(n => !(n.eUnitType == Const.eUnitType.SCHEDULE_IR)).Where(n => !(n.eUnitType == Const.eUnitType.SCHEDULE_RELAY)).Where(n => !(n.eUnitType == Const.eUnitType.SCHEDULE_UNIT485)).ToList();
                 for (int i = 0; i < mList.Count; i++)
                     mList[i].position = i;
             }
@@ -644,8 +639,6 @@ namespace PelteLin.SubActivity.Unit
         {
             try
             {
-                NodeUnit item = nodeUnit;
-
                 AndroidX.AppCompat.Widget.PopupMenu popupMenu = new AndroidX.AppCompat.Widget.PopupMenu(this, view);
                 popupMenu.MenuInflater.Inflate(Resource.Menu.popup_setting, popupMenu.Menu);
 
@@ -709,7 +702,7 @@ namespace PelteLin.SubActivity.Unit
                 }
                 // The listener captures the adapter and the tapped item, so the chosen action uses
                 // the NodeUnit as it was when the menu opened.
-                popupMenu.SetOnMenuItemClickListener(new MyOnMenuItemClickListener(this, mListAdapter, item));
+                popupMenu.SetOnMenuItemClickListener(new MyOnMenuItemClickListener(this, mListAdapter, nodeUnit));
                 popupMenu.Show();
             }
             catch (Exception ex)
