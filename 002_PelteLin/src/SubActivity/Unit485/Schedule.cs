@@ -104,9 +104,8 @@ namespace PelteLin.SubActivity.Unit485
                 // from starting a refresh.
                 swManager.CheckedChange += SwManager_CheckedChange;
 
-                List<NodeGateway> LTP = new List<NodeGateway>();
-                // LTP is built here but is not read anywhere in this class.
-                LTP = BeanFactory.Current.listGateway.FindAll(n => n.eFirmwareVersionType == Const.eFirmwareType.GW_485_AI || n.eFirmwareVersionType == Const.eFirmwareType.LORA_GW || n.eFirmwareVersionType==Const.eFirmwareType.NONE).ToList();
+                // listFilteredGateway is built here but is not read anywhere in this class.
+                List<NodeGateway> listFilteredGateway = BeanFactory.Current.listGateway.FindAll(n => n.eFirmwareVersionType == Const.eFirmwareType.GW_485_AI || n.eFirmwareVersionType == Const.eFirmwareType.LORA_GW || n.eFirmwareVersionType==Const.eFirmwareType.NONE).ToList();
 
                 this.mRecyclerView = (RecyclerView)FindViewById(Resource.Id.recyclerview);
                 var layoutManager = new GridLayoutManager(this, 1);
@@ -146,7 +145,7 @@ namespace PelteLin.SubActivity.Unit485
                 // item comes from the view and not from the position argument.
                 NodeScheduleUnit485 itemTag = (NodeScheduleUnit485)image.Tag;
 
-                Intent _Next = new Intent(mContext, typeof(ScheduleData2));
+                Intent nextIntent = new Intent(mContext, typeof(ScheduleData2));
 
 
                 //관리 스케줄 일때
@@ -155,11 +154,11 @@ namespace PelteLin.SubActivity.Unit485
                     //사용자 정보가 관리자가 아닌경우
                     if (BeanFactory.User.UserAuth.Manager == false)
                     {
-                        _Next.PutExtra("mac_address", itemTag.macAddress);
-                        _Next.PutExtra("schedule_key", itemTag.ScheduleKey);
-                        _Next.PutExtra("mode", Const.eMode.INFO.ToString());
+                        nextIntent.PutExtra("mac_address", itemTag.macAddress);
+                        nextIntent.PutExtra("schedule_key", itemTag.ScheduleKey);
+                        nextIntent.PutExtra("mode", Const.eMode.INFO.ToString());
 
-                        FuncSystem.ShowActivity(this, _Next);
+                        FuncSystem.ShowActivity(this, nextIntent);
 
                     }
                     else
@@ -249,13 +248,10 @@ namespace PelteLin.SubActivity.Unit485
         /// </summary>
         private void BtnMenuRight_Click(object sender, EventArgs e)
         {
-            Intent _Next = null;
+            Intent nextIntent = new Intent(mContext, typeof(ScheduleData2));
+            nextIntent.PutExtra("mode", Const.eMode.ADD.ToString());
 
-
-            _Next = new Intent(mContext, typeof(ScheduleData2));
-            _Next.PutExtra("mode", Const.eMode.ADD.ToString());
-
-            StartActivityForResult(_Next, 0);
+            StartActivityForResult(nextIntent, 0);
 
         }
 
@@ -285,10 +281,10 @@ namespace PelteLin.SubActivity.Unit485
         {
             NodeScheduleUnit485 itemTag = (NodeScheduleUnit485)view.Tag;
 
-            AndroidX.AppCompat.Widget.PopupMenu menu1 = new AndroidX.AppCompat.Widget.PopupMenu(this, view);
-            menu1.MenuInflater.Inflate(Resource.Menu.menu_schedule_node, menu1.Menu);
-            menu1.SetOnMenuItemClickListener(new MyOnMenuItemClickListener(this, mListScheduleUnitAdapter, itemTag));
-            menu1.Show();
+            AndroidX.AppCompat.Widget.PopupMenu popupMenu = new AndroidX.AppCompat.Widget.PopupMenu(this, view);
+            popupMenu.MenuInflater.Inflate(Resource.Menu.menu_schedule_node, popupMenu.Menu);
+            popupMenu.SetOnMenuItemClickListener(new MyOnMenuItemClickListener(this, mListScheduleUnitAdapter, itemTag));
+            popupMenu.Show();
         }
         public class MyOnMenuItemClickListener :
         Java.Lang.Object, AndroidX.AppCompat.Widget.PopupMenu.IOnMenuItemClickListener
@@ -310,7 +306,7 @@ namespace PelteLin.SubActivity.Unit485
             /// </summary>
             public bool OnMenuItemClick(IMenuItem item)
             {
-                Intent _Next = new Intent(myList.ApplicationContext, typeof(ScheduleData2));
+                Intent nextIntent = new Intent(myList.ApplicationContext, typeof(ScheduleData2));
 
                 Android.App.AlertDialog.Builder alert = new AlertDialog.Builder(myList);
                 // This field is only placed in the dialog for delete. For execute it is passed to
@@ -343,21 +339,21 @@ namespace PelteLin.SubActivity.Unit485
                         break;
                     case Resource.Id.action_update:
 
-                        _Next.PutExtra("mac_address", myItemTag.macAddress);
-                        _Next.PutExtra("schedule_key", myItemTag.ScheduleKey);
+                        nextIntent.PutExtra("mac_address", myItemTag.macAddress);
+                        nextIntent.PutExtra("schedule_key", myItemTag.ScheduleKey);
 
-                        _Next.PutExtra("mode", Const.eMode.UPDATE.ToString());
+                        nextIntent.PutExtra("mode", Const.eMode.UPDATE.ToString());
 
-                        myList.StartActivityForResult(_Next, 0);
+                        myList.StartActivityForResult(nextIntent, 0);
                         break;
                     case Resource.Id.action_clone:
 
-                        _Next.PutExtra("mac_address", myItemTag.macAddress);
-                        _Next.PutExtra("schedule_key", myItemTag.ScheduleKey);
+                        nextIntent.PutExtra("mac_address", myItemTag.macAddress);
+                        nextIntent.PutExtra("schedule_key", myItemTag.ScheduleKey);
 
-                        _Next.PutExtra("mode", Const.eMode.COPY.ToString());
+                        nextIntent.PutExtra("mode", Const.eMode.COPY.ToString());
 
-                        myList.StartActivityForResult(_Next, 0);
+                        myList.StartActivityForResult(nextIntent, 0);
                         break;
                     case Resource.Id.action_delete:
                         #region Delete
@@ -547,8 +543,7 @@ namespace PelteLin.SubActivity.Unit485
         {
             View itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.sublayout_node_schedule_item, parent, false);
 
-            ListScheduleUnitAdapter2ViewHolder vh = new ListScheduleUnitAdapter2ViewHolder(itemView, OnClick, OnMenuClick , mLongClickListener);
-            return vh;
+            return new ListScheduleUnitAdapter2ViewHolder(itemView, OnClick, OnMenuClick , mLongClickListener);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
@@ -580,10 +575,7 @@ namespace PelteLin.SubActivity.Unit485
                 // The same HHmm rule applies: "0730" is shown as "07 : 30".
                 vh.txtActionTime.Text = $"{lstScheduleUnit485[position].ActionTime.Substring(0, 2)} : {lstScheduleUnit485[position].ActionTime.Substring(2, 2)}";
 
-                String day = item.DayOfWeek;
-                String dayString = FuncStateString.DayOfWeekStringFromBinary(day);
-
-                vh.txtDayOfWeek.Text = dayString;
+                vh.txtDayOfWeek.Text = FuncStateString.DayOfWeekStringFromBinary(item.DayOfWeek);
 
                 if (lstScheduleUnit485[position].useManager)
                 {
