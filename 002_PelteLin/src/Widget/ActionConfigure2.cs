@@ -160,13 +160,13 @@ namespace PelteLin.Widget
 
                 // The saved user id from the last widget setup is looked up in the phone's user
                 // list. If it is not found (null), the spinner keeps its default selection.
-                var indexUserID = listUser.Find(n => n.userID == configureUserID);
-                if (indexUserID != null)
+                var savedUser = listUser.Find(n => n.userID == configureUserID);
+                if (savedUser != null)
                 {
                     // Selecting an item raises CboUserID_ItemSelected, which loads the gateways.
                     // That in turn triggers CboGateway_ItemSelected and RefreshList, so one
                     // selection fills the whole screen.
-                    cboUserID.SetSelection(indexUserID.position);
+                    cboUserID.SetSelection(savedUser.position);
                 }
 
             }
@@ -294,22 +294,20 @@ namespace PelteLin.Widget
                 }
 
                 // 그룹 리스트
-                List<NodeUnit> mListNodeUnit = new List<NodeUnit>();
-                List<NodeUnit> lists = await DMLGroup.GetViewListUnitAsync();
-                mListNodeUnit = lists;
+                List<NodeUnit> listNodeUnit = await DMLGroup.GetViewListUnitAsync();
 
                 // A null gateway or a gateway with an empty MAC means no gateway filter, so units
                 // from every gateway are shown.
                 if(mNodeGateway == null || mNodeGateway.mac_address == "")
                 {
-                    mListNodeGroupUnit = mListNodeUnit;
+                    mListNodeGroupUnit = listNodeUnit;
                 }
                 else
                 {
                     // Only units whose MAC matches the selected gateway are kept. The comparison
                     // is exact string equality, so a difference in case or separator leaves the
                     // list empty.
-                    mListNodeGroupUnit = mListNodeUnit.Where(n => n.mac_address == mNodeGateway.mac_address).ToList();
+                    mListNodeGroupUnit = listNodeUnit.Where(n => n.mac_address == mNodeGateway.mac_address).ToList();
                 }
 
 
