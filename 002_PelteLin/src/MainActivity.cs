@@ -66,12 +66,10 @@ namespace PelteLin
 
                 try
                 {
-                    int pos = 0;
-                    pos = position;
                     FuncLog.LogWrite("ViewPager_PageSelected");
                     // Page positions and spinner positions match one to one because both are built
                     // from the same group list in getGroupList.
-                    cboGroup.SetSelection(pos);
+                    cboGroup.SetSelection(position);
 
                     // This dereferences BeanFactory.Current.listMainGroup directly. If it is null,
                     // the exception is caught and logged instead of crashing the swipe.
@@ -385,7 +383,7 @@ namespace PelteLin
                         {
                             // 닫기 (X) 버튼을 눌러도 닫기 상태에 대한 수정이 필요할 경우
                             notice.readYN = true;
-                            if (((CheckBox)chkConfirm).Checked)
+                            if (chkConfirm.Checked)
                             {
                                 DMLNotice.NoticeRead(notice.noticeDTTM);
                             }
@@ -449,7 +447,7 @@ namespace PelteLin
                         {
                             // 닫기 (X) 버튼을 눌러도 닫기 상태에 대한 수정이 필요할 경우
                             notice.readYN = true;
-                            if (((CheckBox)chkConfirm).Checked)
+                            if (chkConfirm.Checked)
                             {
                                 DMLNotice.NoticeRead(notice.noticeDTTM);
                             }
@@ -940,14 +938,14 @@ namespace PelteLin
                             {
                                 // The number dialog is limited to -32765…65535. The same bounds
                                 // are checked again below before anything is sent.
-                                var pos = await FuncWidgets.AlertNumberAsync(this, "데이터 등록", $"{nodeUnit.unit_name}의 데이터를 등록 하시겠습니까?",
+                                var enteredValue = await FuncWidgets.AlertNumberAsync(this, "데이터 등록", $"{nodeUnit.unit_name}의 데이터를 등록 하시겠습니까?",
                                     -32765, 65535, nodeUnit.reg_val);
 
-                                if (pos >= -32765 && pos <= 65535)
+                                if (enteredValue >= -32765 && enteredValue <= 65535)
                                 {
                                     var ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
                                     string cmd1 = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
-                                    string value = string.Format(ctrl.codeValue2, pos.ToString());
+                                    string value = string.Format(ctrl.codeValue2, enteredValue.ToString());
 
                                     if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd1, value))
                                     {
@@ -967,14 +965,14 @@ namespace PelteLin
 
                             // Two-word registers accept ±2,000,000,000, and the value is sent as a
                             // plain decimal rather than through a value format string.
-                            var pos = await FuncWidgets.AlertNumberAsync(this, "데이터 등록", $"{nodeUnit.unit_name}의 데이터를 등록 하시겠습니까?",
+                            var enteredValue = await FuncWidgets.AlertNumberAsync(this, "데이터 등록", $"{nodeUnit.unit_name}의 데이터를 등록 하시겠습니까?",
                                 -2000000000, 2000000000, nodeUnit.reg_val_2word);
 
-                            if (pos >= -2000000000 && pos <= 2000000000)
+                            if (enteredValue >= -2000000000 && enteredValue <= 2000000000)
                             {
                                 var ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
                                 string cmd1 = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
-                                string value = pos.ToString();
+                                string value = enteredValue.ToString();
 
                                 progressBar.Visibility = ViewStates.Visible;
                                 if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd1, value))
@@ -1599,7 +1597,7 @@ namespace PelteLin
                 BeanFactory.NetworkState.NetworkType = FuncSystem.getNetworkType(this);
                 BeanFactory.NetworkState.NetworkName = FuncSystem.getNetworkName(this);
 
-                NodeGroup nodeGroup = (NodeGroup)((AdapterView<ISpinnerAdapter>)cboGroup).Adapter.GetItem(e.Position);
+                NodeGroup nodeGroup = (NodeGroup)cboGroup.Adapter.GetItem(e.Position);
 
                 // The preference is written only when the group really changes, so that
                 // re-selecting the same group is cheap. This is the group restored on the next
@@ -1675,14 +1673,12 @@ namespace PelteLin
 
                     if (mMainPagerAdapter == null)
                     {
-                        var simpleFragment = new AndroidX.Fragment.App.Fragment();
-
                         mMainPagerAdapter = new ViewPager2Adapter(this);
                     }
 
                     for (int i = 0; i < BeanFactory.Current.listGroup.Count; i++)
                     {
-                        NodeGroup nodeGroup = (NodeGroup)((AdapterView<ISpinnerAdapter>)mCboGroup).Adapter.GetItem(i);
+                        NodeGroup nodeGroup = (NodeGroup)mCboGroup.Adapter.GetItem(i);
                         // Each fragment gets its group ID and its index. The index equals the
                         // spinner position, which the selection code relies on.
                         mMainPagerAdapter.AddFragment(new PelteLin.SubActivity.Fragments.ListMainGroup(nodeGroup.groupID, i), nodeGroup.groupName);
@@ -1697,9 +1693,9 @@ namespace PelteLin
                     mViewPager.Adapter = mMainPagerAdapter;
 
                     string groupId = FuncSystem.getPreferencesString(this, Const.eSaveKey.action_group_id.ToString());
-                    for (int i = 0; i < ((AdapterView<ISpinnerAdapter>)mCboGroup).Adapter.Count; i++)
+                    for (int i = 0; i < mCboGroup.Adapter.Count; i++)
                     {
-                        NodeGroup nodeGroup = (NodeGroup)((AdapterView<ISpinnerAdapter>)mCboGroup).Adapter.GetItem(i);
+                        NodeGroup nodeGroup = (NodeGroup)mCboGroup.Adapter.GetItem(i);
 
                         if (nodeGroup != null)
                         {
@@ -1740,8 +1736,6 @@ namespace PelteLin
 
                     if (mMainPagerAdapter == null)
                     {
-                        var simpleFragment = new AndroidX.Fragment.App.Fragment();
-
                         mMainPagerAdapter = new ViewPager2Adapter(this);
                     }
 
@@ -1792,8 +1786,7 @@ namespace PelteLin
                             progressBar.Visibility = ViewStates.Visible;
                             Task<bool> task = Task.Run(() =>
                             {
-                                Task<bool> pRtnValue = DMLGroup.DelGroupUnitList(BeanFactory.Current.listMainGroup.mListGroupUnitAdapter.mListGroupUnit);
-                                return pRtnValue;
+                                return DMLGroup.DelGroupUnitList(BeanFactory.Current.listMainGroup.mListGroupUnitAdapter.mListGroupUnit);
                             });
 
 
@@ -1838,8 +1831,7 @@ namespace PelteLin
                     // dragging. A failed save keeps edit mode, so the user can retry.
                     Task<bool> task = Task.Run(() =>
                     {
-                        bool pRtnValue = DMLGroup.SetGroupUnitList(BeanFactory.Current.listMainGroup.mListGroupUnitAdapter.mListGroupUnit);
-                        return pRtnValue;
+                        return DMLGroup.SetGroupUnitList(BeanFactory.Current.listMainGroup.mListGroupUnitAdapter.mListGroupUnit);
                     });
 
                     bool result = await task;
@@ -2190,7 +2182,7 @@ namespace PelteLin
                     case Resource.Id.popupmenu_left_item13:
 
                         string str = string.Empty;
-                        Xamarin.Essentials.NetworkAccess current = FuncNetwork.isNetworkState();
+                        Xamarin.Essentials.NetworkAccess networkAccess = FuncNetwork.isNetworkState();
                         // The debug summary reads the group ID from the fragment currently on
                         // screen.
                         var fragment = mMainPagerAdapter.GetItem(mViewPager.CurrentItem);
@@ -2198,7 +2190,7 @@ namespace PelteLin
 
                         str = string.Format("Network State : {0}\r\nRemoteCountry : {1}\r\nBasis Code : {2}\r\nBasis Group Code : {3}" +
                             "\r\nGroup List : {4}\r\nGateway List : {5}\r\nURL : {6}\r\nUser ID : {7}\r\nGroup ID : {8}\r\nPhone Number : {9}\r\n",
-                            current, BeanFactory.NetworkState.RemoteCountry,
+                            networkAccess, BeanFactory.NetworkState.RemoteCountry,
                             BeanFactory.Info.listCode == null ? "Null" : $"{BeanFactory.Info.listCode.Count}",
                             BeanFactory.Info.listCodeGroup == null ? "Null" : $"{BeanFactory.Info.listCodeGroup.Count}",
                             BeanFactory.Current.listGroup == null ? "Null" : $"{BeanFactory.Current.listGroup.Count}",
@@ -2237,7 +2229,6 @@ namespace PelteLin
 
             try
             {
-                qrcode = string.Empty;
                 AndroidX.AppCompat.App.AlertDialog.Builder alert = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
                 Android.Views.InputMethods.InputMethodManager imm = (InputMethodManager)this.GetSystemService(Context.InputMethodService);
                 Dialog dialog = new Android.App.Dialog(this);
@@ -2406,9 +2397,7 @@ namespace PelteLin
 
                         txtProgressBar.Text = "제품을 등록 중입니다.";
                         layProgressBar.Visibility = ViewStates.Visible;
-                        Task<Const.Result> task = DMLGateway.AddControllerQRCodeAsync(regSerial, groupName, groupName2, BeanFactory.Current.nodeStore.store_id);
-
-                        Const.Result rst = await task;
+                        Const.Result rst = await DMLGateway.AddControllerQRCodeAsync(regSerial, groupName, groupName2, BeanFactory.Current.nodeStore.store_id);
 
                         layProgressBar.Visibility = ViewStates.Visible;
 
