@@ -289,9 +289,9 @@ namespace PelteLin.Adapters
                     {
                         if (vh.videoView.MediaPlayer is not null)
                         {
-                            Handler handlerPlay = new Handler(Looper.MainLooper);
+                            Handler handlerStop = new Handler(Looper.MainLooper);
 
-                            Action actionPlay = new Action(() =>
+                            Action actionStop = new Action(() =>
                             {
                                 if (vh.videoView is not null)
                                 {
@@ -347,7 +347,7 @@ namespace PelteLin.Adapters
                             // The stop work runs later on the main thread, not here. The checks
                             // inside the posted action are repeated because the holder may have
                             // changed by the time it runs.
-                            handlerPlay.PostDelayed(actionPlay, 10);
+                            handlerStop.PostDelayed(actionStop, 10);
                         }
                     }
                 }
