@@ -131,9 +131,9 @@ namespace PelteLin.SubActivity.Gateway
                     // to remove. Delete mode is left whether the deletion succeeds or fails.
                     alert.SetPositiveButton("확인", async (senderAlert, args) =>
                     {
-                        string ID = edtPassword.Text; //전화번호
+                        string phoneNumber = edtPassword.Text; //전화번호
                         FuncSystem.hideSoftKeyboard(this, edtPassword);
-                        if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                        if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                         {
                             if (progressBar != null)
                                 progressBar.Visibility = ViewStates.Visible;
@@ -346,9 +346,9 @@ namespace PelteLin.SubActivity.Gateway
             {
                 await RefreshList();
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                System.Console.WriteLine(exx.StackTrace);
+                System.Console.WriteLine(ex.StackTrace);
             }
 
             // Refreshing is set back to false outside the try, so the pull indicator stops even
@@ -381,8 +381,7 @@ namespace PelteLin.SubActivity.Gateway
                     mListAdapter.positionChange = false;
                 }
 
-                var task = DMLGateway.GetListAsync("", "");
-                mList = await task;
+                mList = await DMLGateway.GetListAsync("", "");
 
                 // Only rows whose deviceModel is an empty string are kept. That filtered list is
                 // also placed in BeanFactory.Current.listGateway for other screens.
@@ -506,7 +505,7 @@ namespace PelteLin.SubActivity.Gateway
                     txtProgressBar.Text = "";
                 }
                 FuncLog.Alert(this, string.Format("펌웨어 업데이트에 실패 하였습니다."));
-                return false; ;
+                return false;
             }
             catch (Exception ex)
             {
@@ -709,11 +708,11 @@ namespace PelteLin.SubActivity.Gateway
 
                     // The typed text goes through FuncMath.Vali before it is saved, so any cleanup
                     // of empty or non-numeric input is done by that helper.
-                    int v = FuncMath.Vali(edtCheckValue.Text);
+                    int checkValue = FuncMath.Vali(edtCheckValue.Text);
 
                     // The check value is saved first, and RECONNECT is sent only after the save
                     // succeeds. A failed reconnect shows neither a toast nor an alert.
-                    if (DMLGateway.UpdatePowerOnCheckValue(pMacAddress, v) == true)
+                    if (DMLGateway.UpdatePowerOnCheckValue(pMacAddress, checkValue) == true)
                     {
                         if (DMLGateway.CommandController(pMacAddress, Const.eCMDPowerController.RECONNECT, 0, 0, "") == true)
                         {
@@ -841,7 +840,6 @@ namespace PelteLin.SubActivity.Gateway
                 LinearLayout layout = new Android.Widget.LinearLayout(myList);
                 Spinner spinner = new Android.Widget.Spinner(myList);
                 EditText edtPassword = new EditText(myList);
-                EditText edtEditText01 = new EditText(myList);
 
                 Dialog dialog = new Android.App.Dialog(myList);
                 switch (item.ItemId)
@@ -852,7 +850,7 @@ namespace PelteLin.SubActivity.Gateway
                             intent = new Intent(myList, typeof(Update));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
                             intent.PutExtra("mode", Const.eMode.UPDATE.ToString());
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -861,7 +859,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             intent = new Intent(myList, typeof(UpdateMemo));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -871,7 +869,7 @@ namespace PelteLin.SubActivity.Gateway
                             intent = new Intent(myList, typeof(Update));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
                             intent.PutExtra("mode", Const.eMode.DELETE.ToString());
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -905,9 +903,9 @@ namespace PelteLin.SubActivity.Gateway
 
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                string ID = edtPassword.Text; //전화번호
+                                string phoneNumber = edtPassword.Text; //전화번호
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                                if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     NodeFirmwareVersion node = (NodeFirmwareVersion)spinner.SelectedItem;
                                     // The returned task is not awaited, so the dialog closes at
@@ -948,9 +946,9 @@ namespace PelteLin.SubActivity.Gateway
 
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                string ID = edtPassword.Text; //전화번호
+                                string phoneNumber = edtPassword.Text; //전화번호
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                                if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     // The spinner's position index is sent as the network type
                                     // value, so the order of the spinner entries must match the
@@ -996,9 +994,9 @@ namespace PelteLin.SubActivity.Gateway
 
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                string ID = edtPassword.Text; //전화번호
+                                string phoneNumber = edtPassword.Text; //전화번호
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                                if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     // SSID and password are inserted into the command text exactly
                                     // as typed, so a space or an equals sign in either becomes
@@ -1035,9 +1033,9 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetView(edtPassword);
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                string ID = edtPassword.Text; //전화번호
+                                string phoneNumber = edtPassword.Text; //전화번호
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                                if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.REFRESH_AP, 0, 0, "");
                                     FuncLog.ToastLong(BeanFactory.activity, "대상 보드 WiFi AP 재 검색");
@@ -1070,9 +1068,9 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetView(edtPassword);
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                string ID = edtPassword.Text; //전화번호
+                                string phoneNumber = edtPassword.Text; //전화번호
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                                if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.RESET, 0, 0, "");
                                     FuncLog.ToastLong(BeanFactory.activity, "대상 보드 재부팅 요청");
@@ -1106,9 +1104,9 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetView(edtPassword);
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                string ID = edtPassword.Text; //전화번호
+                                string phoneNumber = edtPassword.Text; //전화번호
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                if (FuncAuth.CheckPhoneLastNumber(ID) == true)
+                                if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.RECONNECT, 0, 0, "");
                                     FuncLog.ToastLong(BeanFactory.activity, "대상 보드 재접속 요청");
@@ -1137,7 +1135,7 @@ namespace PelteLin.SubActivity.Gateway
                             if (DMLIR.DeleteIRAdcTemporarily(myItemTag.mac_address) == true)
                             {
                                 FuncSystem.Vibrator(myList, 30);
-                                var task = myList.CheckCurrent(myItemTag.mac_address);
+                                myList.CheckCurrent(myItemTag.mac_address);
                             }
                             else
                             {
@@ -1166,8 +1164,8 @@ namespace PelteLin.SubActivity.Gateway
                                 // The password field used here is never added to this dialog, so
                                 // hiding the keyboard is aimed at a view that is not shown.
                                 FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                int v = FuncMath.Vali(edtCheckValue.Text);
-                                if (DMLGateway.UpdatePowerOnCheckValue(myItemTag.mac_address, v) == true)
+                                int checkValue = FuncMath.Vali(edtCheckValue.Text);
+                                if (DMLGateway.UpdatePowerOnCheckValue(myItemTag.mac_address, checkValue) == true)
                                 {
                                     if (DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.RECONNECT, 0, 0, "") == true)
                                     {
@@ -1198,7 +1196,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             intent = new Intent(myList, typeof(ListWifiHistory));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -1207,7 +1205,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             intent = new Intent(myList, typeof(SalesRegistration));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -1290,7 +1288,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             intent = new Intent(myList, typeof(LogicList));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -1299,7 +1297,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             intent = new Intent(myList, typeof(OpenAPIKey));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -1308,7 +1306,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             intent = new Intent(myList, typeof(ListUnit));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            ((Activity)myList).StartActivityForResult(intent, 0);
+                            myList.StartActivityForResult(intent, 0);
                         }
                         break;
 
