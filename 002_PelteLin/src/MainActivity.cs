@@ -910,12 +910,12 @@ namespace PelteLin
                                         // entry's format strings. With no such entry, ctrl is null
                                         // and the formatting throws into the catch.
                                         var ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
-                                        string cmd1 = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
+                                        string cmd = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
                                         string value = string.Format(ctrl.codeValue2, "0");
                                         if (nodeUnit.reg_val == 0)
                                             value = string.Format(ctrl.codeValue2, "1");
 
-                                        mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd1, value);
+                                        mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd, value);
                                     });
 
                                     dialog = alert.Create();
@@ -924,12 +924,12 @@ namespace PelteLin
                                 else
                                 {
                                     var ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
-                                    string cmd1 = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
+                                    string cmd = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
                                     string value = string.Format(ctrl.codeValue2, "0");
                                     if (nodeUnit.reg_val == 0)
                                         value = string.Format(ctrl.codeValue2, "1");
 
-                                    if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd1, value))
+                                    if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd, value))
                                     {
                                     }
                                 }
@@ -944,10 +944,10 @@ namespace PelteLin
                                 if (enteredValue >= -32765 && enteredValue <= 65535)
                                 {
                                     var ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
-                                    string cmd1 = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
+                                    string cmd = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
                                     string value = string.Format(ctrl.codeValue2, enteredValue.ToString());
 
-                                    if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd1, value))
+                                    if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd, value))
                                     {
 
                                     }
@@ -971,11 +971,11 @@ namespace PelteLin
                             if (enteredValue >= -2000000000 && enteredValue <= 2000000000)
                             {
                                 var ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
-                                string cmd1 = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
+                                string cmd = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
                                 string value = enteredValue.ToString();
 
                                 progressBar.Visibility = ViewStates.Visible;
-                                if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd1, value))
+                                if (mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd, value))
                                 {
 
                                 }

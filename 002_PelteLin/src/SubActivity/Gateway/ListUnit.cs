@@ -219,13 +219,13 @@ namespace PelteLin.SubActivity.Gateway
         {
             try
             {
-                mRecyclerView = (RecyclerView)FindViewById<RecyclerView>(Resource.Id.group_list);
+                mRecyclerView = FindViewById<RecyclerView>(Resource.Id.group_list);
                 // Items in the grid can differ in height, so the fixed-size optimisation is turned
                 // off.
                 mRecyclerView.HasFixedSize = false;
 
                 // This divider is built but never added to the RecyclerView.
-                DividerItemDecoration mDividerItemDecoration = new DividerItemDecoration(mRecyclerView.Context,
+                DividerItemDecoration dividerItemDecoration = new DividerItemDecoration(mRecyclerView.Context,
                     DividerItemDecoration.Vertical);
                 // Three columns in a staggered vertical grid.
                 StaggeredGridLayoutManager staggeredGridLayoutManager =
@@ -687,23 +687,23 @@ namespace PelteLin.SubActivity.Gateway
                         NodeUnit nodeUnit = deviceHolder.DataNodeUnit;
                         // The number dialog accepts -32765 to 65535 and starts at the current
                         // register value.
-                        int result = await FuncWidgets.AlertNumberAsync(this, "데이터 등록", string.Format("{0}의 데이터를 등록 하시겠습니까?", nodeUnit.unit_name), -32765, 65535,
+                        int enteredValue = await FuncWidgets.AlertNumberAsync(this, "데이터 등록", string.Format("{0}의 데이터를 등록 하시겠습니까?", nodeUnit.unit_name), -32765, 65535,
                             nodeUnit.reg_val);
 
                         // Any value outside that range, including a cancelled dialog's result if
                         // it falls outside, shows a toast and sends nothing.
-                        if (result >= -32765 && result <= 65535)
+                        if (enteredValue >= -32765 && enteredValue <= 65535)
                         {
                             // The SETTING command template must exist in the unit's command list.
-                            // If it is missing, reg_val_NodeCode is null and the format calls
+                            // If it is missing, ctrl is null and the format calls
                             // throw into the catch below.
-                            NodeCode reg_val_NodeCode = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
+                            NodeCode ctrl = nodeUnit.ctrl485ControlCommand.Find(i => i.subKey == Const.eCtrl485Command.SETTING.ToString());
                             // The first template receives the unit id and the second receives the
                             // entered value. Both results are sent as the 485 command pair.
-                            string rc_value = string.Format(reg_val_NodeCode.codeValue, nodeUnit.iUnit_id);
-                            string rc_value2 = string.Format(reg_val_NodeCode.codeValue2, result.ToString());
+                            string cmd = string.Format(ctrl.codeValue, nodeUnit.iUnit_id);
+                            string value = string.Format(ctrl.codeValue2, enteredValue.ToString());
                             mProgressBar.Visibility = Android.Views.ViewStates.Visible;
-                            if (!mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, rc_value, rc_value2, 0, 2000, true, false, null))
+                            if (!mDeviceControl.CommandControl485(nodeUnit.mac_address, nodeUnit.iUnit_id, cmd, value, 0, 2000, true, false, null))
                             {
                                 mProgressBar.Visibility = Android.Views.ViewStates.Gone;
                             }
