@@ -30,7 +30,7 @@ namespace PelteLin.SubActivity.Fragments
         private Spinner mCboMac;
         private EditText edtControllerName;
 
-        private AddControllerRegister mThisActivity;
+        private AddControllerRegister mThisFragment;
         private string mURL = string.Empty;
         private int mCurrentPage = 1;
 
@@ -61,7 +61,7 @@ namespace PelteLin.SubActivity.Fragments
 
             View view = inflater.Inflate(Resource.Layout.pager_page_register_board, container, false);
             mView = view;
-            mThisActivity = this;
+            mThisFragment = this;
             try
             {
                 Init();
@@ -119,11 +119,9 @@ namespace PelteLin.SubActivity.Fragments
             {
                 layProgressBar.Visibility = ViewStates.Visible;
                 txtProgressBar.Text = "기기명이 나타날때까지 시간이 (Max 60초)  걸릴 수 있습니다. 기기명 노출이 안될 시 새로고침 버튼을 눌러주세요.";
-                Task<bool> task = FindStandbyController();
-                bool ret = await task;
+                bool ret = await FindStandbyController();
 
-                Task<bool> task_refresh = RefreshList();
-                bool retRefresh = await task_refresh;
+                bool retRefresh = await RefreshList();
                 if (!retRefresh)
                     retRefresh = await RefreshList();
 
@@ -144,8 +142,7 @@ namespace PelteLin.SubActivity.Fragments
                     // "완료" button, which repeats the same steps by hand.
                     FuncSystem.Vibrator(BeanFactory.Current.add);
 
-                    Task<bool> task2 = RegisterBoard();
-                    bool retRegister = await task2;
+                    bool retRegister = await RegisterBoard();
 
                     if (retRegister)
                     {
@@ -242,9 +239,7 @@ namespace PelteLin.SubActivity.Fragments
         {
             try
             {
-                bool ret = false;
-                Task<bool> task = getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
-                ret = await task;
+                bool ret = await getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
                 if (!ret)
                     return false;
 
@@ -272,8 +267,7 @@ namespace PelteLin.SubActivity.Fragments
             {
                 FuncSystem.Vibrator(BeanFactory.Current.add);
 
-                Task<bool> task = RegisterBoard();
-                bool ret = await task;
+                bool ret = await RegisterBoard();
 
                 if (ret) 
                 {
@@ -319,8 +313,8 @@ namespace PelteLin.SubActivity.Fragments
                 }
 
                 // Only the first search result is used, even when the server returns several.
-                NodeGateway mParent = (NodeGateway)mCboMac.Adapter.GetItem(0);
-                string macAddress = mParent.mac_address;
+                NodeGateway gateway = (NodeGateway)mCboMac.Adapter.GetItem(0);
+                string macAddress = gateway.mac_address;
                 if (macAddress == string.Empty)
                 {
                     FuncLog.Alert(BeanFactory.Current.add, "보드 등록에 실패하였습니다.\r\n보드가 서버에 접속 후 재 시도 하십시요 2.");
@@ -371,9 +365,7 @@ namespace PelteLin.SubActivity.Fragments
         {
             try
             {
-                Task<List<NodeGateway>> task = DMLGateway.GetSearchControllerAsync(pInstallMac);
-
-                List<NodeGateway> lstSearch = await task;
+                List<NodeGateway> lstSearch = await DMLGateway.GetSearchControllerAsync(pInstallMac);
 
                 return FuncControl.Spinner<NodeGateway>.ListValue(lstSearch, ref mCboMac, mView.Context);
             }

@@ -37,7 +37,7 @@ namespace PelteLin.SubActivity.Fragments
         private Spinner mCboSSID;
         private EditText edtControllerName;
 
-        private AddControllerRegister2 mThisActivity;
+        private AddControllerRegister2 mThisFragment;
         private string mURL = string.Empty;
         private int mCurrentPage = 1;
         private bool isSetupBoard = false;
@@ -69,7 +69,7 @@ namespace PelteLin.SubActivity.Fragments
 
             View view = inflater.Inflate(Resource.Layout.pager_page_register_board2, container, false);
             mView = view;
-            mThisActivity = this;
+            mThisFragment = this;
             try
             {
                 Init();
@@ -129,11 +129,9 @@ namespace PelteLin.SubActivity.Fragments
             {
                 layProgressBar.Visibility = ViewStates.Visible;
                 txtProgressBar.Text = "기기명이 나타날때까지 시간이 (Max 60초)  걸릴 수 있습니다. 기기명 노출이 안될 시 새로고침 버튼을 눌러주세요.";
-                Task<bool> task = FindStandbyController();
-                bool ret = await task;
+                bool ret = await FindStandbyController();
 
-                Task<bool> task_refresh = RefreshList();
-                bool retRefresh = await task_refresh;
+                bool retRefresh = await RefreshList();
                 if (!retRefresh)
                     retRefresh = await RefreshList();
 
@@ -219,9 +217,7 @@ namespace PelteLin.SubActivity.Fragments
         {
             try
             {
-                bool ret = false;
-                Task<bool> task = getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
-                ret = await task;
+                bool ret = await getMacAddress(BeanFactory.APConnect.BoardAP.macAddress(), BeanFactory.APConnect.BoardAP.SSID);
                 if (!ret)
                     return false;
 
@@ -284,9 +280,7 @@ namespace PelteLin.SubActivity.Fragments
         {
             try
             {
-                Task<List<NodeGateway>> task = DMLGateway.GetSearchControllerAsync(pInstallMac);
-
-                List<NodeGateway> lstSearch = await task;
+                List<NodeGateway> lstSearch = await DMLGateway.GetSearchControllerAsync(pInstallMac);
 
                 return FuncControl.Spinner<NodeGateway>.ListValue(lstSearch, ref mCboMac, mView.Context);
             }
