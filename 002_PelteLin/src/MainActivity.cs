@@ -379,7 +379,7 @@ namespace PelteLin
                         webView.Settings.SetLayoutAlgorithm(WebSettings.LayoutAlgorithm.Normal);
 
                         // 이벤트 핸들러는 UI 스레드에서
-                        btnClose.Click += (a, c) =>
+                        btnClose.Click += (sender, e) =>
                         {
                             // 닫기 (X) 버튼을 눌러도 닫기 상태에 대한 수정이 필요할 경우
                             notice.readYN = true;
@@ -443,7 +443,7 @@ namespace PelteLin
                         // 이벤트 핸들러는 UI 스레드에서
                         var btnClose = popupView.FindViewById<Button>(Resource.Id.alertBtnClose);
                         var chkConfirm = popupView.FindViewById<CheckBox>(Resource.Id.alertCheckConfirm);
-                        btnClose.Click += (a, c) =>
+                        btnClose.Click += (sender, e) =>
                         {
                             // 닫기 (X) 버튼을 눌러도 닫기 상태에 대한 수정이 필요할 경우
                             notice.readYN = true;
@@ -2181,14 +2181,14 @@ namespace PelteLin
                         break;
                     case Resource.Id.popupmenu_left_item13:
 
-                        string str = string.Empty;
+                        string summary = string.Empty;
                         Xamarin.Essentials.NetworkAccess networkAccess = FuncNetwork.isNetworkState();
                         // The debug summary reads the group ID from the fragment currently on
                         // screen.
                         var fragment = mMainPagerAdapter.GetItem(mViewPager.CurrentItem);
                         var listMainGroup = (PelteLin.SubActivity.Fragments.ListMainGroup)fragment;
 
-                        str = string.Format("Network State : {0}\r\nRemoteCountry : {1}\r\nBasis Code : {2}\r\nBasis Group Code : {3}" +
+                        summary = string.Format("Network State : {0}\r\nRemoteCountry : {1}\r\nBasis Code : {2}\r\nBasis Group Code : {3}" +
                             "\r\nGroup List : {4}\r\nGateway List : {5}\r\nURL : {6}\r\nUser ID : {7}\r\nGroup ID : {8}\r\nPhone Number : {9}\r\n",
                             networkAccess, BeanFactory.NetworkState.RemoteCountry,
                             BeanFactory.Info.listCode == null ? "Null" : $"{BeanFactory.Info.listCode.Count}",
@@ -2196,7 +2196,7 @@ namespace PelteLin
                             BeanFactory.Current.listGroup == null ? "Null" : $"{BeanFactory.Current.listGroup.Count}",
                             BeanFactory.Current.listGateway == null ? "Null" : $"{BeanFactory.Current.listGateway.Count}",
                             FuncHttpUtilManager.url_prex, BeanFactory.User.UserID, listMainGroup.mGroupID,BeanFactory.PhoneInfo.PhoneNumber);
-                        FuncLog.Alert(this, str);
+                        FuncLog.Alert(this, summary);
                         break;
                     case Resource.Id.popupmenu_left_item34:
                         ShowActivity(typeof(PelteLin.SubActivity.User.UpdateChangeMemo));

@@ -23,10 +23,10 @@ namespace PelteLin.SubActivity.Gateway
 
         private IOnLongClickListener mLongClickListener;
 
-        public ListGatewayAdapter(List<NodeGateway> items, List pList)
+        public ListGatewayAdapter(List<NodeGateway> items, List pActivity)
         {
             mList = items;
-            mLongClickListener = pList;
+            mLongClickListener = pActivity;
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
