@@ -813,14 +813,14 @@ namespace PelteLin.SubActivity.Gateway
 
         private class MyOnMenuItemClickListener : Java.Lang.Object, AndroidX.AppCompat.Widget.PopupMenu.IOnMenuItemClickListener
         {
-            private readonly List myList;
+            private readonly List myActivity;
             private readonly ListGatewayAdapter myAdapter;
             private readonly PelteLin.Models.NodeGateway myItemTag;
             private readonly PelteLin.Simple.ItemTouchHelperCallback myTouchHelperCallback;
             private ProgressDialog mProgress;
             public MyOnMenuItemClickListener(List pActivity, ListGatewayAdapter adapter, PelteLin.Models.NodeGateway itemTag, PelteLin.Simple.ItemTouchHelperCallback itemTouchHelperCallback)
             {
-                myList = pActivity;
+                myActivity = pActivity;
                 myAdapter = adapter;
                 myItemTag = itemTag;
                 myTouchHelperCallback = itemTouchHelperCallback;
@@ -833,43 +833,43 @@ namespace PelteLin.SubActivity.Gateway
             /// </summary>
             public bool OnMenuItemClick(IMenuItem item)
             {
-                FuncSystem.Vibrator(myList, 30);
+                FuncSystem.Vibrator(myActivity, 30);
 
                 Intent intent = new Intent();
-                AlertDialog.Builder alert = new AlertDialog.Builder(myList);
-                LinearLayout layout = new Android.Widget.LinearLayout(myList);
-                Spinner spinner = new Android.Widget.Spinner(myList);
-                EditText edtPassword = new EditText(myList);
+                AlertDialog.Builder alert = new AlertDialog.Builder(myActivity);
+                LinearLayout layout = new Android.Widget.LinearLayout(myActivity);
+                Spinner spinner = new Android.Widget.Spinner(myActivity);
+                EditText edtPassword = new EditText(myActivity);
 
-                Dialog dialog = new Android.App.Dialog(myList);
+                Dialog dialog = new Android.App.Dialog(myActivity);
                 switch (item.ItemId)
                 {
                     // 정보 수정
                     case Resource.Id.btnModify:
                         {
-                            intent = new Intent(myList, typeof(Update));
+                            intent = new Intent(myActivity, typeof(Update));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
                             intent.PutExtra("mode", Const.eMode.UPDATE.ToString());
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
                     // 장치 위치에 대한 메모 팝업
                     case Resource.Id.btnMemo:
                         {
-                            intent = new Intent(myList, typeof(UpdateMemo));
+                            intent = new Intent(myActivity, typeof(UpdateMemo));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
                     // - 장치 정보 삭제
                     case Resource.Id.btnRemove:
                         {
-                            intent = new Intent(myList, typeof(Update));
+                            intent = new Intent(myActivity, typeof(Update));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
                             intent.PutExtra("mode", Const.eMode.DELETE.ToString());
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -879,7 +879,7 @@ namespace PelteLin.SubActivity.Gateway
                             // The toolbar icon is changed through the activity the listener holds.
                             // Entering delete mode turns off swipe, and the other paths turn it
                             // back on when delete mode ends.
-                            myList.mMenuRight.SetBackgroundResource(Resource.Drawable.ic_baseline_delete_24);
+                            myActivity.mMenuRight.SetBackgroundResource(Resource.Drawable.ic_baseline_delete_24);
                             myAdapter.eWorkMode = Const.eWorkMode.DELETE;
                             myTouchHelperCallback.swipeEnabled = false;
 
@@ -893,7 +893,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetTitle(string.Format("{0}  :  {1}({2})", myItemTag.addr, myItemTag.controllerName, myItemTag.mac_address));
                             alert.SetMessage(string.Format("펌웨어 업데이트를 진행 하시겠습니까?\r\n"));
 
-                            FuncControl.SpinnerFirmwareVersion(ref spinner, myList, myItemTag.firm_ver_type.ToString(), 0);
+                            FuncControl.SpinnerFirmwareVersion(ref spinner, myActivity, myItemTag.firm_ver_type.ToString(), 0);
                             FuncWidgets.PasswordPhoneNumber(ref edtPassword);
 
                             FuncWidgets.LinearLayoutVertical(ref layout, 10, 10, 10, 10);
@@ -904,29 +904,29 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
                                 string phoneNumber = edtPassword.Text; //전화번호
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     NodeFirmwareVersion node = (NodeFirmwareVersion)spinner.SelectedItem;
                                     // The returned task is not awaited, so the dialog closes at
                                     // once while FirmwareUpdate keeps polling and updating the
                                     // progress layer of the list screen.
-                                    var task = myList.FirmwareUpdate(myItemTag.mac_address, node.FirmwareData);
+                                    var task = myActivity.FirmwareUpdate(myItemTag.mac_address, node.FirmwareData);
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                    FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
@@ -936,7 +936,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetTitle(string.Format("{0}  :  {1}({2})", myItemTag.addr, myItemTag.controllerName, myItemTag.mac_address));
                             alert.SetMessage(string.Format("네트워크 접속 방법을 변경 하시겠습니까?\r\n"));
 
-                            FuncControl.SpinnerNetworkType(ref spinner, myList, myItemTag.networkType);
+                            FuncControl.SpinnerNetworkType(ref spinner, myActivity, myItemTag.networkType);
                             FuncWidgets.PasswordPhoneNumber(ref edtPassword);
 
                             FuncWidgets.LinearLayoutVertical(ref layout, 10, 10, 10, 10);
@@ -947,7 +947,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
                                 string phoneNumber = edtPassword.Text; //전화번호
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     // The spinner's position index is sent as the network type
@@ -958,18 +958,18 @@ namespace PelteLin.SubActivity.Gateway
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                    FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
@@ -979,9 +979,9 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetTitle(string.Format("{0}  :  {1}({2})", myItemTag.addr, myItemTag.controllerName, myItemTag.mac_address));
                             alert.SetMessage(string.Format("무선 인터넷 SSID를 변경 하시겠습니까?\r\n"));
 
-                            EditText edtSSID = new EditText(myList);
+                            EditText edtSSID = new EditText(myActivity);
                             edtSSID.Hint = "SSID";
-                            EditText edtSSIDPassword = new EditText(myList);
+                            EditText edtSSIDPassword = new EditText(myActivity);
                             edtSSIDPassword.Hint = "SSID Password";
                             FuncWidgets.PasswordPhoneNumber(ref edtPassword);
 
@@ -995,7 +995,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
                                 string phoneNumber = edtPassword.Text; //전화번호
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     // SSID and password are inserted into the command text exactly
@@ -1007,18 +1007,18 @@ namespace PelteLin.SubActivity.Gateway
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                    FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
@@ -1034,7 +1034,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
                                 string phoneNumber = edtPassword.Text; //전화번호
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.REFRESH_AP, 0, 0, "");
@@ -1042,18 +1042,18 @@ namespace PelteLin.SubActivity.Gateway
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                    FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
@@ -1069,7 +1069,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
                                 string phoneNumber = edtPassword.Text; //전화번호
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.RESET, 0, 0, "");
@@ -1077,18 +1077,18 @@ namespace PelteLin.SubActivity.Gateway
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                    FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
 
                         }
                         break;
@@ -1105,7 +1105,7 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
                                 string phoneNumber = edtPassword.Text; //전화번호
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 if (FuncAuth.CheckPhoneLastNumber(phoneNumber) == true)
                                 {
                                     DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.RECONNECT, 0, 0, "");
@@ -1113,18 +1113,18 @@ namespace PelteLin.SubActivity.Gateway
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                    FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
@@ -1134,12 +1134,12 @@ namespace PelteLin.SubActivity.Gateway
                             // -이전 데이터 제거
                             if (DMLIR.DeleteIRAdcTemporarily(myItemTag.mac_address) == true)
                             {
-                                FuncSystem.Vibrator(myList, 30);
-                                myList.CheckCurrent(myItemTag.mac_address);
+                                FuncSystem.Vibrator(myActivity, 30);
+                                myActivity.CheckCurrent(myItemTag.mac_address);
                             }
                             else
                             {
-                                FuncLog.Alert(myList, "전류 감지 실패");
+                                FuncLog.Alert(myActivity, "전류 감지 실패");
                             }
 
                         }
@@ -1150,7 +1150,7 @@ namespace PelteLin.SubActivity.Gateway
                         {
                             FuncWidgets.LinearLayoutVertical(ref layout, 10, 10, 10, 10);
                             EditText edtCheckValue;
-                            edtCheckValue = new EditText(myList);
+                            edtCheckValue = new EditText(myActivity);
 
                             alert.SetTitle(string.Format("Run 상태의 전류 값을 등록 하세요."));
                             alert.SetMessage(string.Format("\r\n{0}\r\n", myItemTag.controllerName));
@@ -1163,49 +1163,49 @@ namespace PelteLin.SubActivity.Gateway
                             {
                                 // The password field used here is never added to this dialog, so
                                 // hiding the keyboard is aimed at a view that is not shown.
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 int checkValue = FuncMath.Vali(edtCheckValue.Text);
                                 if (DMLGateway.UpdatePowerOnCheckValue(myItemTag.mac_address, checkValue) == true)
                                 {
                                     if (DMLGateway.CommandController(myItemTag.mac_address, Const.eCMDPowerController.RECONNECT, 0, 0, "") == true)
                                     {
-                                        FuncLog.ToastShort(myList, "전류 값 등록 성공");
-                                        await myList.RefreshList();
+                                        FuncLog.ToastShort(myActivity, "전류 값 등록 성공");
+                                        await myActivity.RefreshList();
                                     }
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "전류 값 등록 실패");
+                                    FuncLog.Alert(myActivity, "전류 값 등록 실패");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                FuncLog.Alert(myList, "전류 값 등록을 취소 하였습니다.");
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
+                                FuncLog.Alert(myActivity, "전류 값 등록을 취소 하였습니다.");
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
                     // 무선 인터넷 연결 이력 조회
                     case Resource.Id.btnWifiConnectHistory:
                         {
-                            intent = new Intent(myList, typeof(ListWifiHistory));
+                            intent = new Intent(myActivity, typeof(ListWifiHistory));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
                     // 판매 정보 등록
                     case Resource.Id.btnSalesRegistration:
                         {
-                            intent = new Intent(myList, typeof(SalesRegistration));
+                            intent = new Intent(myActivity, typeof(SalesRegistration));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
@@ -1215,12 +1215,12 @@ namespace PelteLin.SubActivity.Gateway
                             alert.SetTitle(string.Format("{0}  :  {1}({2})", myItemTag.addr, myItemTag.controllerName, myItemTag.mac_address));
                             alert.SetMessage(string.Format("QR코드를 등록 하시겠습니까?\r\n"));
 
-                            EditText edtSerial = new EditText(myList);
-                            EditText edtMacAddress = new EditText(myList);
-                            EditText edtGroupID = new EditText(myList);
-                            EditText edtCtrlName = new EditText(myList);
-                            EditText edtGroupName = new EditText(myList);
-                            EditText edtCheckValue = new EditText(myList);
+                            EditText edtSerial = new EditText(myActivity);
+                            EditText edtMacAddress = new EditText(myActivity);
+                            EditText edtGroupID = new EditText(myActivity);
+                            EditText edtCtrlName = new EditText(myActivity);
+                            EditText edtGroupName = new EditText(myActivity);
+                            EditText edtCheckValue = new EditText(myActivity);
 
                             // The serial and MAC fields both start with a default of the day as
                             // yyMMdd followed by 01, so on 5 March 2024 both show 24030501. Both
@@ -1243,70 +1243,70 @@ namespace PelteLin.SubActivity.Gateway
                                 edtGroupID.Text = node.groupID;
                                 edtGroupName.Text = node.groupName;
                             };
-                            FuncControl.Spinner<NodeGroup>.ListValue(BeanFactory.Current.listGroup, ref spinner, myList, 0, Const.eAlignH.Left);
+                            FuncControl.Spinner<NodeGroup>.ListValue(BeanFactory.Current.listGroup, ref spinner, myActivity, 0, Const.eAlignH.Left);
 
                             FuncWidgets.LinearLayoutVertical(ref layout, 10, 10, 10, 10);
-                            layout.AddView(FuncWidgets.TitleInputText(myList, "SERIAL", ref edtSerial));
-                            layout.AddView(FuncWidgets.TitleInputText(myList, "MAC Address", ref edtMacAddress));
-                            layout.AddView(FuncWidgets.TitleSpinner(myList, "Group", ref spinner));
-                            layout.AddView(FuncWidgets.TitleInputText(myList, "Group ID", ref edtGroupID));
-                            layout.AddView(FuncWidgets.TitleInputText(myList, "Ctrl Name", ref edtCtrlName));
-                            layout.AddView(FuncWidgets.TitleInputText(myList, "Group Name", ref edtGroupName));
+                            layout.AddView(FuncWidgets.TitleInputText(myActivity, "SERIAL", ref edtSerial));
+                            layout.AddView(FuncWidgets.TitleInputText(myActivity, "MAC Address", ref edtMacAddress));
+                            layout.AddView(FuncWidgets.TitleSpinner(myActivity, "Group", ref spinner));
+                            layout.AddView(FuncWidgets.TitleInputText(myActivity, "Group ID", ref edtGroupID));
+                            layout.AddView(FuncWidgets.TitleInputText(myActivity, "Ctrl Name", ref edtCtrlName));
+                            layout.AddView(FuncWidgets.TitleInputText(myActivity, "Group Name", ref edtGroupName));
                             alert.SetView(layout);
 
                             alert.SetPositiveButton("확인", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                                 NodeGroup node = (NodeGroup)spinner.SelectedItem;
                                 // The stored MAC of the tapped gateway is passed separately from
                                 // the editable MAC field, and the registration date is today's
                                 // date in yyyyMMdd form.
                                 if (DMLGateway.QRCodeAdd(edtSerial.Text, edtMacAddress.Text, edtCtrlName.Text, edtGroupName.Text, myItemTag.mac_address, edtGroupID.Text, DateTime.Now.ToString("yyyyMMdd"), "QRCodeAdd") == true)
                                 {
-                                    FuncLog.ToastShort(myList, "QRCode 등록 성공");
+                                    FuncLog.ToastShort(myActivity, "QRCode 등록 성공");
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "QRCode 등록 실패");
+                                    FuncLog.Alert(myActivity, "QRCode 등록 실패");
                                 }
                             });
 
                             alert.SetNegativeButton("취소", (senderAlert, args) =>
                             {
-                                FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                                FuncLog.Alert(myList, "QRCode 등록을 취소 하였습니다.");
+                                FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
+                                FuncLog.Alert(myActivity, "QRCode 등록을 취소 하였습니다.");
                             });
 
                             dialog = alert.Create();
                             dialog.Show();
-                            FuncSystem.showSoftKeyboard(myList, layout, 100);
+                            FuncSystem.showSoftKeyboard(myActivity, layout, 100);
                         }
                         break;
 
                     // 시한성 정보 등록
                     case Resource.Id.btnLogic:
                         {
-                            intent = new Intent(myList, typeof(LogicList));
+                            intent = new Intent(myActivity, typeof(LogicList));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
                     // Open API 인증키 등록
                     case Resource.Id.btnWifiOpenApiKey:
                         {
-                            intent = new Intent(myList, typeof(OpenAPIKey));
+                            intent = new Intent(myActivity, typeof(OpenAPIKey));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
                     // 슬레이브 설정
                     case Resource.Id.btnSlaveSetting:
                         {
-                            intent = new Intent(myList, typeof(ListUnit));
+                            intent = new Intent(myActivity, typeof(ListUnit));
                             intent.PutExtra("mac_address", myItemTag.mac_address);
-                            myList.StartActivityForResult(intent, 0);
+                            myActivity.StartActivityForResult(intent, 0);
                         }
                         break;
 
