@@ -1411,8 +1411,7 @@ namespace PelteLin
                             case Const.eUnitType.AUTO_MODE:
                             case Const.eUnitType.AUTO_MODE_NEW:
                                 {
-                                    var listNodeUnit = await taskUnitList;
-                                    BeanFactory.Current.listNodeUnit = listNodeUnit;
+                                    BeanFactory.Current.listNodeUnit = await taskUnitList;
 
                                     intent.PutExtra("mac_address", mSelectNodeUnit.mac_address);
                                     intent.PutExtra("schedule_key", mSelectNodeUnit.unit_id);
@@ -1436,8 +1435,7 @@ namespace PelteLin
                             case Const.eUnitType.BLANK:
                                 break;
                             default:
-                                var listUnit = await taskUnitList;
-                                BeanFactory.Current.registerListUnit = listUnit;
+                                BeanFactory.Current.registerListUnit = await taskUnitList;
 
                                 intent = new Intent(this, typeof(PelteLin.SubActivity.Unit.Add));                                                                
                                 intent.PutExtra("mode", Const.eMode.UPDATE.ToString());
@@ -1658,8 +1656,7 @@ namespace PelteLin
                 // null to force a reload.
                 if (BeanFactory.Current.listGroup == null || BeanFactory.Current.listGroup.Count <= 0)
                 {
-                    List<NodeGroup> listGroup = await DMLGroup.GetListAsync(BeanFactory.User.UserID);
-                    BeanFactory.Current.listGroup = listGroup;
+                    BeanFactory.Current.listGroup = await DMLGroup.GetListAsync(BeanFactory.User.UserID);
                 }
 
 
