@@ -620,7 +620,7 @@ namespace PelteLin.SubActivity.Mode
 
                 // Users who are not managers may not submit a rule that is flagged as
                 // manager-only. The screen closes instead of letting them edit it.
-                if (BeanFactory.User.UserAuth.Manager == false && mNodeAutoModeUnit != null && mNodeAutoModeUnit.isManager == true)
+                if (BeanFactory.User.UserAuth.Manager == false && mNodeEventSetting != null && mNodeEventSetting.isManager == true)
                 {
                     await FuncLog.AlertAsync(this, "알림", "데이터를 관리 할 수 있는 권한이 없습니다..");
                     this.Finish();
@@ -630,28 +630,28 @@ namespace PelteLin.SubActivity.Mode
                 FuncSystem.Vibrator(this, 30);
                 AlertDialog.Builder builder = new AlertDialog.Builder(this);
 
-                // The summary strings below are built from mNodeAutoModeUnit. This call therefore
+                // The summary strings below are built from mNodeEventSetting. This call therefore
                 // runs before them so the text matches what will be sent.
                 setEventSetting();
 
-                string dayOfWeekStr = FuncStateString.DayOfWeekStringFromBinary(mNodeAutoModeUnit.dayOfWeekBin);
-                string timerWhen = FuncStateString.StartEndTimeCycle(mNodeAutoModeUnit);
+                string dayOfWeekStr = FuncStateString.DayOfWeekStringFromBinary(mNodeEventSetting.dayOfWeekBin);
+                string timerWhen = FuncStateString.StartEndTimeCycle(mNodeEventSetting);
                 // Unlike the action text, this line reads mNodeUnitCondition without a null check,
                 // so a condition unit must be selected by this point.
-                string eventCondition = FuncStateString.EventUnitCondition(mNodeAutoModeUnit, mNodeUnitCondition.nodeUnit);
+                string eventCondition = FuncStateString.EventUnitCondition(mNodeEventSetting, mNodeUnitCondition.nodeUnit);
                 string eventAction = string.Empty;
                 string relation = string.Empty;
 
                 // The action text is filled only when an action unit exists. Otherwise it stays
                 // empty in the summary and in the stored comment.
-                if (mNodeAutoModeUnit != null && mNodeUnitAction != null)
-                    eventAction = FuncStateString.EventUnitAction(mNodeAutoModeUnit, mNodeUnitAction.nodeUnit);
+                if (mNodeEventSetting != null && mNodeUnitAction != null)
+                    eventAction = FuncStateString.EventUnitAction(mNodeEventSetting, mNodeUnitAction.nodeUnit);
 
                 if (mMode == eMode.ADD.ToString() || mMode == eMode.UPDATE.ToString() || mMode == eMode.COPY.ToString())
                 {
                     // The limit counts every stored rule whose macAddress matches this rule's
                     // gateway, whatever its classification.
-                    List<NodeModeSetting> list = BeanFactory.Current.listMode.Where(n => n.macAddress == mNodeAutoModeUnit.macAddress).ToList();
+                    List<NodeModeSetting> list = BeanFactory.Current.listMode.Where(n => n.macAddress == mNodeEventSetting.macAddress).ToList();
 
                     // Limits apply only when a new rule is created (ADD or COPY). UPDATE replaces
                     // an existing rule, so the count does not grow.
@@ -672,7 +672,7 @@ namespace PelteLin.SubActivity.Mode
                             else
                             {
                                 //그룹 ID로 카운트 해야 됨
-                                if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.IR && list.Where(n => n.eActionType == Const.eScheduleActionType.IR).GroupBy(n => n.actionNum).Count() >= 16)
+                                if (mNodeEventSetting.eActionType == Const.eScheduleActionType.IR && list.Where(n => n.eActionType == Const.eScheduleActionType.IR).GroupBy(n => n.actionNum).Count() >= 16)
                                 {
                                     FuncLog.ToastShort(this, "IR 등록은 Gateway당 최대 16개까지만 가능합니다.");
                                     return;
@@ -689,7 +689,7 @@ namespace PelteLin.SubActivity.Mode
                             else
                             {
                                 //그룹 ID로 카운트 해야 됨
-                                if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.IR && list.Where(n => n.eActionType == Const.eScheduleActionType.IR).GroupBy(n => n.actionNum).Count() >= 16)
+                                if (mNodeEventSetting.eActionType == Const.eScheduleActionType.IR && list.Where(n => n.eActionType == Const.eScheduleActionType.IR).GroupBy(n => n.actionNum).Count() >= 16)
                                 {
                                     FuncLog.ToastShort(this, "IR 등록은 Gateway당 최대 16개까지만 가능합니다.");
                                     return;
@@ -708,7 +708,7 @@ namespace PelteLin.SubActivity.Mode
                             else
                             {
                                 //그룹 ID로 카운트 해야 됨
-                                if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.IR && list.Where(n => n.eActionType == Const.eScheduleActionType.IR).GroupBy(n => n.actionNum).Count() >= 8)
+                                if (mNodeEventSetting.eActionType == Const.eScheduleActionType.IR && list.Where(n => n.eActionType == Const.eScheduleActionType.IR).GroupBy(n => n.actionNum).Count() >= 8)
                                 {
                                     FuncLog.ToastShort(this, "IR 등록은 Gateway당 최대 8개까지만 가능합니다.");
                                     return;
@@ -745,19 +745,19 @@ namespace PelteLin.SubActivity.Mode
 
                         // The comment is rebuilt from the current summary on every confirm, so an
                         // earlier stored comment is overwritten.
-                        mNodeAutoModeUnit.comment = string.Format("{0} {1} {2} {3}", dayOfWeekStr, timerWhen, eventCondition, eventAction);
+                        mNodeEventSetting.comment = string.Format("{0} {1} {2} {3}", dayOfWeekStr, timerWhen, eventCondition, eventAction);
 
                         // A name is generated from the action text only when actionName is exactly
                         // empty. A null actionName does not match this test and is left as it is.
-                        if (mNodeAutoModeUnit.actionName == string.Empty)
-                            mNodeAutoModeUnit.actionName = string.Format("{0}", eventAction);
+                        if (mNodeEventSetting.actionName == string.Empty)
+                            mNodeEventSetting.actionName = string.Format("{0}", eventAction);
 
                         if (mMode == eMode.ADD.ToString() || mMode == eMode.COPY.ToString())
                         {
                             // New rules get an eventKey of the current time in Unix seconds. Its
                             // resolution is one second. UPDATE keeps the existing key so the
                             // server can find the rule.
-                            mNodeAutoModeUnit.eventKey = FuncDateTime.DateTimeToUnixTimeStampSecond(DateTime.Now).ToString();
+                            mNodeEventSetting.eventKey = FuncDateTime.DateTimeToUnixTimeStampSecond(DateTime.Now).ToString();
                         }
 
                         switch (this.mMode)
@@ -768,17 +768,17 @@ namespace PelteLin.SubActivity.Mode
                                 // LORA_GW, GW_PC and NONE use Add_New, and every other firmware
                                 // uses Add.
                                 if (mNodeGateway.eFirmwareVersionType == eFirmwareType.LORA_GW || mNodeGateway.eFirmwareVersionType == eFirmwareType.GW_PC || mNodeGateway.eFirmwareVersionType == eFirmwareType.NONE)
-                                    result = await Task.Run(() => DMLAutoMode.Add_New(mNodeAutoModeUnit));
+                                    result = await Task.Run(() => DMLAutoMode.Add_New(mNodeEventSetting));
                                 else
-                                    result = await Task.Run(() => DMLAutoMode.Add(mNodeAutoModeUnit));
+                                    result = await Task.Run(() => DMLAutoMode.Add(mNodeEventSetting));
                                 break;
                             case "UPDATE":
                                 // Updates follow the same firmware split as adds, using Update_New
                                 // or Update.
                                 if (mNodeGateway.eFirmwareVersionType == eFirmwareType.LORA_GW || mNodeGateway.eFirmwareVersionType == eFirmwareType.GW_PC || mNodeGateway.eFirmwareVersionType == eFirmwareType.NONE)
-                                    result = await Task.Run(() => DMLAutoMode.Update_New(mNodeAutoModeUnit));
+                                    result = await Task.Run(() => DMLAutoMode.Update_New(mNodeEventSetting));
                                 else
-                                    result = await Task.Run(() => DMLAutoMode.Update(mNodeAutoModeUnit));
+                                    result = await Task.Run(() => DMLAutoMode.Update(mNodeEventSetting));
                                 break;
                         }
 

@@ -868,7 +868,7 @@ namespace PelteLin.SubActivity.Mode
                 }
 
                 // 등록 할 유닛의 carryover 를 준비 한다.
-                getUnitConditionHow(mNodeUnitCondition, mNodeAutoModeUnit);
+                getUnitConditionHow(mNodeUnitCondition, mNodeEventSetting);
             }
             catch (Exception ex) { FuncLog.LogWrite(ex); }
         }

@@ -686,7 +686,7 @@ namespace PelteLin.SubActivity.Mode
                             {
                                 ni.StateList(new string[] { nu.stateOffDesc, nu.stateOnDesc });
                             }
-                            else if (BeanFactory.User.Developer || (mNodeAutoModeUnit != null && (int)mNodeAutoModeUnit.eConditionType >= 70))
+                            else if (BeanFactory.User.Developer || (mNodeEventSetting != null && (int)mNodeEventSetting.eConditionType >= 70))
                             {
                                 // This runs only when the user is a developer or the condition
                                 // being edited already has a type of 70 or above; otherwise a

@@ -36,9 +36,9 @@ namespace PelteLin.SubActivity.Mode
                                 for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                    if (mNodeAutoModeUnit.eConditionType == eScheduleConditionType.Unit485)
+                                    if (mNodeEventSetting.eConditionType == eScheduleConditionType.Unit485)
                                     {
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderRegValue)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderRegValue)
                                         {
                                             cboUnitConditionHow.SetSelection(i);
                                             break;
@@ -46,7 +46,7 @@ namespace PelteLin.SubActivity.Mode
                                     }
                                     else
                                     {
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderValue)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderValue)
                                         {
                                             cboUnitConditionHow.SetSelection(i);
                                             break;
@@ -73,7 +73,7 @@ namespace PelteLin.SubActivity.Mode
                                     for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                     {
                                         NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderValue)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderValue)
                                         {
                                             cboUnitConditionHow.SetSelection(i);
                                             break;
@@ -84,13 +84,13 @@ namespace PelteLin.SubActivity.Mode
                                     switch (mNodeUnitCondition.actionValue)
                                     {
                                         case (int)eSupplyAction.NONE:
-                                            edtUnitConditionHow.Text = mNodeAutoModeUnit.orderValue.ToString();
+                                            edtUnitConditionHow.Text = mNodeEventSetting.orderValue.ToString();
                                             break;
                                         case (int)eSupplyAction.STEP:
-                                            edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderValue / mNodeUnitCondition.nodeUnit.io_toggle_time).ToString();
+                                            edtUnitConditionHow.Text = (mNodeEventSetting.orderValue / mNodeUnitCondition.nodeUnit.io_toggle_time).ToString();
                                             break;
                                         case (int)eSupplyAction.DELAY:
-                                            edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderValue * 1000 / mNodeUnitCondition.nodeUnit.io_toggle_time).ToString();
+                                            edtUnitConditionHow.Text = (mNodeEventSetting.orderValue * 1000 / mNodeUnitCondition.nodeUnit.io_toggle_time).ToString();
                                             break;
                                     }
 
@@ -98,7 +98,7 @@ namespace PelteLin.SubActivity.Mode
                                     {
                                         NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
 
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                         {
                                             cboInequalitySign.SetSelection(i);
                                             break;
@@ -106,13 +106,13 @@ namespace PelteLin.SubActivity.Mode
                                     }
                                     break;
                                 default:
-                                    edtUnitConditionHow.Text = mNodeAutoModeUnit.orderValue.ToString();
+                                    edtUnitConditionHow.Text = mNodeEventSetting.orderValue.ToString();
 
                                     for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                     {
                                         NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
 
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                         {
                                             cboInequalitySign.SetSelection(i);
                                             break;
@@ -155,7 +155,7 @@ namespace PelteLin.SubActivity.Mode
                                         for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                         {
                                             NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                            if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderRegValue)
+                                            if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderRegValue)
                                             {
                                                 cboUnitConditionHow.SetSelection(i);
                                                 break;
@@ -172,7 +172,7 @@ namespace PelteLin.SubActivity.Mode
                                                 for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                                 {
                                                     NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderRegValue)
+                                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderRegValue)
                                                     {
                                                         cboUnitConditionHow.SetSelection(i);
                                                         break;
@@ -181,12 +181,12 @@ namespace PelteLin.SubActivity.Mode
                                             }
                                             else
                                             {
-                                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                                edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
 
                                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                                 {
                                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                                     {
                                                         cboInequalitySign.SetSelection(i);
                                                         break;
@@ -207,30 +207,30 @@ namespace PelteLin.SubActivity.Mode
                         case eUnitType.PR_3000_FXJT_N01:
                             break;
                         case eUnitType.ICTS_TEMP:
-                            edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                            edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                             break;
                         case eUnitType.CONOTEC_TEMP:
                         case eUnitType.CONOTEC_TEMP_HUMI:
                         case eUnitType.FOX_300AR1:
                         case eUnitType.FOX_8300R1:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 72:        // 현재온도
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     case 84:        // 현재 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -240,20 +240,20 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.DSFOX_XR10:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 100:        // 현재 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -263,29 +263,29 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.FS_600R:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 72:        // 현재 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                         break;
                                     case 84:        // 유속
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                         break;
                                     case 76:        // 수위
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     case 90:        // 수온
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -296,26 +296,26 @@ namespace PelteLin.SubActivity.Mode
                         case eUnitType.GTX32C:
                         case eUnitType.GTX50:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 7:        // 온도
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     case 8:        // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                         break;
                                     case 9:        // 수위
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -331,12 +331,12 @@ namespace PelteLin.SubActivity.Mode
                         case eUnitType.ZTS_300AL_RA_N01:
                         case eUnitType.ALS20:
                             {
-                                edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -346,23 +346,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.IS_TM_485_NH_200:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 2:        // 풍속
-                                        edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.orderRegValue / 100).ToString();
+                                        edtUnitConditionHow.Text = ((float)mNodeEventSetting.orderRegValue / 100).ToString();
                                         break;
                                     case 3:        // 온도
-                                        edtUnitConditionHow.Text = ((float)mNodeAutoModeUnit.orderRegValue / 100).ToString();
+                                        edtUnitConditionHow.Text = ((float)mNodeEventSetting.orderRegValue / 100).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -372,12 +372,12 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.JF_PRESSURE:
                             {
-                                edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / (1000F)).ToString();
+                                edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / (1000F)).ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -387,24 +387,24 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.FOX_2001FR:
                         case eUnitType.ENV_TEMP_HUMI:
-                            switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                            switch (mNodeEventSetting.orderRegAddr2Byte)
                             {
                                 case 0:
                                 case 1:
-                                    edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                    edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
                                     break;
                                 case 2:
-                                    edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / (10F)).ToString();
+                                    edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / (10F)).ToString();
                                     break;
                                 default:
-                                    edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                    edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                     break;
                             }
 
                             for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                             {
                                 NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                 {
                                     cboInequalitySign.SetSelection(i);
                                     break;
@@ -413,32 +413,32 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.EC10_SOIL_C:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (100F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (100F)).ToString();
                                         break;
                                     case 1:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / (100F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / (100F)).ToString();
                                         break;
                                     case 2:     // 토양수분함량
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / (1000F)).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / (1000F)).ToString();
                                         break;
                                     case 3:     // EC
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue).ToString();
                                         break;
                                     case 4:     // 수분압력
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -448,29 +448,29 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.ECTHNKPH_N01_TR_2:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     case 1:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 2:     // EC
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     case 3:     // PH
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -480,23 +480,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.pE_200A:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 토양pH
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     case 1:     // 토양적
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -506,26 +506,26 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.PE_300:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 1:     // 토양pH
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     case 2:     // 토양적
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     case 3:     // 토양적
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -535,23 +535,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.AUTONICS_THD:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 100F).ToString();
                                         break;
                                     case 1:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -561,23 +561,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.SM_HUMI:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 16:
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 100F).ToString();
                                         break;
                                     case 17:
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -587,23 +587,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.ZL_7850R:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 1:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -613,23 +613,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.FTM01:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 1:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -639,23 +639,23 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.CNT_TM100:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 1:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.newOrderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.newOrderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -665,29 +665,29 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.CNT_TMC100:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:
                                     case 1:
                                     case 2:
                                     case 3:     // 이슬점
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 4:
                                     case 5:
                                     case 6:
                                     case 7:     // 체감온도 소수점 첫째자리
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.newOrderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.newOrderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -697,13 +697,13 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.SM_BCT:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 1:     // 신호상태
                                         for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                         {
                                             NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                            if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderRegValue)
+                                            if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderRegValue)
                                             {
                                                 cboUnitConditionHow.SetSelection(i);
                                                 break;
@@ -711,20 +711,20 @@ namespace PelteLin.SubActivity.Mode
                                         }
                                         break;
                                     case 2:     // 기압
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 3:     // 고도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -734,26 +734,26 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.SM_420:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 1:     // 420 값
-                                        edtUnitConditionHow.Text = ((mNodeAutoModeUnit.orderRegValue) / ((float)mNodeUnitCondition.unit_collection_value * 1F)).ToString();
+                                        edtUnitConditionHow.Text = ((mNodeEventSetting.orderRegValue) / ((float)mNodeUnitCondition.unit_collection_value * 1F)).ToString();
                                         break;
                                     case 2:     // 습도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     case 3:     // 기압
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 100F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 100F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -764,16 +764,16 @@ namespace PelteLin.SubActivity.Mode
                         case eUnitType.DI_W06:
                         case eUnitType.DI_D04:
                             {
-                                if (mNodeAutoModeUnit.orderRegAddr2Byte == 0)
+                                if (mNodeEventSetting.orderRegAddr2Byte == 0)
                                 {
-                                    edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                    edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                 }
                                 else
                                 {
                                     for (int i = 0; i < cboUnitConditionHow.Adapter.Count; i++)
                                     {
                                         NodeCode nodeCode = (NodeCode)cboUnitConditionHow.Adapter.GetItem(i);
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.orderRegValue)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.orderRegValue)
                                         {
                                             cboUnitConditionHow.SetSelection(i);
                                             break;
@@ -784,7 +784,7 @@ namespace PelteLin.SubActivity.Mode
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -794,28 +794,28 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.ENVIRONMENTAL_MON:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // 풍속
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     case 1:     // 온도
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     case 2:
                                     case 3:
                                     case 4:     // 풍향, 댐퍼온도, 스테이지온도 소수점 없음
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -825,7 +825,7 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.CWT_SAQ:
                             {
-                                switch (mNodeAutoModeUnit.orderRegAddr2Byte)
+                                switch (mNodeEventSetting.orderRegAddr2Byte)
                                 {
                                     case 0:     // PH
                                     case 1:     // EC
@@ -834,23 +834,23 @@ namespace PelteLin.SubActivity.Mode
                                     case 8:     // 재배수량(하류)
                                     case 12:    // 정지센서(1~4)
                                     case 18:    // 정지센서(13~16)
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                     case 2:
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.orderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.orderRegValue / 10F).ToString();
                                         break;
                                     case 3:
-                                        edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 10F).ToString();
+                                        edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 10F).ToString();
                                         break;
                                     default:
-                                        edtUnitConditionHow.Text = mNodeAutoModeUnit.orderRegValue.ToString();
+                                        edtUnitConditionHow.Text = mNodeEventSetting.orderRegValue.ToString();
                                         break;
                                 }
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -860,12 +860,12 @@ namespace PelteLin.SubActivity.Mode
                             break;
                         case eUnitType.WIND_SPEED:
                             {
-                                edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / 100F).ToString();
+                                edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / 100F).ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 { 
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;
@@ -876,12 +876,12 @@ namespace PelteLin.SubActivity.Mode
                         case eUnitType.FX_R4:
                         case eUnitType.PR_3000_FSJT_N01:
                             {
-                                edtUnitConditionHow.Text = (mNodeAutoModeUnit.newOrderRegValue / (10F)).ToString();
+                                edtUnitConditionHow.Text = (mNodeEventSetting.newOrderRegValue / (10F)).ToString();
 
                                 for (int i = 0; i < cboInequalitySign.Adapter.Count; i++)
                                 {
                                     NodeCode nodeCode = (NodeCode)cboInequalitySign.Adapter.GetItem(i);
-                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeAutoModeUnit.inequaltySign)
+                                    if (ExternalMethod.ToInt(nodeCode.codeValue) == (int)mNodeEventSetting.inequaltySign)
                                     {
                                         cboInequalitySign.SetSelection(i);
                                         break;

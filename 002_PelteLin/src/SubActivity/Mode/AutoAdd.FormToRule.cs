@@ -10,7 +10,7 @@ namespace PelteLin.SubActivity.Mode
     public partial class AutoAdd : Activity, IOnLongClickListener, IOnClickListener
     {
         /// <summary>
-        /// Copies the form into mNodeAutoModeUnit: schedule, alert targets, trigger with threshold
+        /// Copies the form into mNodeEventSetting: schedule, alert targets, trigger with threshold
         /// and hold time, and the action registers. The record is created here when none exists.
         /// </summary>
         private void setEventSetting()
@@ -25,9 +25,9 @@ namespace PelteLin.SubActivity.Mode
                 // A new record is created only for a non-update form that has no record yet. In
                 // update mode the loaded record is edited in place, and fields this method never
                 // reaches keep their stored values.
-                if (mMode != Const.eMode.UPDATE.ToString() && mNodeAutoModeUnit == null)
+                if (mMode != Const.eMode.UPDATE.ToString() && mNodeEventSetting == null)
                 {
-                    mNodeAutoModeUnit = new NodeModeSetting
+                    mNodeEventSetting = new NodeModeSetting
                     {
                         macAddress = mNodeGateway.mac_address
                     };
@@ -37,40 +37,40 @@ namespace PelteLin.SubActivity.Mode
                 // rules follow the switch and are never alarm-only.
                 if (mModeClassify == Const.eModeClassify.ALARM.ToString())
                 {
-                    mNodeAutoModeUnit.isAlarm = true;
-                    mNodeAutoModeUnit.isAlarmOnly = true;
+                    mNodeEventSetting.isAlarm = true;
+                    mNodeEventSetting.isAlarmOnly = true;
                 }
                 else
                 {
-                    mNodeAutoModeUnit.isAlarm = swAlarmUse.Checked;
-                    mNodeAutoModeUnit.isAlarmOnly = false;
+                    mNodeEventSetting.isAlarm = swAlarmUse.Checked;
+                    mNodeEventSetting.isAlarmOnly = false;
                 }
 
                 // These are overwritten only when something is selected. With no selection, the
                 // value already on the record is kept.
                 if (cboAlarmGroup.SelectedItem != null)
                 {
-                    mNodeAutoModeUnit.groupID = ((NodeGroup)cboAlarmGroup.SelectedItem).groupID;
+                    mNodeEventSetting.groupID = ((NodeGroup)cboAlarmGroup.SelectedItem).groupID;
                 }
                 if (cboAlarmGroupCCTV.SelectedItem != null)
                 {
                     // cctvID takes the selected item's cctvCRTime.
-                    mNodeAutoModeUnit.cctvID = ((NodeCCTV)cboAlarmGroupCCTV.SelectedItem).cctvCRTime;
+                    mNodeEventSetting.cctvID = ((NodeCCTV)cboAlarmGroupCCTV.SelectedItem).cctvCRTime;
                 }
-                mNodeAutoModeUnit.isSiren = swSirenUse.Checked;
-                mNodeAutoModeUnit.isManager = swManagerUse.Checked;
-                mNodeAutoModeUnit.isSetup = swSetupUse.Checked;
+                mNodeEventSetting.isSiren = swSirenUse.Checked;
+                mNodeEventSetting.isManager = swManagerUse.Checked;
+                mNodeEventSetting.isSetup = swSetupUse.Checked;
 
-                mNodeAutoModeUnit.actionName = edtActionName.Text;
+                mNodeEventSetting.actionName = edtActionName.Text;
                 // Time is stored as hour * 100 + minute with no leading zeros. For example, 7:05
                 // gives "705", 0:30 gives "30" and 13:00 gives "1300".
-                mNodeAutoModeUnit.startTime = (tpStartTime.Hour * 100 + tpStartTime.Minute).ToString();
-                mNodeAutoModeUnit.endTime = (tpEndTime.Hour * 100 + tpEndTime.Minute).ToString();
+                mNodeEventSetting.startTime = (tpStartTime.Hour * 100 + tpStartTime.Minute).ToString();
+                mNodeEventSetting.endTime = (tpEndTime.Hour * 100 + tpEndTime.Minute).ToString();
 
-                mNodeAutoModeUnit.dayOfWeekBin = dayOfWeekBin;
+                mNodeEventSetting.dayOfWeekBin = dayOfWeekBin;
                 // Letters are appended in the fixed order Y, M, N, C for each checked target. For
                 // example, manager and user give "MN", and no targets give an empty string.
-                mNodeAutoModeUnit.alarmTarget = string.Format("{0}{1}{2}{3}",
+                mNodeEventSetting.alarmTarget = string.Format("{0}{1}{2}{3}",
                     toggleDelegage.Checked ? Const.eAlarmTarget.Y.ToString() : "",
                     toggleManager.Checked ? Const.eAlarmTarget.M.ToString() : "",
                     toggleUser.Checked ? Const.eAlarmTarget.N.ToString() : "",
@@ -83,10 +83,10 @@ namespace PelteLin.SubActivity.Mode
                     switch (mNodeCycleMinute.Key)
                     {
                         case "0":
-                            mNodeAutoModeUnit.cycleMinute = 0;
+                            mNodeEventSetting.cycleMinute = 0;
                             break;
                         case "1":
-                            mNodeAutoModeUnit.cycleMinute = ExternalMethod.ToInt(edtCycleMinute.Text);
+                            mNodeEventSetting.cycleMinute = ExternalMethod.ToInt(edtCycleMinute.Text);
                             break;
                     }
                 }
@@ -97,22 +97,22 @@ namespace PelteLin.SubActivity.Mode
                     // "1431", and 14:59 rolls to the next hour as "1500".
                     if (tpStartTime.Minute >= 59)
                     {
-                        mNodeAutoModeUnit.endTime = ((tpStartTime.Hour + 1) * 100).ToString();
+                        mNodeEventSetting.endTime = ((tpStartTime.Hour + 1) * 100).ToString();
                     }
                     else
                     {
-                        mNodeAutoModeUnit.endTime = (tpStartTime.Hour * 100 + tpStartTime.Minute + 1).ToString();
+                        mNodeEventSetting.endTime = (tpStartTime.Hour * 100 + tpStartTime.Minute + 1).ToString();
                     }
                     // Specific-time rules always store 10000 here. The other branch stores 0 or
                     // the entered cycle instead.
-                    mNodeAutoModeUnit.cycleMinute = 10000;
+                    mNodeEventSetting.cycleMinute = 10000;
                 }
 
-                mNodeAutoModeUnit.eConditionType = mNodeUnitCondition.eConditionType;
-                mNodeAutoModeUnit.eConditionUnitDivision = ExternalMethod.ParseEnum<Const.eUnitDivision>(((NodeCode)cboUnitConditionDivision.SelectedItem).Key);
+                mNodeEventSetting.eConditionType = mNodeUnitCondition.eConditionType;
+                mNodeEventSetting.eConditionUnitDivision = ExternalMethod.ParseEnum<Const.eUnitDivision>(((NodeCode)cboUnitConditionDivision.SelectedItem).Key);
                 // This reads eConditionType back from the record, so it must come after the
                 // assignment above it.
-                mNodeAutoModeUnit.orderNum = Const.getIO2EventUnitNum(mNodeAutoModeUnit.eConditionType, mNodeUnitCondition.unitNum);
+                mNodeEventSetting.orderNum = Const.getIO2EventUnitNum(mNodeEventSetting.eConditionType, mNodeUnitCondition.unitNum);
 
                 // Each branch assigns only some of the order fields. On an update, fields a branch
                 // does not touch keep the values loaded with the record, so changing the condition
@@ -121,14 +121,14 @@ namespace PelteLin.SubActivity.Mode
                 {
                     // No trigger, so every order field is reset to 0.
                     case Const.eScheduleConditionType.None:
-                        mNodeAutoModeUnit.orderValue = 0;
-                        mNodeAutoModeUnit.newOrderRegLength = 0;
-                        mNodeAutoModeUnit.orderRegValue = 0;
-                        mNodeAutoModeUnit.orderRegAddr2Byte = 0;
+                        mNodeEventSetting.orderValue = 0;
+                        mNodeEventSetting.newOrderRegLength = 0;
+                        mNodeEventSetting.orderRegValue = 0;
+                        mNodeEventSetting.orderRegAddr2Byte = 0;
                         break;
                     case Const.eScheduleConditionType.Unit485:
-                        mNodeAutoModeUnit.orderValue = mNodeUnitCondition.actionValue;
-                        mNodeAutoModeUnit.newOrderRegLength = mNodeUnitCondition.RegLength;
+                        mNodeEventSetting.orderValue = mNodeUnitCondition.actionValue;
+                        mNodeEventSetting.newOrderRegLength = mNodeUnitCondition.RegLength;
 
                         // Each device stores its threshold in register units, so the entered
                         // number is scaled by a factor that depends on the device and the register
@@ -138,40 +138,40 @@ namespace PelteLin.SubActivity.Mode
                         {
                             case Const.eUnitType.WIND_SPEED:
                                 // For example, 3.5 entered stores 350.
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                 break;
                             case Const.eUnitType.FX_R4:
                             case Const.eUnitType.PR_3000_FSJT_N01:
                                 // For example, 25.3 entered stores 253.
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                 break;
                             case Const.eUnitType.CONOTEC_TEMP:
                             case Const.eUnitType.FOX_2001FR:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                 break;
                             case Const.eUnitType.KD5870B:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.RS_CO2_N01_2:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.SM7870B:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.JF_PRESSURE:
                                 // For example, 0.25 entered stores 250.
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_1000).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_1000).ToString());
                                 break;
                             case Const.eUnitType.PYR20:
                                 // This is read through a double, so decimal text is accepted, but
                                 // no scale factor is applied.
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.ZTS_300AL_RA_N01:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.ALS20:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.CONOTEC_TEMP_HUMI:
                             case Const.eUnitType.FOX_300AR1:
@@ -180,10 +180,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 72:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                         break;
                                     case 84:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
 
@@ -192,7 +192,7 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 100:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -200,16 +200,16 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 72:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 84:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 76:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                         break;
                                     case 90:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                         break;
                                 }
                                 break;
@@ -218,27 +218,27 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 7:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                         break;
                                     case 8:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 9:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
                             case Const.eUnitType.P5507:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                 break;
                             case Const.eUnitType.IS_TM_485_NH_200:
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                 }
                                 break;
@@ -246,10 +246,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -257,21 +257,21 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_1000).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_1000).ToString());
                                         break;
                                     case 3:
                                         // These registers are read directly as integers, without
                                         // the double step.
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                                         break;
                                     case 4:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                                         break;
                                 }
                                 break;
@@ -279,16 +279,16 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                                         break;
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -296,10 +296,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
 
                                 }
@@ -308,13 +308,13 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(ExternalMethod.ToDouble(edtUnitConditionHow.Text).ToString());
                                         break;
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -322,10 +322,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                 }
                                 break;
@@ -333,10 +333,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 16:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 17:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                 }
                                 break;
@@ -344,10 +344,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -355,10 +355,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -366,10 +366,10 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -377,20 +377,20 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 0:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 2:
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 4:
                                     case 5:
                                     case 6:
                                     case 7:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -400,13 +400,13 @@ namespace PelteLin.SubActivity.Mode
                                     case 1:
                                         // This register takes its value from the combo box list
                                         // instead of the text field.
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                                         break;
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                 }
                                 break;
@@ -415,12 +415,12 @@ namespace PelteLin.SubActivity.Mode
                                 {
                                     case 0:
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 2:
                                     case 3:
                                     case 4:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                                         break;
                                 }
                                 break;
@@ -429,7 +429,7 @@ namespace PelteLin.SubActivity.Mode
                                 {
                                     case 2:
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_10).ToString());
                                         break;
                                     case 0:
                                     case 1:
@@ -438,7 +438,7 @@ namespace PelteLin.SubActivity.Mode
                                     case 8:
                                     case 12:
                                     case 18:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                                         break;
                                 }
                                 break;
@@ -446,13 +446,13 @@ namespace PelteLin.SubActivity.Mode
                                 switch (mNodeUnitCondition.actionRegAddr2Byte)
                                 {
                                     case 1:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                                         break;
                                     case 256:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                                         break;
                                     case 512:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                                         break;
                                 }
                                 break;
@@ -463,13 +463,13 @@ namespace PelteLin.SubActivity.Mode
                                         // Here the scale is the unit's own unit_collection_value
                                         // rather than a constant. For example, 2.5 entered with
                                         // unit_collection_value 10 stores 25.
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * (mNodeUnitCondition.unit_collection_value * 1.0f)).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * (mNodeUnitCondition.unit_collection_value * 1.0f)).ToString());
                                         break;
                                     case 2:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                     case 3:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt((ExternalMethod.ToDouble(edtUnitConditionHow.Text) * Const.NUM_100).ToString());
                                         break;
                                 }
                                 break;
@@ -480,10 +480,10 @@ namespace PelteLin.SubActivity.Mode
                                     case 0:
                                         // Register 0 reads the text field, and every other
                                         // register reads the combo box.
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                                         break;
                                     default:
-                                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                                         break;
                                 }
                                 break;
@@ -498,12 +498,12 @@ namespace PelteLin.SubActivity.Mode
                             // Relay, motor and drive types, plus any type not listed above, take
                             // the threshold from the combo box. That box must hold NodeCode items.
                             default:
-                                mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                                mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                                 break;
                         }
                         // Copied for every Unit485 device, including those whose threshold was not
                         // set above.
-                        mNodeAutoModeUnit.orderRegAddr2Byte = mNodeUnitCondition.actionRegAddr2Byte;
+                        mNodeEventSetting.orderRegAddr2Byte = mNodeUnitCondition.actionRegAddr2Byte;
                         break;
                     case Const.eScheduleConditionType.Tempertrue:
                     case Const.eScheduleConditionType.Humidity:
@@ -516,28 +516,28 @@ namespace PelteLin.SubActivity.Mode
                                     // For a SUPPLY-purpose sensor, the entered number is
                                     // multiplied by the unit's io_toggle_time. For example, 5 with
                                     // io_toggle_time 200 stores 1000.
-                                    mNodeAutoModeUnit.orderValue = enteredValue * mNodeUnitCondition.nodeUnit.io_toggle_time;
+                                    mNodeEventSetting.orderValue = enteredValue * mNodeUnitCondition.nodeUnit.io_toggle_time;
                                     break;
                                 case Const.eScheduleConditionType.Humidity:
                                     // Dividing by 1000f keeps the division in floating point, so
                                     // the fraction reaches Round instead of being cut off first.
                                     // For example, 3 * 300 / 1000f is 0.9, not 0.
-                                    mNodeAutoModeUnit.orderValue = Round(enteredValue * mNodeUnitCondition.nodeUnit.io_toggle_time / 1000f);
+                                    mNodeEventSetting.orderValue = Round(enteredValue * mNodeUnitCondition.nodeUnit.io_toggle_time / 1000f);
                                     break;
                             }
                         }
                         else
                         {
                             // Any other purpose stores the entered integer unscaled.
-                            mNodeAutoModeUnit.orderValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                            mNodeEventSetting.orderValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                         }
                         break;
                     case Const.eScheduleConditionType.Virtual485:
-                        mNodeAutoModeUnit.orderRegAddr2Byte = mNodeUnitCondition.actionRegAddr2Byte;
-                        mNodeAutoModeUnit.orderValue = mNodeUnitCondition.actionValue;
-                        mNodeAutoModeUnit.newOrderRegLength = mNodeUnitCondition.RegLength;
+                        mNodeEventSetting.orderRegAddr2Byte = mNodeUnitCondition.actionRegAddr2Byte;
+                        mNodeEventSetting.orderValue = mNodeUnitCondition.actionValue;
+                        mNodeEventSetting.newOrderRegLength = mNodeUnitCondition.RegLength;
 
-                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                         // Enum.Parse throws if codeValue does not name an eUnitV485Action member.
                         // The outer catch then ends the method, so every field after this point
                         // keeps its old value.
@@ -546,11 +546,11 @@ namespace PelteLin.SubActivity.Mode
                         // other purposes use the text field.
                         if (vertual485Prupose == Const.eUnitV485Action.BUTTON)
                         {
-                            mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                            mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                         }
                         else
                         {
-                            mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
+                            mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(edtUnitConditionHow.Text);
                         }
                         break;
                     case Const.eScheduleConditionType.Sensor:
@@ -558,26 +558,26 @@ namespace PelteLin.SubActivity.Mode
                     case Const.eScheduleConditionType.WaterLevel:
                         // These types compare against a code chosen in the combo box, and only
                         // orderValue is set.
-                        mNodeAutoModeUnit.orderValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                        mNodeEventSetting.orderValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                         break;
                     // The constant cases above are matched first. This guard takes any other
                     // condition type whose numeric value is 70 to 85, both ends included, and
                     // reads the threshold from the combo box into orderRegValue.
                     case Const.eScheduleConditionType conditionType when (int)conditionType >= 70 && (int)conditionType <= 85:
-                        mNodeAutoModeUnit.orderValue = mNodeUnitCondition.actionValue;
-                        mNodeAutoModeUnit.newOrderRegLength = mNodeUnitCondition.RegLength;
-                        mNodeAutoModeUnit.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                        mNodeEventSetting.orderValue = mNodeUnitCondition.actionValue;
+                        mNodeEventSetting.newOrderRegLength = mNodeUnitCondition.RegLength;
+                        mNodeEventSetting.orderRegValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                         break;
                     default:
-                        mNodeAutoModeUnit.orderValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
+                        mNodeEventSetting.orderValue = ExternalMethod.ToInt(((NodeCode)cboUnitConditionHow.SelectedItem).codeValue);
                         break;
                 }
 
                 if (mNodeUnitCondition.eConditionType == Const.eScheduleConditionType.None)
                 {
                     // With no trigger, the comparison is fixed to Equal and there is no hold time.
-                    mNodeAutoModeUnit.inequaltySign = Const.eComparisonCondtion.Equal;
-                    mNodeAutoModeUnit.orderKeepSecond = 0;
+                    mNodeEventSetting.inequaltySign = Const.eComparisonCondtion.Equal;
+                    mNodeEventSetting.orderKeepSecond = 0;
 
                 }
                 else
@@ -586,24 +586,24 @@ namespace PelteLin.SubActivity.Mode
                     // Enum.ToObject does not check the number against the enum, so a codeValue
                     // that matches no member is stored as an undefined eComparisonCondtion without
                     // any error.
-                    mNodeAutoModeUnit.inequaltySign = (Const.eComparisonCondtion)Enum.ToObject(typeof(Const.eComparisonCondtion), inequaltySign);
+                    mNodeEventSetting.inequaltySign = (Const.eComparisonCondtion)Enum.ToObject(typeof(Const.eComparisonCondtion), inequaltySign);
 
-                    mNodeAutoModeUnit.orderKeepSecond = ExternalMethod.ToInt(edtKeepSecond.Text);
+                    mNodeEventSetting.orderKeepSecond = ExternalMethod.ToInt(edtKeepSecond.Text);
                 }
 
-                mNodeAutoModeUnit.eActionType = mNodeUnitAction.eActionType;
-                mNodeAutoModeUnit.actionNum = mNodeUnitAction.unitNum;
+                mNodeEventSetting.eActionType = mNodeUnitAction.eActionType;
+                mNodeEventSetting.actionNum = mNodeUnitAction.unitNum;
 
                 switch (mNodeUnitAction.eActionType)
                 {
                     case Const.eScheduleActionType.Unit485:
                         // This default must be set before the device switch, because the
                         // WANGJO_RELAY8 case below overrides it with NUM_5.
-                        mNodeAutoModeUnit.actionValue = Const.NUM_6;
-                        mNodeAutoModeUnit.newActionRegLength = mNodeUnitAction.RegLength;
+                        mNodeEventSetting.actionValue = Const.NUM_6;
+                        mNodeEventSetting.newActionRegLength = mNodeUnitAction.RegLength;
                         // This writes through the record's nodeUnitAction, so that object must
                         // already exist on the record.
-                        mNodeAutoModeUnit.nodeUnitAction.eUnitType = mNodeUnitAction.eUnitType;
+                        mNodeEventSetting.nodeUnitAction.eUnitType = mNodeUnitAction.eUnitType;
                         switch (mNodeUnitAction.eUnitType)
                         {
                             case Const.eUnitType.RELAY_CONTROL:
@@ -617,46 +617,46 @@ namespace PelteLin.SubActivity.Mode
                                 switch (ExternalMethod.ParseEnum<Const.eUnitRelayAction>(mNodeUnitAction.nodePurposeNew.Key))
                                 {
                                     case Const.eUnitRelayAction.SETTING_ACTION:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 2;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 2;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitRelayAction.ON:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 1;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 1;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitRelayAction.OFF:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 0;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 0;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitRelayAction.ONON:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 3;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 3;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitRelayAction.ONOFF:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 1;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 1;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitRelayAction.OFFON:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 2;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 2;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitRelayAction.OFFOFF:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 0;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 0;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     // Every button variant writes the same registers.
                                     // actionRegValue1 is 1 for the ON family and 0 for the OFF
@@ -666,19 +666,19 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitRelayAction.BUTTON_ON_SEC:
                                     case Const.eUnitRelayAction.BUTTON_ON_MIN:
                                     case Const.eUnitRelayAction.BUTTON_ON_10SEC:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 1;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 1;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.io_toggle_time;
                                         break;
                                     case Const.eUnitRelayAction.BUTTON_OFF:
                                     case Const.eUnitRelayAction.BUTTON_OFF_SEC:
                                     case Const.eUnitRelayAction.BUTTON_OFF_MIN:
                                     case Const.eUnitRelayAction.BUTTON_OFF_10SEC:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = 0;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = 0;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.io_toggle_time;
                                         break;
                                     // Keep actions pass the unit's unit_collection_value and
                                     // io_toggle_time straight through as the two register values.
@@ -698,32 +698,32 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitRelayAction.ACTION_KEEP_10SEC_100MS:
                                     case Const.eUnitRelayAction.ACTION_KEEP_10SEC_SEC:
                                     case Const.eUnitRelayAction.ACTION_KEEP_10SEC_MIN:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = mNodeUnitAction.unit_collection_value;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = mNodeUnitAction.unit_collection_value;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.io_toggle_time;
                                         break;
                                     // Same as the keep actions, except that io_toggle_time is read
                                     // from the linked nodeUnit rather than from the action unit
                                     // itself.
                                     default:
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
-                                        mNodeAutoModeUnit.actionRegValue1 = mNodeUnitAction.unit_collection_value;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.nodeUnit.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = mNodeUnitAction.actionRegAddr2;
+                                        mNodeEventSetting.actionRegValue1 = mNodeUnitAction.unit_collection_value;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.nodeUnit.io_toggle_time;
                                         break;
                                 }
                                 break;
                             // This drive uses only the 2-byte address and value, both taken from
                             // the purpose codes. The per-register fields are left untouched.
                             case Const.eUnitType.LSLV_G100:
-                                mNodeAutoModeUnit.actionRegAddr2Byte = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                mNodeAutoModeUnit.actionRegValue2Byte = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue2);
+                                mNodeEventSetting.actionRegAddr2Byte = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                mNodeEventSetting.actionRegValue2Byte = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue2);
                                 break;
                             case Const.eUnitType.WANGJO_RELAY8:
                                 // This overrides the NUM_6 set above.
-                                mNodeAutoModeUnit.actionValue = Const.NUM_5;
-                                mNodeAutoModeUnit.actionRegValue2Byte = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
+                                mNodeEventSetting.actionValue = Const.NUM_5;
+                                mNodeEventSetting.actionRegValue2Byte = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
                                 break;
                             case Const.eUnitType.MOTOR_CONTROL:
                             case Const.eUnitType.MOTOR_MTC485_DC:
@@ -738,46 +738,46 @@ namespace PelteLin.SubActivity.Mode
                                 switch (ExternalMethod.ParseEnum<Const.eUnitMotorAction>(mNodeUnitAction.nodePurposeNew.Key))
                                 {
                                     case Const.eUnitMotorAction.UP:      // 열림
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = 0;
-                                        mNodeAutoModeUnit.actionRegValue1 = 1;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = 0;
+                                        mNodeEventSetting.actionRegValue1 = 1;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitMotorAction.DOWN:    // 닫힘
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = 0;
-                                        mNodeAutoModeUnit.actionRegValue1 = 2;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = 0;
+                                        mNodeEventSetting.actionRegValue1 = 2;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitMotorAction.STOP:    // 정지
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = 0;
-                                        mNodeAutoModeUnit.actionRegValue1 = 0;
-                                        mNodeAutoModeUnit.actionRegValue2 = 0;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = 0;
+                                        mNodeEventSetting.actionRegValue1 = 0;
+                                        mNodeEventSetting.actionRegValue2 = 0;
                                         break;
                                     case Const.eUnitMotorAction.UP_STOP:    // 열림-정지
                                     case Const.eUnitMotorAction.UP_STOP_S:    // 열림-정지
                                     case Const.eUnitMotorAction.UP_STOP_M:    // 열림-정지
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = 0;
-                                        mNodeAutoModeUnit.actionRegValue1 = 1;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = 0;
+                                        mNodeEventSetting.actionRegValue1 = 1;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.io_toggle_time;
                                         break;
                                     case Const.eUnitMotorAction.DOWN_STOP:  // 닫힘-정지
                                     case Const.eUnitMotorAction.DOWN_STOP_S:  // 닫힘-정지
                                     case Const.eUnitMotorAction.DOWN_STOP_M:  // 닫힘-정지
-                                        mNodeAutoModeUnit.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
-                                        mNodeAutoModeUnit.actionRegAddr2 = 0;
-                                        mNodeAutoModeUnit.actionRegValue1 = 2;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = ExternalMethod.ToInt(mNodeUnitAction.nodePurposeNew.codeValue);
+                                        mNodeEventSetting.actionRegAddr2 = 0;
+                                        mNodeEventSetting.actionRegValue1 = 2;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.io_toggle_time;
                                         break;
                                     default:
                                         // The default uses a fixed first address of 2 instead of
                                         // the purpose code.
-                                        mNodeAutoModeUnit.actionRegAddr1 = 2;
-                                        mNodeAutoModeUnit.actionRegAddr2 = 0;
-                                        mNodeAutoModeUnit.actionRegValue1 = 2;
-                                        mNodeAutoModeUnit.actionRegValue2 = mNodeUnitAction.io_toggle_time;
+                                        mNodeEventSetting.actionRegAddr1 = 2;
+                                        mNodeEventSetting.actionRegAddr2 = 0;
+                                        mNodeEventSetting.actionRegValue1 = 2;
+                                        mNodeEventSetting.actionRegValue2 = mNodeUnitAction.io_toggle_time;
                                         break;
                                 }
                                 break;
@@ -786,39 +786,39 @@ namespace PelteLin.SubActivity.Mode
                             case Const.eUnitType.V_485_SAVE:
                             case Const.eUnitType.V_485_2:
                             case Const.eUnitType.V_485_SAVE_2:
-                                mNodeAutoModeUnit.actionRegValue2Byte = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
+                                mNodeEventSetting.actionRegValue2Byte = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
                                 break;
                             default:
                                 // Any other Unit485 device sets only actionRegAddr1.
-                                mNodeAutoModeUnit.actionRegAddr1 = 1;
+                                mNodeEventSetting.actionRegAddr1 = 1;
                                 break;
                         }
                         break;
                     case Const.eScheduleActionType.Virtual485:
-                        mNodeAutoModeUnit.actionValue = Const.NUM_6;
-                        mNodeAutoModeUnit.actionRegAddr2Byte = mNodeUnitAction.actionRegAddr2Byte;
-                        mNodeAutoModeUnit.newActionRegLength = mNodeUnitAction.RegLength;
-                        mNodeAutoModeUnit.actionRegValue2Byte = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
+                        mNodeEventSetting.actionValue = Const.NUM_6;
+                        mNodeEventSetting.actionRegAddr2Byte = mNodeUnitAction.actionRegAddr2Byte;
+                        mNodeEventSetting.newActionRegLength = mNodeUnitAction.RegLength;
+                        mNodeEventSetting.actionRegValue2Byte = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
                         break;
                     case Const.eScheduleActionType.IR_485:
-                        mNodeAutoModeUnit.actionRegAddr2Byte = 0;
+                        mNodeEventSetting.actionRegAddr2Byte = 0;
                         // This replaces the actionNum set from unitNum above. IR actions use the
                         // action's own actionNum and actionValue instead.
-                        mNodeAutoModeUnit.actionNum = mNodeUnitAction.actionNum;
-                        mNodeAutoModeUnit.actionValue = mNodeUnitAction.actionValue;
+                        mNodeEventSetting.actionNum = mNodeUnitAction.actionNum;
+                        mNodeEventSetting.actionValue = mNodeUnitAction.actionValue;
                         break;
                     default:
-                        mNodeAutoModeUnit.actionRegAddr1 = 1;
+                        mNodeEventSetting.actionRegAddr1 = 1;
                         // Other action types send the chosen code as actionValue, with
                         // actionValue2 cleared.
-                        mNodeAutoModeUnit.actionValue = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
-                        mNodeAutoModeUnit.actionValue2 = 0;
+                        mNodeEventSetting.actionValue = ExternalMethod.ToInt(((NodeCode)cboUnitActionHow.SelectedItem).codeValue);
+                        mNodeEventSetting.actionValue2 = 0;
                         break;
                 }
                 // Copied last for every action type. Variants that write identical register
                 // fields, such as the button or keep timing variants, stay distinguishable only
                 // through nodePurposeNew.
-                mNodeAutoModeUnit.nodeUnitAction.nodePurposeNew = mNodeUnitAction.nodePurposeNew;
+                mNodeEventSetting.nodeUnitAction.nodePurposeNew = mNodeUnitAction.nodePurposeNew;
             }
             catch (System.Exception ex)
             {

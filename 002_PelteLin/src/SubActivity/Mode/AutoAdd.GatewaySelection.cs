@@ -65,14 +65,14 @@ namespace PelteLin.SubActivity.Mode
                 // positions 0, 1 and 2 that are selected below.
                 SpinnerCode(nodeDivision.lstState, ref cboUnitConditionDivision, this, false, "", "");
 
-                if (mNodeAutoModeUnit == null) return;
+                if (mNodeEventSetting == null) return;
                 // A default condition type is shown as the Always entry. If a condition is set but
                 // its division is neither Sensor nor Action, the selection is left as it is.
-                if (mNodeAutoModeUnit.eConditionType != default(Const.eScheduleConditionType))
+                if (mNodeEventSetting.eConditionType != default(Const.eScheduleConditionType))
                 {
-                    if (mNodeAutoModeUnit.eConditionUnitDivision == Const.eUnitDivision.Sensor)
+                    if (mNodeEventSetting.eConditionUnitDivision == Const.eUnitDivision.Sensor)
                         cboUnitConditionDivision.SetSelection(0);
-                    else if (mNodeAutoModeUnit.eConditionUnitDivision == Const.eUnitDivision.Action)
+                    else if (mNodeEventSetting.eConditionUnitDivision == Const.eUnitDivision.Action)
                         cboUnitConditionDivision.SetSelection(1);
                 }
                 else
@@ -82,46 +82,46 @@ namespace PelteLin.SubActivity.Mode
 
                 // A cycle of 0 or less selects the first entry, but the box still shows the
                 // number. A specific-time rule (10000) keeps what getEventSetting set.
-                if (mNodeAutoModeUnit.cycleMinute > 0 && mNodeAutoModeUnit.cycleMinute != 10000) { cboCycleMinute.SetSelection(1); }
+                if (mNodeEventSetting.cycleMinute > 0 && mNodeEventSetting.cycleMinute != 10000) { cboCycleMinute.SetSelection(1); }
                 else { cboCycleMinute.SetSelection(0); }
-                if (mNodeAutoModeUnit.cycleMinute != 10000) edtCycleMinute.Text = mNodeAutoModeUnit.cycleMinute.ToString();
+                if (mNodeEventSetting.cycleMinute != 10000) edtCycleMinute.Text = mNodeEventSetting.cycleMinute.ToString();
 
-                if (mNodeAutoModeUnit.eActionType != Const.eScheduleActionType.None)
+                if (mNodeEventSetting.eActionType != Const.eScheduleActionType.None)
                 {
                     for (int n = 0; n < cboUnitAction.Adapter.Count; n++)
                     {
                         NodeAutoModeUnit actionItem = (NodeAutoModeUnit)cboUnitAction.Adapter.GetItem(n);
-                        int matchRegAddr2Byte = mNodeAutoModeUnit.actionRegAddr2Byte;
-                        if (mNodeAutoModeUnit.nodeUnitAction.eUnitType != Const.eUnitType.WANGJO_RELAY8 && mNodeAutoModeUnit.nodeUnitAction.eUnitType != Const.eUnitType.LSLV_G100)
+                        int matchRegAddr2Byte = mNodeEventSetting.actionRegAddr2Byte;
+                        if (mNodeEventSetting.nodeUnitAction.eUnitType != Const.eUnitType.WANGJO_RELAY8 && mNodeEventSetting.nodeUnitAction.eUnitType != Const.eUnitType.LSLV_G100)
                         {
                             // Other unit types match by register block: an address of 256 or more
                             // is rounded down to a multiple of 256 (770 becomes 768), and anything
                             // below 256 becomes 1. Relay8 and G100 units keep the exact address.
-                            if (mNodeAutoModeUnit.actionRegAddr2Byte >= 256)
-                                matchRegAddr2Byte = (mNodeAutoModeUnit.actionRegAddr2Byte - (mNodeAutoModeUnit.actionRegAddr2Byte % 256));
+                            if (mNodeEventSetting.actionRegAddr2Byte >= 256)
+                                matchRegAddr2Byte = (mNodeEventSetting.actionRegAddr2Byte - (mNodeEventSetting.actionRegAddr2Byte % 256));
                             else matchRegAddr2Byte = 1;
                         }
 
                         // A Unit485 action matches only if the unit number and the adjusted
                         // register address both agree.
-                        if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.Unit485)
+                        if (mNodeEventSetting.eActionType == Const.eScheduleActionType.Unit485)
                         {
                             //모드에 등록된 유닛485 일때 넘버를 구함. 
-                            if (actionItem.eActionType == mNodeAutoModeUnit.eActionType &&
-                                actionItem.unitNum == mNodeAutoModeUnit.actionNum &&
+                            if (actionItem.eActionType == mNodeEventSetting.eActionType &&
+                                actionItem.unitNum == mNodeEventSetting.actionNum &&
                                 actionItem.actionRegAddr2Byte == matchRegAddr2Byte)
                             {
                                 cboUnitAction.SetSelection(n);
                                 break;
                             }
                         }
-                        else if (mNodeAutoModeUnit.eActionType == Const.eScheduleActionType.IR_485)
+                        else if (mNodeEventSetting.eActionType == Const.eScheduleActionType.IR_485)
                         {
                             // An IR action matches only by its unit (actionValue) and IR code
                             // (actionNum). No break here, so when several entries match, the last
                             // one stays selected.
-                            if (actionItem.unitNum == mNodeAutoModeUnit.actionValue &&
-                                actionItem.actionNum == mNodeAutoModeUnit.actionNum)
+                            if (actionItem.unitNum == mNodeEventSetting.actionValue &&
+                                actionItem.actionNum == mNodeEventSetting.actionNum)
                             {
                                 cboUnitAction.SetSelection(n);
                             }
@@ -129,8 +129,8 @@ namespace PelteLin.SubActivity.Mode
                         else
                         {
                             //모드에 등록된 유닛넘버 
-                            if (actionItem.eActionType == mNodeAutoModeUnit.eActionType &&
-                                actionItem.unitNum == mNodeAutoModeUnit.actionNum)
+                            if (actionItem.eActionType == mNodeEventSetting.eActionType &&
+                                actionItem.unitNum == mNodeEventSetting.actionNum)
                             {
                                 cboUnitAction.SetSelection(n);
                                 break;
@@ -142,7 +142,7 @@ namespace PelteLin.SubActivity.Mode
                 {
                     cboUnitAction.SetSelection(0);
                 }
-                edtKeepSecond.Text = mNodeAutoModeUnit.orderKeepSecond.ToString();
+                edtKeepSecond.Text = mNodeEventSetting.orderKeepSecond.ToString();
             }
             catch (Exception ex) { FuncLog.LogWrite(ex); }
         }

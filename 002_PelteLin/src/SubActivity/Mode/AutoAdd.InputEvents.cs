@@ -104,13 +104,13 @@ namespace PelteLin.SubActivity.Mode
                     //기존에 이벤트를 입력했는지 판단
                     FuncControl.Spinner<NodeCCTV>.ListValue(listCCTV, ref cboAlarmGroupCCTV, this);
 
-                    if(mNodeAutoModeUnit != null)
+                    if(mNodeEventSetting != null)
                     {
                         // If several entries match, the loop keeps going and the last match stays
                         // selected.
                         for (int i = 0; i < listCCTV.Count; i++)
                         {
-                            if (listCCTV[i].cctvCRTime == mNodeAutoModeUnit.cctvID)
+                            if (listCCTV[i].cctvCRTime == mNodeEventSetting.cctvID)
                             {
                                 cboAlarmGroupCCTV.SetSelection(i);
                             }
@@ -136,12 +136,12 @@ namespace PelteLin.SubActivity.Mode
                 // state. The name stays empty unless both the unit and the action are set.
                 setEventSetting();
 
-                string strConditionEvent = FuncStateString.EventUnitCondition(mNodeAutoModeUnit, mNodeUnitCondition.nodeUnit);
+                string strConditionEvent = FuncStateString.EventUnitCondition(mNodeEventSetting, mNodeUnitCondition.nodeUnit);
                 string strActionEvent = string.Empty;
 
-                if (mNodeAutoModeUnit != null && mNodeUnitAction != null)
+                if (mNodeEventSetting != null && mNodeUnitAction != null)
                 {
-                    strActionEvent = FuncStateString.EventUnitAction(mNodeAutoModeUnit, mNodeUnitAction.nodeUnit);
+                    strActionEvent = FuncStateString.EventUnitAction(mNodeEventSetting, mNodeUnitAction.nodeUnit);
                 }
 
                 edtActionName.Text = string.Format("{0}", strActionEvent);

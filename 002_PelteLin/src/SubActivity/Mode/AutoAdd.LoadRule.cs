@@ -51,19 +51,19 @@ namespace PelteLin.SubActivity.Mode
 
                 #region :: 자동화 정보 읽기 ::
 
-                mNodeAutoModeUnit = REST.DMLAutoMode.GetInformation(mMacAddress, mEventKey);
-                if (mNodeAutoModeUnit != null)
+                mNodeEventSetting = REST.DMLAutoMode.GetInformation(mMacAddress, mEventKey);
+                if (mNodeEventSetting != null)
                 {
-                    edtActionName.Text = mNodeAutoModeUnit.actionName;
-                    swAlarmUse.Checked = mNodeAutoModeUnit.isAlarm;
+                    edtActionName.Text = mNodeEventSetting.actionName;
+                    swAlarmUse.Checked = mNodeEventSetting.isAlarm;
 
-                    string dayOfWeek = mNodeAutoModeUnit.dayOfWeekBin.ToString().PadLeft(7, '0');
-                    string startTime = mNodeAutoModeUnit.startTime.ToString().PadLeft(4, '0');
-                    string endTime = mNodeAutoModeUnit.endTime.ToString().PadLeft(4, '0');
+                    string dayOfWeek = mNodeEventSetting.dayOfWeekBin.ToString().PadLeft(7, '0');
+                    string startTime = mNodeEventSetting.startTime.ToString().PadLeft(4, '0');
+                    string endTime = mNodeEventSetting.endTime.ToString().PadLeft(4, '0');
 
                     // A cycleMinute of 10000 selects the specific-time schedule. The cycle field
                     // is then hidden and reset to "0".
-                    if (mNodeAutoModeUnit.cycleMinute == 10000)
+                    if (mNodeEventSetting.cycleMinute == 10000)
                     {
                         // 특정 시간
                         radSpecificTime.Checked = true;
@@ -112,10 +112,10 @@ namespace PelteLin.SubActivity.Mode
 
                     // alarmTarget holds one letter per recipient kind. A toggle is checked when
                     // its letter appears anywhere in the text, whatever the order.
-                    toggleDelegage.Checked = (mNodeAutoModeUnit.alarmTarget.IndexOf("Y") >= 0);
-                    toggleManager.Checked = (mNodeAutoModeUnit.alarmTarget.IndexOf("M") >= 0);
-                    toggleUser.Checked = (mNodeAutoModeUnit.alarmTarget.IndexOf("N") >= 0);
-                    toggleDeveloper.Checked = (mNodeAutoModeUnit.alarmTarget.IndexOf("C") >= 0);
+                    toggleDelegage.Checked = (mNodeEventSetting.alarmTarget.IndexOf("Y") >= 0);
+                    toggleManager.Checked = (mNodeEventSetting.alarmTarget.IndexOf("M") >= 0);
+                    toggleUser.Checked = (mNodeEventSetting.alarmTarget.IndexOf("N") >= 0);
+                    toggleDeveloper.Checked = (mNodeEventSetting.alarmTarget.IndexOf("C") >= 0);
 
                     // Any day left off checks the day-of-week toggle. With all seven days on, it
                     // stays unchecked.
@@ -130,32 +130,32 @@ namespace PelteLin.SubActivity.Mode
 
                     // These switches are only ever turned on here. A false or non-matching value
                     // leaves the switch as it already was.
-                    if (mNodeAutoModeUnit.isAlarm)
+                    if (mNodeEventSetting.isAlarm)
                     {
                         swAlarmUse.Checked = true;
                     }
-                    if (mNodeAutoModeUnit.isSiren)
+                    if (mNodeEventSetting.isSiren)
                     {
                         swSirenUse.Checked = true;
                     }
-                    if (mNodeAutoModeUnit.isManager)
+                    if (mNodeEventSetting.isManager)
                     {
                         swManagerUse.Checked = true;
                     }
-                    if (mNodeAutoModeUnit.isSetup)
+                    if (mNodeEventSetting.isSetup)
                     {
                         swSetupUse.Checked = true;
                     }
 
 
-                    if (mNodeAutoModeUnit != null)
+                    if (mNodeEventSetting != null)
                     {
                         // Position i of listGroup is taken as position i of the alarm group
                         // spinner. If several groups match, the last one wins. If none matches,
                         // the selection stays unchanged.
                         for (int i = 0; i < BeanFactory.Current.listGroup.Count; i++)
                         {
-                            if (BeanFactory.Current.listGroup[i].groupID == mNodeAutoModeUnit.groupID)
+                            if (BeanFactory.Current.listGroup[i].groupID == mNodeEventSetting.groupID)
                             {
                                 cboAlarmGroup.SetSelection(i);
                             }

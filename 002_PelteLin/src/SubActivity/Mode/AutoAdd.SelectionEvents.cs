@@ -87,12 +87,12 @@ namespace PelteLin.SubActivity.Mode
                 // This restores the edited rule's action. The outer loop has no break, so every
                 // matching item calls SetSelection and the last match in the adapter stays
                 // selected.
-                if (mNodeAutoModeUnit != null)
+                if (mNodeEventSetting != null)
                 {
                     for (int i = 0; i < cboUnitActionHow.Adapter.Count; i++)
                     {
                         NodeCode nodeCode = (NodeCode)cboUnitActionHow.Adapter.GetItem(i);
-                        switch (mNodeAutoModeUnit.eActionType)
+                        switch (mNodeEventSetting.eActionType)
                         {
                             case Const.eScheduleActionType.Unit485:
                                 switch (mNodeUnitAction.eUnitType)
@@ -102,18 +102,18 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitType.UNIT485_3:
                                     case Const.eUnitType.LSLV_G100:
                                     case Const.eUnitType.RM_5C2:
-                                        if (nodeCode.Key == mNodeAutoModeUnit.actionKey)
+                                        if (nodeCode.Key == mNodeEventSetting.actionKey)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                             // The two register values go into crossed fields:
                                             // actionRegValue2 goes to the first keep box and
                                             // actionRegValue1 to the second.
-                                            edtUnitActionHowKeep.Text = mNodeAutoModeUnit.actionRegValue2.ToString();
-                                            edtUnitActionHowKeep2.Text = mNodeAutoModeUnit.actionRegValue1.ToString();
+                                            edtUnitActionHowKeep.Text = mNodeEventSetting.actionRegValue2.ToString();
+                                            edtUnitActionHowKeep2.Text = mNodeEventSetting.actionRegValue1.ToString();
                                         }
                                         break;
                                     case Const.eUnitType.WANGJO_RELAY8:
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.actionRegValue2Byte)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.actionRegValue2Byte)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                         }
@@ -125,14 +125,14 @@ namespace PelteLin.SubActivity.Mode
                                     case Const.eUnitType.MT_5DC:
                                     case Const.eUnitType.MT_FDC:
                                     case Const.eUnitType.MT_8DC:
-                                        if (nodeCode.Key == mNodeAutoModeUnit.actionKey)
+                                        if (nodeCode.Key == mNodeEventSetting.actionKey)
                                         {
                                             cboUnitActionHow.SetSelection(i);
-                                            edtUnitActionHowKeep.Text = mNodeAutoModeUnit.actionRegValue2.ToString();
+                                            edtUnitActionHowKeep.Text = mNodeEventSetting.actionRegValue2.ToString();
                                         }
                                         break;
                                     default:
-                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.actionRegValue1)
+                                        if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.actionRegValue1)
                                         {
                                             cboUnitActionHow.SetSelection(i);
                                         }
@@ -142,7 +142,7 @@ namespace PelteLin.SubActivity.Mode
                             case Const.eScheduleActionType.Virtual485:
                                 // Zero means no stored value here, so the current selection is
                                 // left as it is.
-                                if (mNodeAutoModeUnit.actionRegValue2Byte > 0)
+                                if (mNodeEventSetting.actionRegValue2Byte > 0)
                                 {
                                     // This inner scan runs again for every outer item but always
                                     // takes the first match, so the result is the same each pass.
@@ -150,7 +150,7 @@ namespace PelteLin.SubActivity.Mode
                                     {
                                         NodeCode innerCode = (NodeCode)cboUnitActionHow.Adapter.GetItem(j);
                                         int codeValue = ExternalMethod.ToInt(innerCode.codeValue);
-                                        if (codeValue == mNodeAutoModeUnit.actionRegValue2Byte)
+                                        if (codeValue == mNodeEventSetting.actionRegValue2Byte)
                                         {
                                             cboUnitActionHow.SetSelection(j);
                                             break;
@@ -159,7 +159,7 @@ namespace PelteLin.SubActivity.Mode
                                 }
                                 break;
                             default:
-                                if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeAutoModeUnit.actionValue)
+                                if (ExternalMethod.ToInt(nodeCode.codeValue) == mNodeEventSetting.actionValue)
                                 {
                                     cboUnitActionHow.SetSelection(i);
                                 }
@@ -169,9 +169,9 @@ namespace PelteLin.SubActivity.Mode
 
                     // This runs after the loop for every action type. Any positive actionRegValue2
                     // overwrites the keep text, even for device types whose branch never wrote it.
-                    if (mNodeAutoModeUnit.actionRegValue2 > 0)
+                    if (mNodeEventSetting.actionRegValue2 > 0)
                     {
-                        edtUnitActionHowKeep.Text = mNodeAutoModeUnit.actionRegValue2.ToString();
+                        edtUnitActionHowKeep.Text = mNodeEventSetting.actionRegValue2.ToString();
                     }
                 }
             }
@@ -283,7 +283,7 @@ namespace PelteLin.SubActivity.Mode
                 // below must run after it.
                 FuncControl.Spinner<NodeAutoModeUnit>.ListValue(listNodeUnitCondition, ref cboUnitCondition, this, 0);
 
-                if (mNodeAutoModeUnit != null)
+                if (mNodeEventSetting != null)
                 {
                     for (int i = 0; i < cboUnitCondition.Adapter.Count; i++)
                     {
@@ -291,12 +291,12 @@ namespace PelteLin.SubActivity.Mode
                         // A match on condition type, unit number and register address selects the
                         // item and stops the scan. A match on type and number alone selects the
                         // item but keeps scanning, so a later exact match still wins over it.
-                        if (conditionItem.eConditionType == mNodeAutoModeUnit.eConditionType && conditionItem.unitNum == mNodeAutoModeUnit.orderNum && conditionItem.actionRegAddr2Byte == mNodeAutoModeUnit.orderRegAddr2Byte)
+                        if (conditionItem.eConditionType == mNodeEventSetting.eConditionType && conditionItem.unitNum == mNodeEventSetting.orderNum && conditionItem.actionRegAddr2Byte == mNodeEventSetting.orderRegAddr2Byte)
                         {
                             cboUnitCondition.SetSelection(i);
                             break;
                         }
-                        else if (conditionItem.eConditionType == mNodeAutoModeUnit.eConditionType && conditionItem.unitNum == mNodeAutoModeUnit.orderNum)
+                        else if (conditionItem.eConditionType == mNodeEventSetting.eConditionType && conditionItem.unitNum == mNodeEventSetting.orderNum)
                         {
                             cboUnitCondition.SetSelection(i);
                         }

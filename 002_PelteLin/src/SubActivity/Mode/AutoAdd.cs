@@ -27,7 +27,7 @@ namespace PelteLin.SubActivity.Mode
         /// Board (gateway) the rule belongs to.
         /// </summary>
         private NodeGateway mNodeGateway = null;
-        private NodeModeSetting mNodeAutoModeUnit;
+        private NodeModeSetting mNodeEventSetting;
         private NodeAutoModeUnit mNodeUnitCondition = null; // 조건설정 구성품
         private NodeAutoModeUnit mNodeUnitAction = null;    // 실행설정 구성품
         private NodeCode mNodeCycleMinute = null;

@@ -18,7 +18,7 @@ namespace PelteLin.SubActivity.Mode
     public partial class AutoAdd2 : Activity, IOnLongClickListener, IOnClickListener
     {
         #region :: 변수 ::
-        private NodeModeSetting mNodeAutoModeUnit = null;
+        private NodeModeSetting mNodeEventSetting = null;
         private List<NodeModeSetting> mlstAutoModeUnit = new List<NodeModeSetting>();
         private List<NodeUnit> mListNodeGroupUnit = new List<NodeUnit>();
         private List<NodeAutoModeUnit> mListNodeUnitAction = new List<NodeAutoModeUnit>();
@@ -46,11 +46,11 @@ namespace PelteLin.SubActivity.Mode
                 // 수정일때 서버에서 설정 얻기, 같은 이벤트 그룹의 설정은 목록에서 찾음
                 if (!string.IsNullOrEmpty(mEventKey))
                 {
-                    mNodeAutoModeUnit = DMLAutoMode.GetInformation(mMacAddress, mEventKey);
+                    mNodeEventSetting = DMLAutoMode.GetInformation(mMacAddress, mEventKey);
                 }
-                if (mNodeAutoModeUnit != null && !string.IsNullOrEmpty(mNodeAutoModeUnit.eventGroupID) && BeanFactory.Current.listMode != null)
+                if (mNodeEventSetting != null && !string.IsNullOrEmpty(mNodeEventSetting.eventGroupID) && BeanFactory.Current.listMode != null)
                 {
-                    mlstAutoModeUnit = BeanFactory.Current.listMode.Where(n => n.macAddress == mMacAddress && n.eventGroupID == mNodeAutoModeUnit.eventGroupID).ToList();
+                    mlstAutoModeUnit = BeanFactory.Current.listMode.Where(n => n.macAddress == mMacAddress && n.eventGroupID == mNodeEventSetting.eventGroupID).ToList();
                 }
 
                 mListNodeGroupUnit = await DMLGroup.GetViewListUnitAsync("", mMacAddress, "", "", 3, 0);

@@ -517,7 +517,7 @@ namespace PelteLin.SubActivity.Mode
                 recyclerViewAction.SetAdapter(mAutoModeAdd2ActionAdapter);
 
                 var lstGroupAction = (from setting in mlstAutoModeUnit where setting.eventGroupSection == Const.eEventGroupIDSection.ACTION.ToString() select setting).ToList();
-                // Saved ACTION entries of the event group take priority. mNodeAutoModeUnit is used
+                // Saved ACTION entries of the event group take priority. mNodeEventSetting is used
                 // only when the group has none.
                 if (lstGroupAction.Count > 0)
                 {
@@ -542,18 +542,18 @@ namespace PelteLin.SubActivity.Mode
                 }
                 else
                 {
-                    if (mNodeAutoModeUnit != null)
+                    if (mNodeEventSetting != null)
                     {
                         // The single fallback setting is matched like the group entries above,
                         // an IR node by its IR code.
-                        var actionItem = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == mNodeAutoModeUnit.actionNum && n.actionRegAddr2 == mNodeAutoModeUnit.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == mNodeAutoModeUnit.actionNum));
+                        var actionItem = mAutoModeAdd2ActionAdapter.mListUnitData.Find((n) => n.actionNum == mNodeEventSetting.actionNum && n.actionRegAddr2 == mNodeEventSetting.actionRegAddr2 || (n.eActionType == Const.eScheduleActionType.IR && n.unitNum == mNodeEventSetting.actionNum));
                         if (actionItem != null)
                         {
-                            actionItem.eventKey = mNodeAutoModeUnit.eventKey;
-                            actionItem.eventGroupID = mNodeAutoModeUnit.eventGroupID;
-                            actionItem.actionKey = mNodeAutoModeUnit.actionKey;
-                            actionItem.actionRegValue2Byte = mNodeAutoModeUnit.actionRegValue2Byte;
-                            actionItem.io_toggle_time = mNodeAutoModeUnit.actionRegValue2;
+                            actionItem.eventKey = mNodeEventSetting.eventKey;
+                            actionItem.eventGroupID = mNodeEventSetting.eventGroupID;
+                            actionItem.actionKey = mNodeEventSetting.actionKey;
+                            actionItem.actionRegValue2Byte = mNodeEventSetting.actionRegValue2Byte;
+                            actionItem.io_toggle_time = mNodeEventSetting.actionRegValue2;
                         }
                     }
                 }
