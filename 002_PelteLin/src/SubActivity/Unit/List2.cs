@@ -729,13 +729,13 @@ namespace PelteLin.SubActivity.Unit
 
         private class MyOnMenuItemClickListener : Java.Lang.Object, AndroidX.AppCompat.Widget.PopupMenu.IOnMenuItemClickListener
         {
-            readonly List2 myList;
+            readonly List2 myActivity;
             readonly ListUnitAdapter myAdapter;
             readonly NodeUnit myItemTag;
 
             public MyOnMenuItemClickListener(List2 pActivity, ListUnitAdapter adapter, NodeUnit itemTag)
             {
-                myList = pActivity;
+                myActivity = pActivity;
                 myAdapter = adapter;
                 myItemTag = itemTag;
             }
@@ -746,10 +746,10 @@ namespace PelteLin.SubActivity.Unit
             /// </summary>
             public bool OnMenuItemClick(IMenuItem item)
             {
-                FuncSystem.Vibrator(myList);
+                FuncSystem.Vibrator(myActivity);
 
-                InputMethodManager mIMEMgr = (InputMethodManager)myList.GetSystemService(Context.InputMethodService);
-                Intent myIntent = new Intent(myList, typeof(Add));
+                InputMethodManager mIMEMgr = (InputMethodManager)myActivity.GetSystemService(Context.InputMethodService);
+                Intent myIntent = new Intent(myActivity, typeof(Add));
 
                 switch (item.ItemId)
                 {
@@ -772,7 +772,7 @@ namespace PelteLin.SubActivity.Unit
                             myIntent.PutExtra("reg_addr", myItemTag.req_start_address.ToString());
                             myIntent.PutExtra("ir_code", myItemTag.ir_code.ToString());
                             myIntent.PutExtra("create_time", myItemTag.create_time);
-                            myList.StartActivityForResult(myIntent, 0);
+                            myActivity.StartActivityForResult(myIntent, 0);
                         }
                         break;
                     case Resource.Id.menu_copy:
@@ -785,7 +785,7 @@ namespace PelteLin.SubActivity.Unit
                             myIntent.PutExtra("reg_addr", myItemTag.req_start_address.ToString());
                             myIntent.PutExtra("ir_code", myItemTag.ir_code.ToString());
                             myIntent.PutExtra("create_time", myItemTag.create_time);
-                            myList.StartActivityForResult(myIntent, 0);
+                            myActivity.StartActivityForResult(myIntent, 0);
                         }
                         break;
                     case Resource.Id.menu_delete:
@@ -798,7 +798,7 @@ namespace PelteLin.SubActivity.Unit
                             myIntent.PutExtra("reg_addr", myItemTag.req_start_address.ToString());
                             myIntent.PutExtra("ir_code", myItemTag.ir_code.ToString());
                             myIntent.PutExtra("create_time", myItemTag.create_time);
-                            myList.StartActivityForResult(myIntent, 0);
+                            myActivity.StartActivityForResult(myIntent, 0);
                         }
                         break;
                     case Resource.Id.menu_setting:
@@ -809,16 +809,16 @@ namespace PelteLin.SubActivity.Unit
                             switch (myItemTag.eUnitType)
                             {
                                 case Const.eUnitType.ENV_TEMP_HUMI:
-                                    myIntent = new Intent(myList, typeof(SettingSHT20Modbus));
+                                    myIntent = new Intent(myActivity, typeof(SettingSHT20Modbus));
                                     break;
                                 case Const.eUnitType.EC10_SOIL_C:
-                                    myIntent = new Intent(myList, typeof(SettingEC10_SOIL_C));
+                                    myIntent = new Intent(myActivity, typeof(SettingEC10_SOIL_C));
                                     break;
                                 case Const.eUnitType.SM_BCT:
-                                    myIntent = new Intent(myList, typeof(SettingSM_BCT));
+                                    myIntent = new Intent(myActivity, typeof(SettingSM_BCT));
                                     break;
                                 case Const.eUnitType.SM_420:
-                                    myIntent = new Intent(myList, typeof(SettingSM_420));
+                                    myIntent = new Intent(myActivity, typeof(SettingSM_420));
                                     break;
 
                                 case Const.eUnitType.WIND_DIRECTION:
@@ -835,52 +835,52 @@ namespace PelteLin.SubActivity.Unit
                                 case Const.eUnitType.SM7870B:
                                 case Const.eUnitType.ZTS_300AL_RA_N01:
                                 case Const.eUnitType.XKC_Y25_RS485:
-                                    myIntent = new Intent(myList, typeof(SettingAddress));
+                                    myIntent = new Intent(myActivity, typeof(SettingAddress));
                                     break;
                                 case Const.eUnitType.FND_4DIGIT:
-                                    myIntent = new Intent(myList, typeof(SettingFND_4Digit));
+                                    myIntent = new Intent(myActivity, typeof(SettingFND_4Digit));
                                     break;
                                 case Const.eUnitType.FND_6DIGIT:
-                                    myIntent = new Intent(myList, typeof(SettingFND_6Digit));
+                                    myIntent = new Intent(myActivity, typeof(SettingFND_6Digit));
                                     break;
                                 case Const.eUnitType.CNT_TM100:
-                                    myIntent = new Intent(myList, typeof(SettingCNT_TM100));
+                                    myIntent = new Intent(myActivity, typeof(SettingCNT_TM100));
                                     break;
                                 case Const.eUnitType.CNT_TMC100:
-                                    myIntent = new Intent(myList, typeof(SettingCNT_TMC100));
+                                    myIntent = new Intent(myActivity, typeof(SettingCNT_TMC100));
                                     break;
                                 case Const.eUnitType.RM_5C2:
-                                    myIntent = new Intent(myList, typeof(SettingRM_5C2));
+                                    myIntent = new Intent(myActivity, typeof(SettingRM_5C2));
                                     break;
                                 case Const.eUnitType.RM_30L:
-                                    myIntent = new Intent(myList, typeof(SettingRM_30L));
+                                    myIntent = new Intent(myActivity, typeof(SettingRM_30L));
                                     break;
                                 case Const.eUnitType.MC_220:
-                                    myIntent = new Intent(myList, typeof(SettingMC_220));
+                                    myIntent = new Intent(myActivity, typeof(SettingMC_220));
                                     break;
                                 case Const.eUnitType.MT_5AC:
                                 case Const.eUnitType.MT_5DC:
                                 case Const.eUnitType.MT_FDC:
                                 case Const.eUnitType.MT_8DC:
-                                    myIntent = new Intent(myList, typeof(SettingMotorControl));
+                                    myIntent = new Intent(myActivity, typeof(SettingMotorControl));
                                     break;
 
                                 case Const.eUnitType.CONOTEC_TEMP_HUMI:
                                 case Const.eUnitType.FOX_300AR1:
                                 case Const.eUnitType.FOX_8300R1:
-                                    myIntent = new Intent(myList, typeof(SettingFOX_8300R1));
+                                    myIntent = new Intent(myActivity, typeof(SettingFOX_8300R1));
                                     break;
                                 case Const.eUnitType.CONOTEC_TEMP:
-                                    myIntent = new Intent(myList, typeof(SettingFOX_2001CC));
+                                    myIntent = new Intent(myActivity, typeof(SettingFOX_2001CC));
                                     break;
                                 case Const.eUnitType.FOX_2001FR:
-                                    myIntent = new Intent(myList, typeof(SettingFOX_2001FR));
+                                    myIntent = new Intent(myActivity, typeof(SettingFOX_2001FR));
                                     break;
                                 case Const.eUnitType.DSFOX_XR10:
-                                    myIntent = new Intent(myList, typeof(SettingDSFOX_XR10));
+                                    myIntent = new Intent(myActivity, typeof(SettingDSFOX_XR10));
                                     break;
                                 case Const.eUnitType.ZL_7850R:
-                                    myIntent = new Intent(myList, typeof(SettingZL_7850R));
+                                    myIntent = new Intent(myActivity, typeof(SettingZL_7850R));
                                     break;
                                 default:
                                     break;
@@ -894,7 +894,7 @@ namespace PelteLin.SubActivity.Unit
                             myIntent.PutExtra("func", myItemTag.function.ToString());
                             myIntent.PutExtra("reg_addr", myItemTag.req_start_address.ToString());
                             myIntent.PutExtra("create_time", myItemTag.create_time);
-                            myList.StartActivityForResult(myIntent, 0);
+                            myActivity.StartActivityForResult(myIntent, 0);
                         }
                         break;
                 }

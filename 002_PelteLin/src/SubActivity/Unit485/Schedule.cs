@@ -289,13 +289,13 @@ namespace PelteLin.SubActivity.Unit485
         public class MyOnMenuItemClickListener :
         Java.Lang.Object, AndroidX.AppCompat.Widget.PopupMenu.IOnMenuItemClickListener
         {
-            readonly Schedule myList;
+            readonly Schedule myActivity;
             private ListScheduleUnitAdapter myAdapter;
             private NodeScheduleUnit485 myItemTag;
 
             public MyOnMenuItemClickListener(Schedule pActivity, ListScheduleUnitAdapter adapter, NodeScheduleUnit485 itemTag)
             {
-                this.myList = pActivity;
+                this.myActivity = pActivity;
                 this.myAdapter = adapter;
                 this.myItemTag = itemTag;
             }
@@ -306,12 +306,12 @@ namespace PelteLin.SubActivity.Unit485
             /// </summary>
             public bool OnMenuItemClick(IMenuItem item)
             {
-                Intent nextIntent = new Intent(myList.ApplicationContext, typeof(ScheduleData2));
+                Intent nextIntent = new Intent(myActivity.ApplicationContext, typeof(ScheduleData2));
 
-                Android.App.AlertDialog.Builder alert = new AlertDialog.Builder(myList);
+                Android.App.AlertDialog.Builder alert = new AlertDialog.Builder(myActivity);
                 // This field is only placed in the dialog for delete. For execute it is passed to
                 // the keyboard helpers but is never shown.
-                EditText edtPassword = new EditText(myList);
+                EditText edtPassword = new EditText(myActivity);
                 String password = string.Empty;
 
                 switch (item.ItemId)
@@ -323,18 +323,18 @@ namespace PelteLin.SubActivity.Unit485
 
                         alert.SetPositiveButton("확인", (senderAlert, args) =>
                         {
-                            FuncSystem.hideSoftKeyboard(myList, edtPassword);
-                            FuncCommand.CommandScheduleUnit485(myItemTag, myList);
+                            FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
+                            FuncCommand.CommandScheduleUnit485(myItemTag, myActivity);
                         });
 
                         alert.SetNegativeButton("취소", (senderAlert, args) =>
                         {
-                            FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                            FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                         });
 
                         Dialog dialog = alert.Create();
                         dialog.Show();
-                        FuncSystem.showSoftKeyboard(myList, edtPassword, 100);
+                        FuncSystem.showSoftKeyboard(myActivity, edtPassword, 100);
                         #endregion
                         break;
                     case Resource.Id.action_update:
@@ -344,7 +344,7 @@ namespace PelteLin.SubActivity.Unit485
 
                         nextIntent.PutExtra("mode", Const.eMode.UPDATE.ToString());
 
-                        myList.StartActivityForResult(nextIntent, 0);
+                        myActivity.StartActivityForResult(nextIntent, 0);
                         break;
                     case Resource.Id.action_clone:
 
@@ -353,7 +353,7 @@ namespace PelteLin.SubActivity.Unit485
 
                         nextIntent.PutExtra("mode", Const.eMode.COPY.ToString());
 
-                        myList.StartActivityForResult(nextIntent, 0);
+                        myActivity.StartActivityForResult(nextIntent, 0);
                         break;
                     case Resource.Id.action_delete:
                         #region Delete
@@ -374,7 +374,7 @@ namespace PelteLin.SubActivity.Unit485
 
                             password = edtPassword.Text;
 
-                            FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                            FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                             // The deletion runs only when the typed digits pass the phone-number
                             // check. On a mismatch the dialog closes with an alert and nothing is
                             // deleted.
@@ -387,16 +387,16 @@ namespace PelteLin.SubActivity.Unit485
 
                                 if (issuccess == true)
                                 {
-                                    await myList.RefreshList();
+                                    await myActivity.RefreshList();
                                 }
                                 else
                                 {
-                                    FuncLog.Alert(myList, "485기기 스케줄이 정상적으로 삭제 되지 않았습니다.");
+                                    FuncLog.Alert(myActivity, "485기기 스케줄이 정상적으로 삭제 되지 않았습니다.");
                                 }
                             }
                             else
                             {
-                                FuncLog.Alert(myList, "전화번호가 틀립니다.");
+                                FuncLog.Alert(myActivity, "전화번호가 틀립니다.");
                             }
 
 
@@ -408,11 +408,11 @@ namespace PelteLin.SubActivity.Unit485
 
                         alert.SetNegativeButton("취소", (senderAlert, args) =>
                         {
-                            FuncSystem.hideSoftKeyboard(myList, edtPassword);
+                            FuncSystem.hideSoftKeyboard(myActivity, edtPassword);
                         });
 
                         alert.Show();
-                        FuncSystem.showSoftKeyboard(myList, edtPassword, 100);
+                        FuncSystem.showSoftKeyboard(myActivity, edtPassword, 100);
 
 
 
